@@ -1,0 +1,24 @@
+using UnityEngine; 
+ 
+public enum ARC_ACTIONSTATUS{
+	READY_STAND				= 0,
+	RUN_READY				,
+	RUN_RELOAD				, 
+	RUN_SIGHT				, 
+	RUN_SHOT				, 
+	CLAY_MOVING				, 
+	CLAY_DESTRUCTION		, 
+	RESULT_WIN				,
+	RESULT_LOSE				,
+	ACTIONS_MAX				,
+};
+
+public enum ARC_RET_NEXTSET
+{
+	/// <summary>
+	/// Continue is -1 so the remaining results start at 0.
+	/// </summary>
+	RET_IS_CONTINUE			= -1,
+	RET_NEXT_IS_SET			= 0,
+	RET_END_GAME_SET		,
+}
