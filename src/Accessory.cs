@@ -9,6 +9,7 @@ public struct Accessory
 {
     public enum Type
     {
+        NONE = -1,
         HAT,        //모자
         GOGGLE,     //안경
         POL,        //폴

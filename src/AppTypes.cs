@@ -49,6 +49,9 @@ public enum GAMESLOT_TYPE{
 	REGIONAL,		// リージョナル
 	NATIONAL,		// ナショナル
 	OLYMPIC,		// オリンピック
+	GRAND_SLAM,
+	TRAINING = ROCK,			// 0: locked
+	GAME_EVENT1 = REGIONAL,		// + event type
 }
 
 /// <summary>
@@ -161,6 +164,10 @@ public enum GGameState
 	/// </summary>
 	PROCESSING = 900,					// 状態処理中
 	MAX_STATE,
+
+	NONE = EMPTY,						// the double trap starts from here
+	SHOT_FINISH = ROUND_RESULT,			// the shots of a set are over ...
+	GAME_FINISH = PROCESSING,			// ... up to the end of the result blocks
 }
 
 #region Kayak
@@ -293,8 +300,18 @@ public enum K_Motion
 	_IDLE_5 = 19,
 	_IDLE_6 = 20,
 	_MAX = 21,
+	_STAY_01 = _IDLE_1,		// + 0..5
+	_CHANGE_1 = _READY_1,
 }
 
+
+// kayakAniControl's current clip names: body and equipment.
+public enum eAnimationTYPE
+{
+	BODY,
+	EQUIP,
+	MAX,
+}
 
 /// <summary>
 /// 各レベルの定義
@@ -498,7 +515,14 @@ public enum PLAYER_STATE{
 	RWD_LOSE2,	// リワード表彰
 	RWD_LOSE3,	// リワード表彰
 
-	TOTALCOUNT
+	TOTALCOUNT,
+
+	// cm_chr's names for the same clips; its ranges and offsets run over the values above.
+	WAIT_A = IDLE, WAIT_C = STAY2, MENU_A = WAIT1, MENU_F = WAIT6, TRI_C = STAY_LOOP,
+	TRI_READY = READY, FINISH = GETSET, TRI_START = GO, TRI_STOP = RUN0,
+	TRI_RUN_A = RUN1, TRI_RUN_B, TRI_RUN_C, TRI_RUN_D, TRI_RUN_E,
+	TRI_FALSE = RUN_ERROR, TRI_WIN = WIN1, LOSE_A = LOSE1, LOSE_D = RWD_WIN1, LOSE_I = RWD_LOSE3,
+	MAX = TOTALCOUNT
 }
 
 
@@ -661,6 +685,12 @@ public enum QuestAwardType {
 	QAT_MAX
 };
 
+// Goal of a mission or trophy row: 0 not reached, 1 reached.
+public enum QUEST_GOAL {
+	NO = 0,
+	FIRST,
+};
+
 public enum State {
 	PPQ_EMPTY = -1,
 	PPQ_GET_LISTQUESTS = 0,
@@ -768,6 +798,38 @@ public enum Triple_CamType{
 	GameCamTypeMax,
 	GuiCamera=GameCamTypeMax,
 	CameraTypeMax,
+};
+
+// Camera indexes of Triple_CameraMgmt, as Triple_CamType.
+public enum CAMERA_INDEX{
+	GUI_CAM = (int)Triple_CamType.GuiCamera,
+	CAM_MAX = (int)Triple_CamType.CameraTypeMax,
+};
+
+public enum GAME_CAMERA_INDEX{
+	CAM_MAX = (int)Triple_CamType.GameCamTypeMax,
+};
+
+/// <summary>
+/// Camera paths Triple_CameraMgmt chains; BRINGIN has two more variants after it and the
+/// REWARD paths follow rank order.
+/// </summary>
+public enum Triple_cam_index{
+	LOGO = 0,
+	TITLE,
+	lOOP_TITLE,
+	SET_START,
+	BRINGIN,
+	FLOW_RESULT = BRINGIN + 3,
+	FLOW_ALL_RESULT,
+	SET_ASCENT,
+	GAMEOVER,
+	GAME_RESULT,
+	FINAL_STAGE,
+	RANKING,
+	REWARD_1ST,
+	REWARD_2ND,
+	REWARD_3RD,
 };
 
 public enum Triple_PathType{

@@ -10,14 +10,6 @@ public struct BASE_STAT {
     public float _breathing;
 };
 
-public enum DIRECTION {
-    NULL,
-    FORWARD,
-    BACKWARD,
-    UP,
-    DOWN,
-}
-
 public enum ANIMATION_COMPONENT {
     ANIMATION,
     MECANIM,
@@ -33,14 +25,6 @@ public enum ARC_ACTIONSTATUS {
     RESULT_LOSE,
     
 };
-
-public enum GGameState {
-    INIT,
-    ROUND_GO,
-    ROUND_SHOT,
-    ROUND_HIT,
-    ROUND_END,
-}
 
 /// <summary>
 /// Values double as indices into ArcActionCamera._path, so gaps in the numbering still need slots

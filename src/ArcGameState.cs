@@ -21,7 +21,7 @@ public class ArcGameState {
     public ArcGameState() {
         Debug.Log("[arcGameState] ARCRAP state = " + state);
 
-        userLayer = arcUserLayer.USER_LAYER_INTRO;
+        userLayer = arcUserLayer.ARCRAP_LAYER_CAMERA_MAIN;
 
         ArcGame.Init();
     }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using DG.Tweening;
 
 /// <summary>
 /// Scene root: it owns the managers and runs their update plus the delay coroutines.

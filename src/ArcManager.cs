@@ -771,7 +771,7 @@ public class ArcManager : UIPopupDelegate {
 	/// </summary>
 	public void btn_Retrywait_Delegator(ref POINTER_INFO ptr) {
 		if( POINTER_INFO.INPUT_EVENT.TAP == ptr.evt ) {
-			if(Game_Data.state >= STATE.STATE_ABILITY_RESULT_CHECK && Game_Data.state <= STATE.STATE_ABILITY_WAITMGR_ATT ) {
+			if(Game_Data.state >= GAME_STATE.ABILITY_INIT && Game_Data.state <= GAME_STATE.ABILITY_END ) {
 				ObjectTools.panelDismissBack( "UI_Player_ability_Prefab" );
 			}
 			else {

@@ -135,6 +135,11 @@ public enum EAnimClipPlayMode
 	Order = 0,
 	Random,
 	Turn,
+
+	// Other names of Order: the clips play once, in order, and the end event goes to the asset.
+	Sequence = Order,
+	WrapOnce = Order,
+	PlayMode_Normal = Order,
 }
 
 
@@ -155,6 +160,7 @@ public enum EMainCommandGroup
 	/// Count of command groups, counting None.
 	/// </summary>
 	Max,
+	Count = Max,
 }
 
 // Main 프로세스 타입
@@ -167,6 +173,7 @@ public enum EMainProcessType
 
 	LockerUIOpen,
 	Max,
+	Count = Max,
 }
 
 // Main 프로세스 결과
@@ -234,6 +241,19 @@ public enum ENWItemWearType
 	OAR,
 
 	Max,
+	NONE = None,
+}
+
+// Character slots, each with its wear items
+public enum ENWItemSlotLimit
+{
+	Acc_Slot_Count = 3,
+}
+
+// A basic wear item counts once for each slot
+public enum ENWItemWearCntType
+{
+	Equip_Max = (int)ENWItemSlotLimit.Acc_Slot_Count,
 }
 
 //-------------------------------------------------------------------
@@ -325,6 +345,92 @@ public enum EPjumpCamPathType
 	MaxCamPathType,
 }
 
+// Pole vault cameras, as EPjumpCamType
+public enum EGameCamera
+{
+	GAME_MAX = (int)EPjumpCamType.GameCamTypeMax,
+	GUI = (int)EPjumpCamType.GuiCamera,
+	MAX_PJUMP = (int)EPjumpCamType.CameraTypeMax,
+}
+
+/// <summary>
+/// Paths PjumpCameraMgmt chains, in EPjumpCamPathType numbering: the three audience shots are the
+/// result paths, the award shots the awarding paths; the other chains lie past MaxCamPathType.
+/// </summary>
+public enum EGameCamIndex
+{
+	PLAY_STANDUP_SUCCESS_START = (int)EPjumpCamPathType.JumpSucceedPath01,
+	PLAY_STANDUP_SUCCESS_PRO = (int)EPjumpCamPathType.JumpSucceedPath02,
+	PLAY_EFFECT_AUDIENCE_NORMAL = (int)EPjumpCamPathType.EndGameResult01,
+	PLAY_EFFECT_AUDIENCE_SUPER,
+	PLAY_EFFECT_AUDIENCE_PRO,
+	PLAY_USER_AWARD_BASIC = (int)EPjumpCamPathType.Awarding01,
+	PLAY_USER_AWARD_HOT,
+	PLAY_USER_AWARD_ENERGY,
+	PLAY_USER_AWARD_SUPER,
+	GAME_START = (int)EPjumpCamPathType.MaxCamPathType,
+	GAME_LIFT_FLY,
+	GAME_READY_CONTAINER,
+	GAME_READY_CONTAINER_END,
+	GAME_READY_POLE,
+	PLAY_POLE_JUMP_READY,
+	PLAY_POLE_JUMP_NORMAL,
+	PLAY_STANDUP_SUCCESS_SPECIAL_FIRST,
+	PLAY_STANDUP_SUCCESS_SPECIAL_SECOND,
+	PLAY_STANDUP_SUCCESS_SPECIAL_THIRD,
+}
+
+// The user's place (0 = first): first plays the SUPER award shot, second HOT, third ENERGY
+public enum EPoleRecordRank
+{
+	GRADE_ENERGY = 0,
+	GRADE_HOT,
+	GRADE_BASIC,
+}
+
+public enum CameraPathCount
+{
+	RankAward = (int)EPjumpCamPathType.EndPersonRecord,
+}
+
+// Main states of SceneStateChange (the parameter is the sub state)
+public enum EPolejumpStage
+{
+	MOTION_POLETING = (int)ESceneState.PlayState,
+}
+
+public enum EPjumpSceneState
+{
+	AwardMessage = (int)ESceneState.SetEndState,
+}
+
+// Pole vault guides (0 is the one shown at the start)
+public enum EGuideState
+{
+	JumpPush = 1,
+	JumpFastMiss,
+}
+
+// Events on the PolejumpPushSucceed clip carry its group (CharAsset.IsValidAnimationEvent)
+public enum EAnimEventIntParameter
+{
+	PolejumpRelease = (int)EAnimGroupType.PolejumpPushSucceed,
+}
+
+// ShowUIImgFont judgement fonts
+public enum PjumpUIStageObject
+{
+	JumpPushPerfect = (int)EUICommandSubType.ImgFontUIAwesome,
+	JumpPushGreat = (int)EUICommandSubType.ImgFontUIPerfect,
+	JumpPushGood = (int)EUICommandSubType.ImgFontUIGood,
+}
+
+public enum EToggleBtnState
+{
+	TOGGLE_OFF = 0,
+	TOGGLE_ON,
+}
+
 // 수영 카메라 뷰 타입
 public enum ESwimCamPathType
 {
@@ -366,6 +472,23 @@ public enum ESwimCamPathType
 	Awarding04,
 
 	MaxCamPathType,
+}
+
+// Swimming: the ShowUIImgFont, ShowUIGuide and character command numbers
+public enum ESceneImgFontType
+{
+	Normal = (int)EUICommandSubType.ImgFontUISpeedLocked,
+}
+
+public enum ESceneStateGuideType
+{
+	StartPush = (int)ESwimGuideType.SwimTurn,
+}
+
+// Animation group of PlayAnimCrossFade (the parameter is the clip)
+public enum EReadyAnimation
+{
+	FootLessBounce = (int)EAnimGroupType.Ready,
 }
 
 // 수영 카메라 타입
@@ -415,6 +538,9 @@ public enum EItemPanelType
 	Special,
 
 	MaxType,
+	Max = MaxType,
+	ITEMPANEL_ARENA_MAN = Begin_Game_group,
+	ITEMPANEL_COUNT = Max_Game_group,
 }
 
 // 터치 UI 타이밍 타입
@@ -426,6 +552,7 @@ public enum EJumpTouchUITiming
 	TouchUIFastMiss1,
 	TouchUIFastMiss2,
 	TouchUILateMiss,
+	Init = None,
 }
 
 // 터치 UI 타입
@@ -467,6 +594,12 @@ public enum ELogSystemPjumpEvent
 	CharPolejumpRelease,
 }
 
+// Log event of a pole vault set score
+public enum EControlEvent
+{
+	SetUpScore = (int)ELogSystemEvent.Score,
+}
+
 // 네트워킹 예외처리를 위한 디버그용 결과설정 종류
 public enum EDebugJumpResultType
 {
@@ -484,6 +617,15 @@ public enum EDebugJumpResultType
 	JumpSucceedEnd,
 
 	JumpSucceedOrgAni
+}
+
+// Pole vault link objects, as ELinkPjumpStageObj (GetLinkStageObject refuses 0)
+public enum SceneStageObject
+{
+	ProceController = (int)ELinkPjumpStageObj.MattressObj,
+	JumpPushUIAn = (int)ELinkPjumpStageObj.JumpAnalyze,
+	JumpPushUIBox = (int)ELinkPjumpStageObj.JumpPushLine,
+	JumpReleaseUIBox = (int)ELinkPjumpStageObj.JumpReleaseLine,
 }
 
 // 링크되는 스탭지 오브젝트
@@ -537,11 +679,20 @@ public enum ESMEffectType
 	Butterfly,
 
 	Max,
+	Start = Enter,
+	Winner = Win,
+	end = Max,
 }
 
 //-------------------------------------------------------------------
 // Scene 에서 UI 커멘드 에서 쓰는 Enum정의
 //-------------------------------------------------------------------
+
+// ShowUIWMRecordIntro sub type: CommonTypeCount shows the board, + 1 hides it
+public enum ENWGameType
+{
+	CommonTypeCount = (int)EUICommandSubType.WMRecordIntroShow,
+}
 
 // 씬에서 쓰는 UI 이벤트 명령어 리스트
 public enum ESceneCommand
@@ -609,6 +760,18 @@ public enum ESceneSubState
 	SetEndSubFinish,
 	EndGameSubWaiting,
 	EndGameSubFinish,
+	ReadySubEnd,
+
+	// The swimming scene's names for the sub states above
+	Intro = IntroSubGeneral,
+	Video = IntroSubUser,
+	CountBegin = ReadySubOnyourmark,
+	ReadySubStart = ReadySubOnyourmark,
+	CountGo = ReadySubGetset,
+	GoldSprintStartLead = PlaySubStart,
+	GoldSprintStartMove = PlaySubGame,
+	GameEndAnim = EndGameSubWaiting,
+	EndSubRanking = EndGameSubFinish,
 }
 
 //--------------------------------------------------------------------

@@ -10,7 +10,7 @@ public class Athletics_process : MonoBehaviour
     private Athletics_chr chr_script;
     private Athletics_ui ui_script;
     private cm_time time_script;
-    private cm_process cm_prscprit;
+    public cm_process cm_prscprit;
 
     private Vector3 player_position;
     private Vector3 m_addCameraPosition;

@@ -437,9 +437,9 @@
         {
             // Medal achievements are 88 to 91 for bronze, 92 to 95 for silver and 96 to 99 for
             // gold, at 1, 10, 50 and 100 medals.
-            int gold = GameSaveLoad.instance.Get_Data().totalmedal[(int)RANK_TYPE.GOLD];
-            int silver = GameSaveLoad.instance.Get_Data().totalmedal[(int)RANK_TYPE.SILVER];
-            int bronze = GameSaveLoad.instance.Get_Data().totalmedal[(int)RANK_TYPE.BRONZE];
+            int gold = GameSaveLoad.instance.Get_Data().totalmedal[(int)TYPE_MEDAL.GOLD];
+            int silver = GameSaveLoad.instance.Get_Data().totalmedal[(int)TYPE_MEDAL.SILVER];
+            int bronze = GameSaveLoad.instance.Get_Data().totalmedal[(int)TYPE_MEDAL.BRONZE];
 
             // The checks are independent, so every reached threshold is sent, e.g. 50 bronze sends
             // 88, 89 and 90.

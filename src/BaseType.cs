@@ -5,6 +5,33 @@ public enum CM_GAMEMODE
 {
 	TRAINING				= 0,										//일반 연습
 	OLYMPIC					,											//올림픽 연습
+	EN_VS					= OLYMPIC,									//network rivals
+}
+
+// BaseGame.gameMode as other callers name it: 0 training, 1 olympic (network rivals, crowd)
+public enum GAME_MODE
+{
+	TRAIN					= (int)CM_GAMEMODE.TRAINING,
+	MULTI					= (int)CM_GAMEMODE.OLYMPIC,
+}
+
+public enum EGameMode
+{
+	AUDIENCEMODE			= (int)CM_GAMEMODE.OLYMPIC,
+	FirtGameMode			= (int)CM_GAMEMODE.OLYMPIC,
+}
+
+// playerObject: rivals named "0".."4" are read from the network data in olympic mode; slot-name
+// mode is none of the race modes.
+public enum EN_GM_MODE
+{
+	STATE_MAINMENU			= (int)CM_GAMEMODE.OLYMPIC,
+	STATE_SLOTNAME			,
+}
+
+static class SceneGameMode
+{
+	public const int	VERSUS =				(int)CM_GAMEMODE.OLYMPIC;
 }
 
 public enum CM_GAMEMASCOT
@@ -69,6 +96,40 @@ public enum CM_GAMEINDEX
 	/// Event count; used as the size bound for per-event data such as the record arrays.
 	/// </summary>
 	TOTALGAME				,
+	MAX						= TOTALGAME,
+}
+
+// BaseGame.gameIndex as other callers name it
+public enum EGameIndex
+{
+	CAN						= (int)CM_GAMEINDEX.CANOE,
+	SHO_					= (int)CM_GAMEINDEX.TRAP,
+	ARC						= (int)CM_GAMEINDEX.ARCHERY,
+}
+
+public enum GAME_INDEX
+{
+	ATHEL_RUN_TRI			= (int)CM_GAMEINDEX.RUNTRI,
+	LOCATE					,											//3: no race of cm_chr uses it
+}
+
+public enum EGameType
+{
+	Marathon				= (int)CM_GAMEINDEX.POLE,						//result paths 15 to 17
+}
+
+static class GameIndex
+{
+	public const int	KAYAK =					(int)CM_GAMEINDEX.CANOE;
+	public const int	DTRAP =					(int)CM_GAMEINDEX.TRAP;
+	public const int	ARC =					(int)CM_GAMEINDEX.ARCHERY;
+}
+
+static class MyConstants
+{
+	public const int	KAYAK =					(int)CM_GAMEINDEX.CANOE;
+	public const int	DTRAP =					(int)CM_GAMEINDEX.TRAP;
+	public const int	ARC =					(int)CM_GAMEINDEX.ARCHERY;
 }
 
 public enum CM_TEXT
@@ -157,6 +218,7 @@ public enum EN_GAMETYPE
 	EN_SHOOT				,
 	EN_KAYAK				,
 	EN_ARCHERY				,
+	EN_TOPMENU				= EN_RUN,									//menu wear: the athletics set
 }
 
 public enum CM_SOUND
@@ -267,4 +329,13 @@ public enum CM_SOUND
 	/// Count of sounds; the order above fixes each sound's number, so new sounds go above this.
 	/// </summary>
 	SOUND_MAX				,
+
+	// Other names the callers use for sounds above; each run goes on with the ids after it.
+	MAX						= SOUND_MAX,
+	BG_ROUND_01				= VOICE_SET1,								// + set number
+	SFX_ARC_SCORE_01		= VOICE_1,									// + score - 1
+	US_SD_P_5_10_S1			= VOICE_1,									// + score - 1
+	SFX_KYK_LEAN1			= SFX_KAYAK_ROW,
+	SFX_SWIM_SWIM			= SFX_SWIM_SWIM1,
+	SFX_SWIM_BUTTER			= SFX_SWIM_SWIM2,
 }

@@ -35,8 +35,8 @@ public class Ci_Mgmt : MonoBehaviour {
 		
 		// set orientation
 		// we currently don't want support for reverse-portrait mode
-		if ((Screen.orientation != ScreenOrientation.Landscape) && (Screen.orientation != ScreenOrientation.LandscapeRight))
-			Screen.orientation = ScreenOrientation.Landscape;
+		if ((Screen.orientation != UnityEngine.ScreenOrientation.Landscape) && (Screen.orientation != UnityEngine.ScreenOrientation.LandscapeRight))
+			Screen.orientation = UnityEngine.ScreenOrientation.Landscape;
 		Screen.autorotateToPortrait = false;
 		Screen.autorotateToPortraitUpsideDown = false;
 		Screen.autorotateToLandscapeRight = true;

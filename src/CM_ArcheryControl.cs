@@ -1,18 +1,5 @@
 using UnityEngine; 
  
-public enum ARC_ACTIONSTATUS{
-	READY_STAND				= 0,
-	RUN_READY				,
-	RUN_RELOAD				, 
-	RUN_SIGHT				, 
-	RUN_SHOT				, 
-	CLAY_MOVING				, 
-	CLAY_DESTRUCTION		, 
-	RESULT_WIN				,
-	RESULT_LOSE				,
-	ACTIONS_MAX				,
-};
-
 public enum ARC_RET_NEXTSET
 {
 	/// <summary>

@@ -14,6 +14,33 @@ public enum BASE_STATE
 	/// </summary>
 	STATE_MAX				,
 	ALL						,
+
+	// Other names of the rows above: GENERAL is the level row, GRIPTOKEEN the first stat.
+	GENERAL					= LV,
+	GRIPTOKEEN				= STR,
+	STRENGTH				= STR,
+	BALANCE					= BAL,
+	AGILITY					= AGI,
+	ACCURACY				= ACC,
+	FLEXIBILITY				= FLX,
+	MIND					= MND,
+	MAX						= STATE_MAX,
+
+	// States of the item list's stat badge: MAINSTAT_1 + i for STR..MND, + 6 for ALL.
+	MAINSTAT_NONE			= 0,
+	MAINSTAT_1				= STR,
+	MAINSTAT_2				,
+	MAINSTAT_3				,
+	MAINSTAT_4				,
+	MAINSTAT_5				,
+	MAINSTAT_6				,
+	MAINSTAT_EMPTY			= MAINSTAT_6 + 2,
+
+	// States of the price icon, in ECurrencyType order.
+	MONEY_COIN				= 0,
+	MONEY_USD				,
+	MONEY_RMB				,
+	MONEY_KRW				,
 }
 
 public enum BASE_VALUE
@@ -23,6 +50,8 @@ public enum BASE_VALUE
 	EXPMAX					,
 	NUMMAX					, 
 	VALUE_MAX				,
+	TRY						= EXPNOW,
+	MAX						= EXPMAX,
 }
 
 public enum AvatarStat

@@ -32,26 +32,26 @@ public class ArcPlayerData {
 	
 	#region ANIMATION
 	// 기본 대기모션 , (ani 타겟, ani 이름, crosfade 길이, 즉시적용시간, 시작시키는지 여부) 
-	public void AniStartIdle(GameObject root, string newAniName, float crosfadeLength, bool bImmediately, bool bStoptoplay)
+	public bool AniStartIdle(GameObject root, string newAniName, float crosfadeLength, bool bImmediately, bool bStoptoplay)
 	{
 		if(root == null)
-			return;
+			return false;
 		
 		if(bStoptoplay)
 			root.animation.Stop();
 		
 		// 이미 진행되고 있다면 그냥 비워줌
 		if(root.animation.IsPlaying(nowAniName) && bImmediately)
-			return;
+			return false;
 	
-		AniStart(root,newAniName, crosfadeLength,bImmediately);
+		return AniStart(root,newAniName, crosfadeLength,bImmediately);
 	}
 	
 	// ani 재생	, (ani타겟, ani이름, crosfade길이, 즉시적용시간, 이전 ani 진행여부에 상관없이 즉시적용여부)
-	public void AniStart(GameObject root, string newAniName, float crosfadeLength, bool bImmediately)
+	public bool AniStart(GameObject root, string newAniName, float crosfadeLength, bool bImmediately)
 	{
 		if(root == null)
-			return;
+			return false;
 		
 		if(bImmediately)
 			root.animation.Stop();	
@@ -69,7 +69,10 @@ public class ArcPlayerData {
 				root.animation.CrossFade(newAniName, crosfadeLength);
 				nowAniName = newAniName;
 			}
+			else
+				return false;
 		}
+		return true;
 	}
 	
 	// ani 재생	, (ani타겟, ani이름)

@@ -319,7 +319,7 @@ public abstract class CharManager
 		return true;
 	}
 
-	public void AllCharAssetPlayAnimation (EAnimGroupType animType, int index, float speed) {
+	public void AllCharAssetPlayAnimation (EAnimGroupType animType, int index = 0, float speed = 0.0f) {
 		foreach (CharAsset asset in _charAssetList) {
 			asset.PlayAnimation (animType, index, speed);
 		}
@@ -379,7 +379,7 @@ public abstract class CharManager
 	/// <summary>
 	/// Each asset draws its own delay, so their crossfades start staggered within the range.
 	/// </summary>
-	public void AllCharAssetPushCommand (float delayMin, float delayMax, EAnimGroupType animGroupType, int clipIndex) {
+	public void AllCharAssetPushCommand (float delayMin, float delayMax, EAnimGroupType animGroupType, int clipIndex = 0) {
 		foreach (CharAsset asset in _charAssetList) {
 			float useDelayTime = Random.Range (delayMin, delayMax);
 			asset.PushOneCommand (ECharAssetCommand.PlayAnimCrossFade, (int)animGroupType, clipIndex, useDelayTime);

@@ -15,4 +15,5 @@ public enum DT_CAMERA_MOVE_AREA
 	AREA_RIGHT_UP					,
 	AREA_RIGHT_DOWN					,
 	AREA_OTHER						,
+	AREA_NONE						,											// not yet chosen
 }

@@ -1,6 +1,5 @@
 using UnityEngine; // Rect
 
-using MiviDor;
 
 public class DtrapManager : UIPopupDelegate
 {

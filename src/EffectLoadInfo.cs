@@ -31,7 +31,7 @@ public class EffectLoadInfo
 	
 	
 	public EffectLoadInfo( CharAsset ownerCharAsset, GameObject objPrefab, Vector3 localPos,
-		bool aniLoop, int linkTexInfo, string texFileInfo, int texFileBeginIndex , int texFileEndIndex )
+		bool aniLoop, int linkTexInfo, string texFileInfo, int texFileBeginIndex = 0, int texFileEndIndex = 0 )
 	{
 		OwnerCharAsset = ownerCharAsset;
 		ObjPrefab = objPrefab;

@@ -22,4 +22,5 @@ public enum ARC_ITWEEN_CALLBACK_TYPE
 	TYPE_IS_SHOW_COMBO		= 2,										// 콤보가 서서히 보이게 되는 것
 	TYPE_IS_HIDE_COMBO		= 3,										// 콤보가 서서히 사라지게 되는 것
 	TYPE_IS_MAX				,											// 갯수
+	TYPE_IN_TARGET_MIDDLE	= TYPE_IS_SHOW_SCORE,
 }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 
-using EUICommandSubType = ECommonUI.EUICommandSubType;
 
 
 /// <summary>
@@ -115,48 +114,48 @@ public class JoinGameUIMgmt {
 	/// that command's handler. Unknown main types are only logged.
 	/// </summary>
 	public void ShowCommonUI(int mainType, int subType, float parameter) {
-		switch((ECommonUI.ESceneCommand)mainType) {
-		case ECommonUI.ESceneCommand.ShowUIImgFont : 				CommandShowUIImgFont(subType, parameter);										break;		
+		switch((ESceneCommand)mainType) {
+		case ESceneCommand.ShowUIImgFont : 				CommandShowUIImgFont(subType, parameter);										break;		
 		
 		// These two calls run by name on the prefab object; the list data is set before the move
 		// animation starts.
-		case ECommonUI.ESceneCommand.ShowUIPlayerList :				ObjectTools.Use_GameObj_Method("UI_PlayerList_intro_Prefab", "setListData");
+		case ESceneCommand.ShowUIPlayerList :				ObjectTools.Use_GameObj_Method("UI_PlayerList_intro_Prefab", "setListData");
 																	ObjectTools.Use_GameObj_Method("UI_PlayerList_intro_Prefab", "start_moveAni");					break;
 		
-		case ECommonUI.ESceneCommand.ShowUIPlayer :					ObjectTools.Use_GameObj_Method("UI_Player_intro_Prefab", "setPlayerData");
+		case ESceneCommand.ShowUIPlayer :					ObjectTools.Use_GameObj_Method("UI_Player_intro_Prefab", "setPlayerData");
 																	ObjectTools.Use_GameObj_Method("UI_Player_intro_Prefab", "start_moveAni");						break;		
 		
-		case ECommonUI.ESceneCommand.ShowUIGame : 												CommandShowUIGame(subType, parameter);											break;
+		case ESceneCommand.ShowUIGame : 												CommandShowUIGame(subType, parameter);											break;
 		
-		case ECommonUI.ESceneCommand.ShowUIWMRecordIntro : 										CommandShowUIWMRecordIntro(subType, parameter);									break;
+		case ESceneCommand.ShowUIWMRecordIntro : 										CommandShowUIWMRecordIntro(subType, parameter);									break;
 		
-		case ECommonUI.ESceneCommand.ShowUISetRecord:											CommandShowUISetRecord(subType, parameter);										break;
+		case ESceneCommand.ShowUISetRecord:											CommandShowUISetRecord(subType, parameter);										break;
 		
-		case ECommonUI.ESceneCommand.ShowUISetRanking:											CommandShowUISetRanking(subType, parameter);									break;
+		case ESceneCommand.ShowUISetRanking:											CommandShowUISetRanking(subType, parameter);									break;
 		
 		// The rank and new-record checks run before setPlayerData on the end prefab, so the data
 		// it shows already includes any new record.
-		case ECommonUI.ESceneCommand.ShowUIPersonRecord:										Util.Check_RankRecord();
+		case ESceneCommand.ShowUIPersonRecord:										Util.Check_RankRecord();
 																								Util.Check_NewGameRocord();
 																								ObjectTools.Use_GameObj_Method("UI_Player_end_Prefab", "setPlayerData");			
 																								CharManager.GetInstance().PlayerUserActivePersonRecord();						break;		
 		
-		case ECommonUI.ESceneCommand.ShowUIRewardsPopup:										CommandShowUIRewardsPopup(subType, parameter);									break;
+		case ESceneCommand.ShowUIRewardsPopup:										CommandShowUIRewardsPopup(subType, parameter);									break;
 		
-		case ECommonUI.ESceneCommand.ShowUIResult:												CommandShowUIResult(subType, parameter);										break;
+		case ESceneCommand.ShowUIResult:												CommandShowUIResult(subType, parameter);										break;
 		
-		case ECommonUI.ESceneCommand.ShowUIPlayerAbility:										ObjectTools.Use_GameObj_Method("UI_Player_ability_Prefab", "initAbilityData");	break;										
+		case ESceneCommand.ShowUIPlayerAbility:										ObjectTools.Use_GameObj_Method("UI_Player_ability_Prefab", "initAbilityData");	break;										
 		
 		// Nothing is shown unless a mission exists. IsQuest picks the success or fail popup, and a
 		// nonzero parameter also plays the matching mission animation on the player's character.
-		case ECommonUI.ESceneCommand.ShowUIQuestResult:											if (BaseQuest.instance().Check_ExistenceMission() == true)
+		case ESceneCommand.ShowUIQuestResult:											if (BaseQuest.instance().Check_ExistenceMission() == true)
 																								{
 																									if (TelrevioManager.IsQuest() == true)
 																									{
 																										// The popup is reached through the same sub-type
 																										// handler used by ShowUIRewardsPopup, with a zero
 																										// parameter that handler does not read.
-																										CommandShowUIRewardsPopup((int)ECommonUI.EUICommandSubType.SetMissionSuccessReward, 0.0f);
+																										CommandShowUIRewardsPopup((int)EUICommandSubType.SetMissionSuccessReward, 0.0f);
 																										if (parameter != 0.0f)
 																										{
 																											CharManager.GetInstance().PlayerUserAsset.MissionPlayAnimation(true);																											
@@ -164,7 +163,7 @@ public class JoinGameUIMgmt {
 																									}
 																									else
 																									{
-																										CommandShowUIRewardsPopup((int)ECommonUI.EUICommandSubType.SetMissionFailReward, 0.0f);
+																										CommandShowUIRewardsPopup((int)EUICommandSubType.SetMissionFailReward, 0.0f);
 																										if (parameter != 0.0f)
 																										{
 																											CharManager.GetInstance().PlayerUserAsset.MissionPlayAnimation(false);																											

@@ -13,7 +13,7 @@ public class KayakGameState
 	public KayakGameState()
 	{
 		Debug.Log("[kayakGameState] KAYAKRAP state = " + state);
-		userLayer = kayakUserLayer.Me;
+		userLayer = kayakUserLayer.KAYAKRAP_LAYER_CAMERA_PLAYER;
 		
 		KayakGame.Init();
 	}

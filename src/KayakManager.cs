@@ -1,7 +1,5 @@
 using UnityEngine;
 
-using EZ_GUI;
-using EZ_Pooling;
 
 /// <summary>
 /// 카약 게임의 움직임을 관장한다.

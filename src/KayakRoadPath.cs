@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using EZ_Pooling;
 
 /// <summary>
 /// 코스에 대한 정보를 가지고 있다.

@@ -905,7 +905,7 @@ public class MainCommon : MonoBehaviour
   }
 
   public void FinishMainProcessCommand(EMainProcessType mainCommandType,
-                                       EMainProcessResultType resultType, object result)
+                                       EMainProcessResultType resultType, object result = null)
   {
     // Values outside the enum's real range are ignored, as are finishes for commands that are no
     // longer queued, so calling this twice is harmless.

@@ -242,7 +242,7 @@ public class Ms_SecondView : MonoBehaviour
     {
         // Assumes mission ids start at 1000 and sit in m_Container at position id - 1000; an id
         // below 1000 or past the end of the container throws.
-        if (_mission.m_Container[data_id-1000].Goal == 1)
+        if ((_mission.m_Container[data_id-1000] as CommonVariables.CMISSION).Goal == 1)
             return true;
 
         return false;

@@ -3,7 +3,6 @@ using System;
 using System.IO;
 using System.Security;
 using System.Collections.Generic;
-using PState = CommonVariables.PlatformState;
 
 /// <summary>
 /// Holds quest state and reads or writes the binary save of trophy and mission goals; reach it
@@ -166,7 +165,7 @@ public class PPData
     {
         string fileName_ = "";
 
-        if (CommonVariables._TEST_GOLD) 
+        if (CommonVariables.global._TEST_GOLD) 
         {
             fileName_ = "game_data/" + Util_Network.Get_GameName(BaseGame.gameIndex) + "/" + fileName;
         } 
@@ -230,7 +229,7 @@ public class PPData
     {
         string fileName_ = "";
 
-        if (CommonVariables._TEST_GOLD) 
+        if (CommonVariables.global._TEST_GOLD) 
         {
             fileName_ = "game_data/" + Util_Network.Get_GameName(BaseGame.gameIndex) + "/" + fileName;
         } 

@@ -1064,7 +1064,7 @@ public class PjumpCharAsset : CharAsset
   protected override void  OnEventAnimEndExtend(AnimationEvent  eventOrder)
   {
     // Only groups in normal play mode drive the transitions below.
-    if (_animationSet.CurrentAnimGroupPlayMode != FadeGodPlayMode.PlayMode_Normal)
+    if (_animationSet.CurrentAnimGroupPlayMode != EAnimClipPlayMode.PlayMode_Normal)
     {
       return;
     }

@@ -384,7 +384,7 @@ public class PjumpUIControl : MonoBehaviour
 	protected bool IsValidTouchPush(ETouchControlPos touchPos)
 	{
 		// Max means all buttons. Values at or below Reset, or above Max, count as not pushed.
-		if (touchPos <= ETouchControlPos.Reset || touchPos > ETouchControlPos.Max)
+		if (touchPos <= ETouchControlPos.None || touchPos > ETouchControlPos.Max)
 		{
 			return false;
 		}

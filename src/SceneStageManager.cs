@@ -331,6 +331,7 @@ public abstract class SceneStageManager
 		}
 		return _stageLinkObjs[linkObjIndex];
     }
+    public GameObject GetLinkStageObject(uint linkObjIndex) { return GetLinkStageObject((int)linkObjIndex); }
 
 	//=======================================================================
 	// RestartPlay()
@@ -534,7 +535,7 @@ public abstract class SceneStageManager
 	//		parameter : 대상 파라미터.
 	//		delayTime : 대기시간 타입.
 	//=======================================================================
-	public void PushOneStageCommand(ESceneCommand mainType, int subType, float parameter, float delayTime)
+	public void PushOneStageCommand(ESceneCommand mainType, int subType = 0, float parameter = 0.0f, float delayTime = 0.0f)
 	{
 		// 기 등록된 Scene Command인지 체크.
 		foreach(GameCommand command in _stageCommandList)
@@ -550,6 +551,7 @@ public abstract class SceneStageManager
 		GameCommand TempSceneCommand = new GameCommand((int)mainType, subType, parameter, delayTime);
 		_stageCommandList.Add(TempSceneCommand);
 	}
+	public void PushOneStageCommand(ESceneCommand mainType, uint subType, float parameter, float delayTime) { PushOneStageCommand(mainType, (int)subType, parameter, delayTime); }
 	
 	//=======================================================================
 	// PopOneStageCommand()

@@ -753,7 +753,7 @@ public class SwimCharAsset : CharAsset
 		
 		//둖듻똽궼궰궫귡궞궲궼귞궶궋듞뽖궼빾궕궶궋
 		//듖갶듺럑뿚낮궼듬룉궵궲궼궋궊궸(긌긢긙궼듬룉궵궲궼궋궊)
-		if(_animationSet.CurrentAnimGroupPlayMode != EAnimGroupPlayMode.WrapOnce)
+		if(_animationSet.CurrentAnimGroupPlayMode != EAnimClipPlayMode.WrapOnce)
 		{
 			// Only play-once animations hand over to the next state when they end. Looping ones
 			// never reach the switch.

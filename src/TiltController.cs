@@ -39,7 +39,7 @@ public class TiltController
 		bool flag = false;
 		// LandscapeRight uses a different neutral angle and reverses both axes, so tilting the
 		// same way moves the object the same way on screen in both orientations.
-		if (Screen.orientation == ScreenOrientation.LandscapeRight)
+		if (Screen.orientation == UnityEngine.ScreenOrientation.LandscapeRight)
 		{
 			this._initUpDown = -0.7785017f;
 			flag = true;

@@ -19,7 +19,7 @@ public class TrophyTelrevioMgmt : MonoBehaviour {
 	/// </summary>
 	public static CNMB_TROPHY GetTrophy()
 	{
-		PelveTor.TelrevioManager.instance();
-		return PelveTor.TelrevioManager.GetTrophy();
+		TelrevioManager.instance();
+		return TelrevioManager.GetTrophy();
 	}
 }

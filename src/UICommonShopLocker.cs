@@ -18,6 +18,8 @@ public abstract class UICommonShopLocker : MonoBehaviour
         ItemListBtn07,
         ItemListBtn08,
         MaxItemListBtn,
+        BtnEnd = MaxItemListBtn,
+        Max = MaxItemListBtn,
     }
 
     public enum EPanelTabBtn
@@ -28,6 +30,7 @@ public abstract class UICommonShopLocker : MonoBehaviour
         Panel_2 = 2,
         Panel_3 = 3,
         MaxPanel = 4,
+        TabEnd = MaxPanel,
         /// <summary>
         /// MaxPanel and ItemPanel_SubPanel share the value 4, so the sub panel sits just past the
         /// four tab panels and any array sized by MaxPanel has no slot for it.

@@ -31,6 +31,7 @@ public class UIMenuShop : UICommonShopLocker
 
 	public enum EShopPanelTabBtn : int
 	{
+		None = -1,
 		PanelTabItem = 0,
 		PanelTabStar,
 		PanelTabStamina,

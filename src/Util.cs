@@ -1603,7 +1603,7 @@ static class Util
   }
 
   static public bool IsLandscapeRight() {
-    if(Screen.orientation == ScreenOrientation.LandscapeRight) {
+    if(Screen.orientation == UnityEngine.ScreenOrientation.LandscapeRight) {
       return true;
     }
     return false;

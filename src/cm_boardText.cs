@@ -15,7 +15,7 @@ public class cm_boardText : MonoBehaviour {
         // does not carry over.
         _textMesh = this.GetComponent<TextMesh>();
         this._textMesh.characterSize = 0.2f;
-        if ((boardType == BOARD_TYPE.WORLD_RECORD)) {
+        if ((boardType == BOARD_TYPE.WR_RECORD)) {
             this._textMesh.text = ("WR " + Util.Convert_RecordText(BaseGame.gameIndex, GameSaveLoad.instance.Get_Data().world_record[BaseGame.gameIndex], false));
             return;
         }

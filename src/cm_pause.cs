@@ -438,7 +438,7 @@ public class cm_pause : MonoBehaviour
 			case 1:
 			case 2:
 				{
-				    if (BaseGame.standType != CAM_STAND_TYPE.WidthView)
+				    if (BaseGame.standType != STARDIUM_STAND.NULL)
 						Util.Set_3dSoundPlay(true);
 					// In-game HUD panels come back only in active play states. In other states the
 					// HUD stays dismissed.

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using DALTETEC;
 
 /// <summary>
 /// Results screen for one event: runs the network save steps in order, then fills the athlete bars

@@ -299,7 +299,7 @@ public class cm_sound : MonoBehaviour
 		}
 	}
 
-	public void Play_Sound(CM_SOUND   _index, bool _isloop)
+	public void Play_Sound(CM_SOUND   _index, bool _isloop = false)
 	{
 		// The clip is loaded even when muted, which warms the cache.
 		AudioClip clip = GetAudioClip((int)(_index));
@@ -313,7 +313,7 @@ public class cm_sound : MonoBehaviour
 		}
 	}
 
-	public void Play_Sound_Second(CM_SOUND   _index, bool _isloop)
+	public void Play_Sound_Second(CM_SOUND   _index, bool _isloop = false)
 	{
 		AudioClip clip = GetAudioClip((int)(_index));
 		if( GameSaveLoad.instance.Get_Data().issoundfx)
@@ -360,7 +360,7 @@ public class cm_sound : MonoBehaviour
 		source.Play();
 	}
 
-	public void Play_Music(CM_SOUND   _index, bool _isloop)
+	public void Play_Music(CM_SOUND   _index, bool _isloop = false)
 	{
 		Play_Music(_index, _isloop, audio_music_main);
 	}

@@ -689,6 +689,7 @@ public class iTweenCameraMgmt : MonoBehaviour
     {
         PlayCameraPath(pathIndex, false, 0.0f, 1.0f);
     }
+    public void PlayPath(uint pathIndex) { PlayPath((int)pathIndex); }
 
     public void PlayCameraPath(int pathIndex, bool isHandle, float fromPercentage, float toPercentage)
     {

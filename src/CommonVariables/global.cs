@@ -12,5 +12,6 @@ namespace CommonVariables
 		public static string g_sHeaderString = "Evsavo Mobile BaseBall";
 		public static int g_nVersion1 = 4626;
 		public static int g_nVersion2 = 1118738;
+		public static bool _TEST_GOLD = false;
 	}
 }

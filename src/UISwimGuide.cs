@@ -1,0 +1,12 @@
+
+/// <summary>
+/// Swimming guides, one child per ESwimGuideType (SwimReady, SwimGo, SwimTurn, Freestyle,
+/// Butterfly).
+/// </summary>
+public class UISwimGuide : UIGuide
+{
+	void Awake()
+	{
+		_guideType = typeof(ESwimGuideType);
+	}
+}

@@ -1,0 +1,67 @@
+// Stands in for EZ GUI's UIManager: the input manager (focus, targeting, blocking). There is no input
+// device: the host delivers pointer events with the static Tap, SendInput and TypeText helpers.
+using System;
+using UnityEngine;
+
+public class UIManager : MonoBehaviour
+{
+	static UIManager s_Instance;
+
+	public bool blockInput;
+	IKeyFocusable focusObj;
+
+	public static UIManager instance
+	{
+		get
+		{
+			if (s_Instance == null) s_Instance = (UIManager)FindObjectOfType(typeof(UIManager));
+			return s_Instance;
+		}
+	}
+
+	void Awake() { if (s_Instance == null) s_Instance = this; }
+
+	public IKeyFocusable FocusObject { get { return focusObj; } set { focusObj = value; } }
+
+	// Stops sending pointer events to the object (none are being sent between host events).
+	public void Detarget(IUIObject obj) { }
+
+	// ---- host side ----
+
+	// A tap on the EZ GUI control of the object: PRESS, then TAP. False when the object is inactive,
+	// has no control, or input is blocked.
+	public static bool Tap(GameObject go)
+	{
+		return SendInput(go, POINTER_INFO.INPUT_EVENT.PRESS) && SendInput(go, POINTER_INFO.INPUT_EVENT.TAP);
+	}
+
+	// One pointer event (e.g. RELEASE, DRAG) to the EZ GUI control of the object, as the manager sends it.
+	public static bool SendInput(GameObject go, POINTER_INFO.INPUT_EVENT evt)
+	{
+		IUIObject control = Control(go);
+		if (control == null || (s_Instance != null && s_Instance.blockInput)) return false;
+		POINTER_INFO ptr = new POINTER_INFO { evt = evt, targetObj = control, origPos = go.transform.position, devicePos = go.transform.position };
+		try { control.OnInput(ref ptr); }
+		catch (Exception e) { Debug.LogError(e.GetType().Name + ": " + e.Message + " (input to '" + go.name + "')\n" + e.StackTrace); }
+		return true;
+	}
+
+	// Focuses the UITextField of the object and types the text into it (validated, then committed).
+	public static bool TypeText(GameObject go, string text)
+	{
+		UITextField field = go != null && go.activeInHierarchy ? go.GetComponent<UITextField>() : null;
+		if (field == null) return false;
+		if (instance != null) instance.FocusObject = field;
+		try { field.Type(text); }
+		catch (Exception e) { Debug.LogError(e.GetType().Name + ": " + e.Message + " (typing into '" + go.name + "')\n" + e.StackTrace); }
+		return true;
+	}
+
+	static IUIObject Control(GameObject go)
+	{
+		if (go == null || !go.activeInHierarchy) return null;
+		foreach (Component c in go.GetComponents<Component>())
+			if (c is IUIObject o) return o;
+		return null;
+	}
+}

@@ -1,0 +1,33 @@
+// Stands in for EZ GUI's UITextField: a text entry field. A tap focuses it (UIManager.FocusObject);
+// typed text passes the validation delegate, then the commit delegate is called (UIManager.TypeText
+// does both for the host).
+using UnityEngine;
+
+public class UITextField : AutoSpriteControlBase, IKeyFocusable
+{
+	public delegate string ValidationDelegate(UITextField field, string text);
+
+	public int maxLength;	// 0: no limit
+	EZKeyboardCommitDelegate commitDelegate;
+	ValidationDelegate validationDelegate;
+
+	public string Content { get { return Text; } }
+
+	public void SetCommitDelegate(EZKeyboardCommitDelegate del) { commitDelegate = del; }
+	public void SetValidationDelegate(ValidationDelegate del) { validationDelegate = del; }
+
+	protected override void Respond(ref POINTER_INFO ptr)
+	{
+		if (ptr.evt == POINTER_INFO.INPUT_EVENT.TAP) UIManager.instance.FocusObject = this;
+	}
+
+	// Text typed on the keyboard replaces the content, then Return commits it.
+	internal void Type(string typed)
+	{
+		string s = typed ?? "";
+		if (maxLength > 0 && s.Length > maxLength) s = s.Substring(0, maxLength);
+		if (validationDelegate != null) s = validationDelegate(this, s);
+		Text = s;
+		if (commitDelegate != null) commitDelegate(this);
+	}
+}

@@ -1,0 +1,287 @@
+// Stand-in of Unity's Animation, AnimationState, AnimationClip, AnimationEvent, WrapMode, QueueMode, PlayMode (UnityEngine): clip clocks in game time, fades, queues, clip events; poses nothing.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, Default = 0, ClampForever = 8, Clamp = 1 }
+	public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
+	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
+
+	public sealed class AnimationEvent
+	{
+		public string functionName = "";
+		public string stringParameter = "";
+		public float floatParameter;
+		public int intParameter;
+		public Object objectReferenceParameter;
+		public float time;
+		public SendMessageOptions messageOptions = SendMessageOptions.RequireReceiver;
+		public AnimationState animationState { get; internal set; }
+	}
+
+	public class AnimationClip : Object
+	{
+		internal readonly List<AnimationEvent> events = new List<AnimationEvent>();
+
+		public AnimationClip() { length = 1f; frameRate = 30f; }
+
+		// a clip without curve data (all the stand-in's clips) lasts 1 s
+		public float length { get; internal set; }
+		public float frameRate { get; set; }
+		public WrapMode wrapMode { get; set; }
+		public void AddEvent(AnimationEvent evt) { events.Add(evt); events.Sort((a, b) => a.time.CompareTo(b.time)); }
+	}
+
+	[Serializable]
+	public class AnimationState
+	{
+		internal Animation owner;
+		internal float targetWeight;
+		internal float fadeSpeed;      // weight change per second while fading; 0 = none
+		internal bool stopWhenFaded;
+
+		public string name { get; set; }
+		public AnimationClip clip { get; internal set; }
+		public bool enabled { get; set; }
+		public float time { get; set; }
+		public float speed { get; set; } = 1f;
+		public float weight { get; set; }
+		public int layer { get; set; }
+		public WrapMode wrapMode { get; set; }
+		public float length { get { return clip != null ? clip.length : 0f; } }
+		public float normalizedTime
+		{
+			get { return length > 0f ? time / length : 0f; }
+			set { time = value * length; }
+		}
+		public float normalizedSpeed
+		{
+			get { return length > 0f ? speed / length : 0f; }
+			set { speed = value * length; }
+		}
+
+		internal WrapMode EffectiveWrap
+		{
+			get
+			{
+				if (wrapMode != WrapMode.Default) return wrapMode;
+				if (owner != null && owner.wrapMode != WrapMode.Default) return owner.wrapMode;
+				return WrapMode.Once;
+			}
+		}
+	}
+
+	public class Animation : Behaviour, IEnumerable
+	{
+		List<AnimationState> states = new List<AnimationState>();
+		[NonSerialized] readonly List<KeyValuePair<AnimationState, float>> queue = new List<KeyValuePair<AnimationState, float>>();
+		AnimationClip defaultClip;
+		WrapMode mode;
+
+		public bool playAutomatically { get; set; } = true;
+		public bool animatePhysics { get; set; }
+
+		public AnimationClip clip { get { return defaultClip; } set { defaultClip = value; } }
+
+		// Unity applies an Animation's wrap mode to the states it holds
+		public WrapMode wrapMode
+		{
+			get { return mode; }
+			set { mode = value; foreach (AnimationState s in states) s.wrapMode = value; }
+		}
+
+		// The stand-in's models carry no clips of their own: a name never added is met with a blank clip, as the model had it.
+		public AnimationState this[string name] { get { return State(name); } }
+
+		internal AnimationState Find(string name)
+		{
+			foreach (AnimationState s in states) if (s.name == name) return s;
+			return null;
+		}
+
+		AnimationState State(string name)
+		{
+			if (name == null) return null;
+			AnimationState s = Find(name);
+			if (s == null)
+			{
+				AnimationClip c = defaultClip != null && defaultClip.name == name ? defaultClip : new AnimationClip { name = name };
+				s = Add(c, name);
+			}
+			return s;
+		}
+
+		AnimationState Add(AnimationClip c, string name)
+		{
+			AnimationState s = new AnimationState { owner = this, name = name, clip = c, wrapMode = c.wrapMode != WrapMode.Default ? c.wrapMode : mode };
+			states.Add(s);
+			return s;
+		}
+
+		public void AddClip(AnimationClip clip, string newName)
+		{
+			if (clip == null) { Debug.LogError("AddClip: clip is null"); return; }
+			AnimationState old = Find(newName);
+			if (old != null) states.Remove(old);
+			Add(clip, newName);
+		}
+		public void AddClip(AnimationClip clip, string newName, int firstFrame, int lastFrame) { AddClip(clip, newName); }
+		public void AddClip(AnimationClip clip, string newName, int firstFrame, int lastFrame, bool addLoopFrame) { AddClip(clip, newName); }
+		public void RemoveClip(string clipName) { AnimationState s = Find(clipName); if (s != null) states.Remove(s); }
+		public void RemoveClip(AnimationClip clip) { states.RemoveAll(s => s.clip == clip); }
+		public AnimationClip GetClip(string name) { AnimationState s = Find(name); return s != null ? s.clip : null; }
+		public int GetClipCount() { return states.Count; }
+
+		public bool isPlaying { get { foreach (AnimationState s in states) if (s.enabled) return true; return false; } }
+		public bool IsPlaying(string name) { AnimationState s = name != null ? Find(name) : null; return s != null && s.enabled; }
+
+		public bool Play() { return Play(PlayMode.StopSameLayer); }
+		public bool Play(PlayMode mode) { return defaultClip != null && Play(defaultClip.name, mode); }
+		public bool Play(string animation) { return Play(animation, PlayMode.StopSameLayer); }
+		public bool Play(string animation, PlayMode mode)
+		{
+			AnimationState s = State(animation);
+			if (s == null) return false;
+			foreach (AnimationState o in states)
+				if (o != s && (mode == PlayMode.StopAll || o.layer == s.layer)) StopState(o);
+			Begin(s);
+			s.weight = 1f; s.fadeSpeed = 0f; s.targetWeight = 1f;
+			return true;
+		}
+
+		public void CrossFade(string animation) { CrossFade(animation, 0.3f, PlayMode.StopSameLayer); }
+		public void CrossFade(string animation, float fadeLength) { CrossFade(animation, fadeLength, PlayMode.StopSameLayer); }
+		public void CrossFade(string animation, float fadeLength, PlayMode mode)
+		{
+			AnimationState s = State(animation);
+			if (s == null) return;
+			foreach (AnimationState o in states)
+				if (o != s && o.enabled && (mode == PlayMode.StopAll || o.layer == s.layer)) FadeTo(o, 0f, fadeLength, true);
+			Begin(s);
+			FadeTo(s, 1f, fadeLength, false);
+		}
+
+		public void Blend(string animation) { Blend(animation, 1f, 0.3f); }
+		public void Blend(string animation, float targetWeight) { Blend(animation, targetWeight, 0.3f); }
+		public void Blend(string animation, float targetWeight, float fadeLength)
+		{
+			AnimationState s = State(animation);
+			if (s == null) return;
+			Begin(s);
+			FadeTo(s, targetWeight, fadeLength, false);
+		}
+
+		public AnimationState PlayQueued(string animation) { return Queue(animation, 0f, QueueMode.CompleteOthers); }
+		public AnimationState PlayQueued(string animation, QueueMode queue) { return Queue(animation, 0f, queue); }
+		public AnimationState PlayQueued(string animation, QueueMode queue, PlayMode mode) { return Queue(animation, 0f, queue); }
+		public AnimationState CrossFadeQueued(string animation) { return Queue(animation, 0.3f, QueueMode.CompleteOthers); }
+		public AnimationState CrossFadeQueued(string animation, float fadeLength) { return Queue(animation, fadeLength, QueueMode.CompleteOthers); }
+		public AnimationState CrossFadeQueued(string animation, float fadeLength, QueueMode queue) { return Queue(animation, fadeLength, queue); }
+		public AnimationState CrossFadeQueued(string animation, float fadeLength, QueueMode queue, PlayMode mode) { return Queue(animation, fadeLength, queue); }
+
+		AnimationState Queue(string animation, float fade, QueueMode q)
+		{
+			AnimationState s = State(animation);
+			if (s == null) return null;
+			if (q == QueueMode.PlayNow || !isPlaying) StartQueued(s, fade);
+			else queue.Add(new KeyValuePair<AnimationState, float>(s, fade));
+			return s;
+		}
+
+		void StartQueued(AnimationState s, float fade)
+		{
+			if (fade > 0f) CrossFade(s.name, fade);
+			else Play(s.name);
+			s.time = 0f;
+		}
+
+		public void Stop() { queue.Clear(); foreach (AnimationState s in states) StopState(s); }
+		public void Stop(string name) { AnimationState s = Find(name); if (s != null) StopState(s); }
+		public void Rewind() { foreach (AnimationState s in states) s.time = 0f; }
+		public void Rewind(string name) { AnimationState s = Find(name); if (s != null) s.time = 0f; }
+		public void Sample() { }
+
+		public IEnumerator GetEnumerator() { return states.ToArray().GetEnumerator(); }
+
+		static void Begin(AnimationState s)
+		{
+			if (!s.enabled) s.time = 0f;
+			s.enabled = true;
+			s.stopWhenFaded = false;
+		}
+
+		static void StopState(AnimationState s)
+		{
+			s.enabled = false;
+			s.time = 0f;
+			s.weight = 0f;
+			s.fadeSpeed = 0f;
+			s.stopWhenFaded = false;
+		}
+
+		static void FadeTo(AnimationState s, float target, float length, bool stop)
+		{
+			s.targetWeight = target;
+			s.stopWhenFaded = stop;
+			if (length <= 0f) { s.weight = target; s.fadeSpeed = 0f; if (stop) StopState(s); }
+			else s.fadeSpeed = Mathf.Abs(target - s.weight) / length;
+		}
+
+		void Start() { if (playAutomatically && defaultClip != null && !isPlaying) Play(); }
+
+		// called each frame by the engine loop as for any Behaviour
+		void Update()
+		{
+			float dt = Time.deltaTime;
+			foreach (AnimationState s in states.ToArray())
+			{
+				if (!s.enabled) continue;
+				if (s.fadeSpeed > 0f)
+				{
+					s.weight = Mathf.MoveTowards(s.weight, s.targetWeight, s.fadeSpeed * dt);
+					if (s.weight == s.targetWeight)
+					{
+						s.fadeSpeed = 0f;
+						if (s.stopWhenFaded) { StopState(s); continue; }
+					}
+				}
+				float before = s.time;
+				s.time += dt * s.speed;
+				FireEvents(s, before, s.time);
+				if (s.EffectiveWrap == WrapMode.Once && s.speed >= 0f && s.time >= s.length) StopState(s);
+				if (this == null) return;
+			}
+			if (queue.Count > 0 && !isPlaying)
+			{
+				KeyValuePair<AnimationState, float> next = queue[0];
+				queue.RemoveAt(0);
+				StartQueued(next.Key, next.Value);
+			}
+		}
+
+		// fires the clip events whose times the clock passed this frame (clip time wraps for Loop/PingPong)
+		void FireEvents(AnimationState s, float from, float to)
+		{
+			AnimationClip c = s.clip;
+			if (c == null || c.events.Count == 0 || to <= from) return;
+			float len = c.length;
+			WrapMode w = s.EffectiveWrap;
+			bool repeat = (w == WrapMode.Loop || w == WrapMode.PingPong) && len > 0f;
+			foreach (AnimationEvent e in c.events.ToArray())
+			{
+				bool hit;
+				if (repeat)
+				{
+					float next = e.time + (Mathf.Floor((from - e.time) / len) + 1f) * len;
+					hit = next <= to || (from == 0f && e.time == 0f);
+				}
+				else hit = (e.time > from || (from == 0f && e.time == 0f)) && e.time <= to && e.time <= len;
+				if (!hit) continue;
+				e.animationState = s;
+				if (gameObject != null) gameObject.SendMessage(e.functionName, e, e.messageOptions);
+			}
+		}
+	}
+}

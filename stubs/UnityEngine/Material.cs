@@ -1,0 +1,150 @@
+// Stand-in of Unity's Material, Shader, Texture and Texture2D (UnityEngine): named property stores; nothing is drawn.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+
+namespace UnityEngine
+{
+	public class Shader : Object
+	{
+		// every name answers: the stand-in has no shader library to miss from
+		public static Shader Find(string name) { return new Shader { name = name }; }
+		public bool isSupported { get { return true; } }
+	}
+
+	public class Material : Object
+	{
+		readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
+		readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
+		readonly Dictionary<string, float> floats = new Dictionary<string, float>();
+		readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
+		readonly Dictionary<string, Vector2> scales = new Dictionary<string, Vector2>();
+
+		internal Material() { }
+		public Material(Shader shader) { this.shader = shader; }
+		public Material(Material source)
+		{
+			name = source.name;
+			shader = source.shader;
+			renderQueue = source.renderQueue;
+			colors = new Dictionary<string, Color>(source.colors);
+			textures = new Dictionary<string, Texture>(source.textures);
+			floats = new Dictionary<string, float>(source.floats);
+			offsets = new Dictionary<string, Vector2>(source.offsets);
+			scales = new Dictionary<string, Vector2>(source.scales);
+		}
+		// shader source text: the stand-in keeps the shader's name from its first line
+		public Material(string contents)
+		{
+			string n = "";
+			int a = contents.IndexOf('"');
+			int b = a >= 0 ? contents.IndexOf('"', a + 1) : -1;
+			if (b > a) n = contents.Substring(a + 1, b - a - 1);
+			shader = new Shader { name = n };
+		}
+
+		public Shader shader { get; set; }
+		public int renderQueue { get; set; } = 2000;
+
+		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
+		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
+		public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
+		public Vector2 mainTextureScale { get { return GetTextureScale("_MainTex"); } set { SetTextureScale("_MainTex", value); } }
+
+		public void SetColor(string propertyName, Color value) { colors[propertyName] = value; }
+		public Color GetColor(string propertyName) { Color c; return colors.TryGetValue(propertyName, out c) ? c : Color.white; }
+		public void SetTexture(string propertyName, Texture value) { textures[propertyName] = value; }
+		public Texture GetTexture(string propertyName) { Texture t; return textures.TryGetValue(propertyName, out t) ? t : null; }
+		public void SetFloat(string propertyName, float value) { floats[propertyName] = value; }
+		public float GetFloat(string propertyName) { float f; return floats.TryGetValue(propertyName, out f) ? f : 0f; }
+		public bool HasProperty(string propertyName) { return colors.ContainsKey(propertyName) || textures.ContainsKey(propertyName) || floats.ContainsKey(propertyName); }
+		public void SetTextureOffset(string propertyName, Vector2 offset) { offsets[propertyName] = offset; }
+		public Vector2 GetTextureOffset(string propertyName) { Vector2 v; return offsets.TryGetValue(propertyName, out v) ? v : Vector2.zero; }
+		public void SetTextureScale(string propertyName, Vector2 scale) { scales[propertyName] = scale; }
+		public Vector2 GetTextureScale(string propertyName) { Vector2 v; return scales.TryGetValue(propertyName, out v) ? v : Vector2.one; }
+	}
+
+	public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7 }
+
+	public class Texture : Object
+	{
+		public int width { get; protected set; }
+		public int height { get; protected set; }
+	}
+
+	public class Texture2D : Texture
+	{
+		Color[] pixels;
+
+		// a blank texture (as a data-less asset gives): 2x2 white
+		internal Texture2D() : this(2, 2) { }
+		public Texture2D(int width, int height) : this(width, height, TextureFormat.ARGB32, true) { }
+		public Texture2D(int width, int height, TextureFormat format, bool mipmap)
+		{
+			this.width = width;
+			this.height = height;
+			this.format = format;
+			pixels = new Color[Math.Max(0, width * height)];
+			for (int i = 0; i < pixels.Length; i++) pixels[i] = Color.white;
+		}
+
+		public TextureFormat format { get; private set; }
+
+		public void SetPixel(int x, int y, Color color)
+		{
+			if (x >= 0 && y >= 0 && x < width && y < height) pixels[y * width + x] = color;
+		}
+		public Color GetPixel(int x, int y)
+		{
+			if (pixels.Length == 0) return Color.clear;
+			x = Mathf.Clamp(x, 0, width - 1); y = Mathf.Clamp(y, 0, height - 1);
+			return pixels[y * width + x];
+		}
+		public void Apply() { }
+		public void Apply(bool updateMipmaps) { }
+		// PNG file of the pixels (8-bit RGBA, rows bottom-up as Unity stores them, written top row first)
+		public byte[] EncodeToPNG()
+		{
+			MemoryStream raw = new MemoryStream();
+			using (ZLibStream z = new ZLibStream(raw, CompressionLevel.Optimal, true))
+				for (int y = height - 1; y >= 0; y--)
+				{
+					z.WriteByte(0);
+					for (int x = 0; x < width; x++)
+					{
+						Color c = pixels[y * width + x];
+						z.WriteByte(Byte(c.r)); z.WriteByte(Byte(c.g)); z.WriteByte(Byte(c.b)); z.WriteByte(Byte(c.a));
+					}
+				}
+			MemoryStream png = new MemoryStream();
+			png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 }, 0, 8);
+			byte[] head = new byte[13];
+			BigEndian(head, 0, (uint)width); BigEndian(head, 4, (uint)height);
+			head[8] = 8; head[9] = 6;
+			Chunk(png, "IHDR", head);
+			Chunk(png, "IDAT", raw.ToArray());
+			Chunk(png, "IEND", new byte[0]);
+			return png.ToArray();
+		}
+
+		static byte Byte(float f) { return (byte)Mathf.RoundToInt(Mathf.Clamp01(f) * 255f); }
+		static void BigEndian(byte[] b, int at, uint v) { b[at] = (byte)(v >> 24); b[at + 1] = (byte)(v >> 16); b[at + 2] = (byte)(v >> 8); b[at + 3] = (byte)v; }
+
+		static void Chunk(Stream s, string type, byte[] data)
+		{
+			byte[] b = new byte[12 + data.Length];
+			BigEndian(b, 0, (uint)data.Length);
+			for (int i = 0; i < 4; i++) b[4 + i] = (byte)type[i];
+			Array.Copy(data, 0, b, 8, data.Length);
+			uint crc = 0xFFFFFFFF;
+			for (int i = 4; i < 8 + data.Length; i++)
+			{
+				crc ^= b[i];
+				for (int k = 0; k < 8; k++) crc = (crc & 1) != 0 ? 0xEDB88320 ^ (crc >> 1) : crc >> 1;
+			}
+			BigEndian(b, 8 + data.Length, crc ^ 0xFFFFFFFF);
+			s.Write(b, 0, b.Length);
+		}
+	}
+}

@@ -1,0 +1,31 @@
+// Stand-in of Unity's Random (UnityEngine): seeded pseudo-random numbers with Unity's range rules.
+using System;
+
+namespace UnityEngine
+{
+	public static class Random
+	{
+		static int s_seed = Environment.TickCount;
+		static System.Random s_rng = new System.Random(s_seed);
+
+		public static int seed
+		{
+			get { return s_seed; }
+			set { s_seed = value; s_rng = new System.Random(value); }
+		}
+
+		// min inclusive, max exclusive; answers min when the range is empty
+		public static int Range(int min, int max)
+		{
+			if (min >= max) return min;
+			return (int)(min + (long)(s_rng.NextDouble() * ((long)max - min)));
+		}
+		// both ends inclusive
+		public static float Range(float min, float max)
+		{
+			float v = min + (float)s_rng.NextDouble() * (max - min);
+			return Mathf.Min(Mathf.Max(v, Mathf.Min(min, max)), Mathf.Max(min, max));
+		}
+		public static float value { get { return (float)s_rng.NextDouble(); } }
+	}
+}
