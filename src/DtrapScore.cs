@@ -1,4 +1,3 @@
-
 /// <summary>
 /// Scoring of the double trap: one point for each broken clay. The combo counts the hits that
 /// follow the first one of an unbroken run, so two hits in a row make a combo of 1; a miss starts

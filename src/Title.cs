@@ -200,12 +200,12 @@ public class Title : MonoBehaviour {
 					GameSaveLoad.instance.Get_Data().temp[2] = (short)m_chrLoadCount;
 					GameSaveLoad.instance.Save();
 					// Slots run 0..2. When the last slot has been passed, the move to notices
-					// happens here only if the previous request already reported SUCCESS;
-					// otherwise Update makes that move when the reply arrives.
+					// happens here if this pass sent no request; otherwise Update makes that
+					// move when the reply arrives.
 					if(m_chrLoadCount > 2)
 					{
 						isStart = false;
-						if(Data_NetWork.instance.netmgmt.net_process == NET_PROCESS.SUCCESS)
+						if(Data_NetWork.instance.netmgmt.net_process != NET_PROCESS.START)
 						{
 							Set_Step(TITLE_STEP.NOTICE_POPUP_INIT);
 						}

@@ -1,4 +1,3 @@
-
 /// <summary>
 /// Pole vault guides, one child per EGuideState.
 /// </summary>

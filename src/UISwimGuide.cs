@@ -1,4 +1,3 @@
-
 /// <summary>
 /// Swimming guides, one child per ESwimGuideType (SwimReady, SwimGo, SwimTurn, Freestyle,
 /// Butterfly).

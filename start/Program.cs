@@ -46,7 +46,7 @@ public static class Program
 					break;
 				case "type":
 					if (words.Length < 3) { Console.WriteLine("? type NAME TEXT"); break; }
-					if (!UIManager.Type(GameObject.Find(words[1]), words[2]))
+					if (!UIManager.TypeText(GameObject.Find(words[1]), words[2]))
 						Console.WriteLine("? no text field on " + words[1]);
 					EngineHost.RunSeconds(AfterInput);
 					break;

@@ -28,40 +28,47 @@ public class UIManager : MonoBehaviour
 
 	// ---- host side ----
 
-	// A tap on the EZ GUI control of the object: PRESS, then TAP. False when the object is inactive,
+	// A tap on the EZ GUI controls of the object: PRESS, then TAP. False when the object is inactive,
 	// has no control, or input is blocked.
 	public static bool Tap(GameObject go)
 	{
 		return SendInput(go, POINTER_INFO.INPUT_EVENT.PRESS) && SendInput(go, POINTER_INFO.INPUT_EVENT.TAP);
 	}
 
-	// One pointer event (e.g. RELEASE, DRAG) to the EZ GUI control of the object, as the manager sends it.
+	// One pointer event (e.g. RELEASE, DRAG) to each EZ GUI control of the object (a blank placeholder
+	// may have been given more than one), as the manager sends it.
 	public static bool SendInput(GameObject go, POINTER_INFO.INPUT_EVENT evt)
 	{
-		IUIObject control = Control(go);
-		if (control == null || (s_Instance != null && s_Instance.blockInput)) return false;
-		POINTER_INFO ptr = new POINTER_INFO { evt = evt, targetObj = control, origPos = go.transform.position, devicePos = go.transform.position };
-		try { control.OnInput(ref ptr); }
-		catch (Exception e) { Debug.LogError(e.GetType().Name + ": " + e.Message + " (input to '" + go.name + "')\n" + e.StackTrace); }
-		return true;
+		if (go == null || !go.activeInHierarchy || (s_Instance != null && s_Instance.blockInput)) return false;
+		bool found = false;
+		foreach (Component c in go.GetComponents<Component>())
+		{
+			if (!(c is IUIObject control)) continue;
+			found = true;
+			POINTER_INFO ptr = new POINTER_INFO { evt = evt, targetObj = control, origPos = go.transform.position, devicePos = go.transform.position };
+			try { control.OnInput(ref ptr); }
+			catch (Exception e) { Log(e, go); }
+		}
+		return found;
 	}
 
 	// Focuses the UITextField of the object and types the text into it (validated, then committed).
 	public static bool TypeText(GameObject go, string text)
 	{
-		UITextField field = go != null && go.activeInHierarchy ? go.GetComponent<UITextField>() : null;
+		if (go == null || !go.activeInHierarchy) return false;
+		UITextField field = null;
+		foreach (Component c in go.GetComponents<Component>()) if (c is UITextField f) { field = f; break; }
 		if (field == null) return false;
 		if (instance != null) instance.FocusObject = field;
 		try { field.Type(text); }
-		catch (Exception e) { Debug.LogError(e.GetType().Name + ": " + e.Message + " (typing into '" + go.name + "')\n" + e.StackTrace); }
+		catch (Exception e) { Log(e, go); }
 		return true;
 	}
 
-	static IUIObject Control(GameObject go)
+	// An exception in a handler is logged, as Unity logs it, and the host goes on.
+	static void Log(Exception e, GameObject go)
 	{
-		if (go == null || !go.activeInHierarchy) return null;
-		foreach (Component c in go.GetComponents<Component>())
-			if (c is IUIObject o) return o;
-		return null;
+		string at = e.StackTrace == null ? "" : " " + e.StackTrace.Split('\n')[0].Trim();
+		Debug.LogError(e.GetType().Name + ": " + e.Message + " (input to '" + go.name + "')" + at);
 	}
 }
