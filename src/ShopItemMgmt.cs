@@ -150,7 +150,7 @@ public class ShopItemMgmt
 			}
 
 			// In syc with CommonVariables.ENUM_FILETYPE.
-			for ( CommonVariables.ENUM_FILETYPE e = CommonVariables.ENUM_FILETYPE.EFT_SHOP_VCASH ; e <= CommonVariables.ENUM_FILETYPE.EFT_SHOP_GAMEOPEN ; ++e )
+			for ( CommonVariables.ENUM_FILETYPE e = CommonVariables.ENUM_FILETYPE.EFT_SHOP_VCASH ; e <= CommonVariables.ENUM_FILETYPE.EFT_SHOP_WEAR ; ++e )
 			{
 				TextAsset textAsset = null;
 				string filePathName = string.Empty;

@@ -204,13 +204,13 @@ public class menu_coupon : MonoBehaviour {
 
         PopupMgmt._slectpopup = POPUP_ID.P_ID_PP_104; 
 
-        // Only these two server error strings get their own messages; every other error, including
-        // a failed login, shows the generic text.
-        if (_error == "ALEADY_USED_COUPON")
+        // Only these two server errors (by name, or by the short code NWParser stores) get their own
+        // messages; every other error, including a failed login, shows the generic text.
+        if (_error == "ALEADY_USED_COUPON" || _error == "400")
         {
             PopupMgmt._text = LanguageManager.GetText(4, "4014");
         }
-        else if (_error == "NOT_EXISTS_COUPON")
+        else if (_error == "NOT_EXISTS_COUPON" || _error == "410")
         {
             PopupMgmt._text = LanguageManager.GetText(4, "4013");
         }

@@ -6,7 +6,7 @@ using UnityEngine;
 /// blank placeholder. Scene objects are made through GameObject.Find, so they too give any component
 /// that is asked of them, as an object laid out in a scene would.
 /// </summary>
-public static class Scenes
+public static partial class Scenes
 {
 	/// <summary>The logo scene, which the game does not name; it is the first one loaded.</summary>
 	public const string First = "CI";
@@ -15,7 +15,7 @@ public static class Scenes
 	{
 		foreach (string scene in new[] { "Title", "Loading_Scenes", "AddCharacter", "menu_main", "Athletics_100", "Athletics_110",
 			"Athletics_triple", "Polejump", "Swimming", "Kayak", "DoubleTrap", "Archery" })
-			EngineHost.Scenes[scene] = Sound;
+			EngineHost.Scenes[scene] = () => { Sound(); Popups(); };
 		EngineHost.Scenes[First] = () => {
 			Ci_Mgmt ci = Put<Ci_Mgmt>("CI_MGMT");
 			ci._pp_ci = Child("pp_ci", "pp_ci_text");
@@ -26,12 +26,17 @@ public static class Scenes
 			Put<PPDelegate>("PPDelegate");
 			Put<cm_pause_popup>(Child("UI_Language_popup", "10_btn_cancel", "11_btn_ok", "20_btn_kor", "21_btn_eng",
 				"22_btn_chn", "23_btn_jpn", "24_btn_fra", "25_btn_rus", "26_btn_esp", "27_btn_deu"));
-			Put<menu_gift>(Child("gift_list_poup", "03_exit_Btn"));
+			menu_gift gift = Put<menu_gift>(Child("gift_list_poup", "03_exit_Btn"));
+			gift.m_gift_list = Put<UIScrollList>("gift_list");
+			gift.m_gift_item_obj = Prefab("gift_item", "gift_item_button/04_item_index_text", "00_item_img",
+				"01_itemname_text", "02_item_date_text", "03_item_exp_text");
 			Child("gift_first_popup", "ok", "pay_text");
 			Put<Title>("Title");
 		};
 		EngineHost.Scenes["Loading_Scenes"] += () => {
-			Put<Loading_script>("Loading_script");
+			Loading_script loading = Put<Loading_script>("Loading_script");
+			loading._tipLabel = GameObject.Find("tip_label");
+			loading._mascot = Put<UIStateToggleBtn>("mascot");
 		};
 		EngineHost.Scenes["AddCharacter"] += () => {
 			Put<AddCharacterMgmt>("AddCharacterMgmt");
@@ -40,14 +45,7 @@ public static class Scenes
 			Put<cm_menucmd>("menu_cmd");
 			Put<menu_main>("Menu_Control");
 		};
-		EngineHost.Scenes["Athletics_100"] += () => Put<Athletics_control>("Athletics_control");
-		EngineHost.Scenes["Athletics_110"] += () => Put<Athletics_control>("Athletics_control");
-		EngineHost.Scenes["Athletics_triple"] += () => Put<Triple_control>("Triple_control");
-		EngineHost.Scenes["Polejump"] += () => Put<MainPolejump>("MainPolejump");
-		EngineHost.Scenes["Swimming"] += () => Put<MainSwim>("MainSwim");
-		EngineHost.Scenes["Kayak"] += () => { Put<KayakMain>("KayakStarter"); Put<Starter>("Game_Process"); };
-		EngineHost.Scenes["DoubleTrap"] += () => { Put<DtrapMain>("DtrapStarter"); Put<Starter>("Game_Process"); };
-		EngineHost.Scenes["Archery"] += () => { Put<ArcMain>("ArcStarter"); Put<Starter>("Game_Process"); };
+		RegisterGames();
 	}
 
 	/// <summary>The sound manager that each scene holds, with the audio sources its inspector fields name.</summary>
@@ -68,6 +66,23 @@ public static class Scenes
 		return owner.transform.Find(name).gameObject.AddComponent<AudioSource>();
 	}
 
+	/// <summary>
+	/// The shared popups (PopupMgmt's "type_NNN" panels) with the parts the code fills in and the buttons it
+	/// wires; off screen, as a closed popup sits.
+	/// </summary>
+	static void Popups()
+	{
+		Transform root = GameObject.Find("PopupMgmt").transform;
+		foreach (POPUP_ID id in System.Enum.GetValues(typeof(POPUP_ID)))
+		{
+			Transform box = root.Find("type_" + (int)id);
+			box.localPosition = new Vector3(0, 1000, 0);
+			foreach (string part in new[] { "ok", "no", "cancel", "message_1", "message_title", "message_btn", "icon_bg", "icon_img",
+				"pay_img", "pay_text", "game_img", "channel_img" })
+				box.Find(part);
+		}
+	}
+
 	/// <summary>A scene object with the children that the code looks for by walking its hierarchy.</summary>
 	static GameObject Child(string name, params string[] children)
 	{
@@ -75,6 +90,15 @@ public static class Scenes
 		foreach (string child in children)
 			obj.transform.Find(child);
 		return obj;
+	}
+
+	/// <summary>A prefab that an inspector field points at, with the children the code looks for.</summary>
+	static GameObject Prefab(string name, params string[] children)
+	{
+		GameObject prefab = (GameObject)Resources.Load("prefabs/" + name, typeof(GameObject));
+		foreach (string child in children)
+			prefab.transform.Find(child);
+		return prefab;
 	}
 
 	static T Put<T>(string name) where T : Component
