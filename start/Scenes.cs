@@ -38,13 +38,9 @@ public static partial class Scenes
 			loading._tipLabel = GameObject.Find("tip_label");
 			loading._mascot = Put<UIStateToggleBtn>("mascot");
 		};
-		EngineHost.Scenes["AddCharacter"] += () => {
-			Put<AddCharacterMgmt>("AddCharacterMgmt");
-		};
-		EngineHost.Scenes["menu_main"] += () => {
-			Put<cm_menucmd>("menu_cmd");
-			Put<menu_main>("Menu_Control");
-		};
+		RegisterMenus();
+		RegisterPrefabs();
+		RegisterModels();
 		RegisterGames();
 	}
 

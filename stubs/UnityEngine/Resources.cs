@@ -53,7 +53,13 @@ namespace UnityEngine
 		internal static Object Blank(string path, Type type)
 		{
 			string name = Path.GetFileName(path);
-			if (type == typeof(GameObject)) return new GameObject(name, false, true);
+			if (type == typeof(GameObject))
+			{
+				GameObject prefab = new GameObject(name, false, true);
+				Action<GameObject> build;
+				if (EngineHost.Prefabs.TryGetValue(path, out build)) build(prefab);
+				return prefab;
+			}
 			if (type == typeof(TextAsset) || type.IsAbstract || !typeof(Object).IsAssignableFrom(type)) return null;
 			Object o = (Object)World.Create(type);
 			o.name = name;

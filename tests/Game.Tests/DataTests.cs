@@ -6,7 +6,8 @@ using UnityEngine;
 using Xunit;
 
 // The data files shipped in src/Resources, read by the code that loads them: the mission, trophy
-// and banned-word tables (TelrevioManager) and the DES shop tables (ShopItemMgmt.Install).
+// and banned-word tables (TelrevioManager), the DES shop tables (ShopItemMgmt.Install) and the
+// opponents' play logs (cm_logSystem).
 public class DataTests
 {
 	// A fresh world and save; the tables are read again from the shipped files.
@@ -108,6 +109,34 @@ public class DataTests
 		Assert.False(ShopItemMgmt.Instance.PaymentVaProduct(drink));
 		Assert.Equal(10, GameSaveLoad.instance.Get_Data().star);
 		Assert.Equal(3, drink.MemberItemAccumulated);
+	}
+
+	[Fact]
+	public void NewPlayersOpponentsLoadTheShippedPlayLogsOfEveryEvent()
+	{
+		NewGame();
+		BaseGame.gameMode = 0;
+		BaseGame.myLineNumber = 0;
+		BaseGame.humanObj = new playerObject[] { new playerObject() };
+		BaseGame.humanObj[0]._playerAttrs = new BaseChar();				// no record yet in any event
+		for (int g = 0; g < 9; g++)
+		{
+			BaseGame.gameIndex = g;
+			foreach (int n in Util.Select_LogData())
+			{
+				cm_logSystem log = new GameObject("lane").AddComponent<cm_logSystem>();
+				log.Set_Start(false, true);
+				log.Init_LoadSaveData(Util.Get_LogGameName(g) + n, true);
+				Assert.True(log.Log_Record > 0, Util.Get_LogGameName(g) + n);
+
+				// The same bytes as a server ghost pass its checks (15 gates, 40 clays, 12 arrows).
+				byte[] bytes = ((TextAsset)Resources.Load("game_data/" + Util_Network.Get_GameName(g) + "/" + Util.Get_LogGameName(g) + n, typeof(TextAsset))).bytes;
+				cm_logSystem ghost = new GameObject("ghost").AddComponent<cm_logSystem>();
+				ghost.Set_Start(false, false);
+				ghost.Init_LoadSaveData("ghost", true);
+				Assert.True(ghost.LoadData(Convert.ToBase64String(bytes)), Util.Get_LogGameName(g) + n);
+			}
+		}
 	}
 
 	[Fact]

@@ -51,6 +51,7 @@ public class LanguageTests
 	{
 		NewWorld("etc/etc_fre.txt", "6038\tDéverrouiller cet emplacement ?\n6037\tCréer un athlète ?\\nIci.\n",
 		         "popup/popup_fre.txt", "4029\tVoulez-vous quitter ?\n");
+		File.Delete(Path.Combine(EngineHost.ResourcesRoot, "menu/menu_fre.txt"));	// a category with no French file
 		try
 		{
 			SpriteText unlock = new GameObject("04_txt_explanation_unlock", typeof(SpriteText)).GetComponent<SpriteText>();

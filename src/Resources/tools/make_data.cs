@@ -2,8 +2,8 @@
 // the mission, trophy and banned-word tables (telrevio_file/*.bytes), the shop tables of the
 // GOOGLE market, FREE purchase type (telrevio_file/Shop/shop_goo_*.bytes, DES through the
 // project's own Olympic_ShopItem_DES) and the opponents' play logs (game_data/<GAME>/Log_*.bytes).
-// Rows are made-up values. Run from anywhere (the output is deterministic):
-//   BUILD_SLOT=<name> dotnet run src/Resources/tools/make_data.cs [firstLog lastLog]
+// Rows are made-up values. From the project root (the output is deterministic):
+//   BUILD_SLOT=<name> dotnet run src/Resources/tools/make_data.cs [-- firstLog lastLog]
 // firstLog..lastLog: the log numbers to write for each game (default 80 89: the band that
 // Util.Select_LogData draws from while the player has no record in the event).
 #:project ../../Game.csproj
