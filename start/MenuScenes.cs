@@ -12,6 +12,7 @@ public static partial class Scenes
 		EngineHost.Scenes["AddCharacter"] += AddCharacter;
 		EngineHost.Scenes["menu_main"] += MenuMain;
 		CharacterBody();
+		OptionPrefabs();
 	}
 
 	/// <summary>
@@ -45,7 +46,8 @@ public static partial class Scenes
 
 	/// <summary>
 	/// The main menu: cm_menucmd's top bar on "menu_cmd" (its six menu buttons are toggle buttons, which it
-	/// tells from plain buttons by asking for a UIButton; the star text and stamina gauge it finds as children),
+	/// tells from plain buttons by asking for a UIButton; the star text and stamina gauge it finds as children)
+	/// with the star/stamina top-up lists of cm_starstamina (the language popup refreshes them on "menu_cmd"),
 	/// the character panel and stat rows that menu_main.Set_SlotData walks, the DelaySlotUpdater the scene holds,
 	/// and menu_main on "Menu_Control".
 	/// </summary>
@@ -55,6 +57,12 @@ public static partial class Scenes
 		foreach (string name in new[] { "01_btn_back", "02_btn_shop", "08_btn_help", "04_btn_trophy", "05_btn_locker", "06_btn_option" })
 			Toggle(name, cmd.transform);
 		Put<cm_menucmd>(cmd);
+		cm_starstamina shop = Put<cm_starstamina>(cmd);
+		shop.star_list = Put<UIScrollList>(GameObject.Find("10_star_poup").transform.Find("star_list").gameObject);
+		shop.stamina_list = Put<UIScrollList>(GameObject.Find("11_stamina_poup").transform.Find("stamina_list").gameObject);
+		string[] row = { "00_btn_back", "02_title_text", "03_price_text", "04_explanation_text", "ItemMoneyIcon" };
+		shop.star_item = Prefab("star_item", row);
+		shop.stamina_item = Prefab("stamina_item", row);
 		Child("05_ability_panel", "03_txt_lv", "04_txt_name", "03_flags");
 		foreach (string stat in new[] { "04_strength", "05_balance", "06_agility", "07_accuracy", "08_flexibility", "09_mind" })
 			Child(stat, "02_slot_prgress", "04_lv_txt");

@@ -2,11 +2,66 @@ using UnityEngine;
 
 /// <summary>
 /// The prefab table: for a prefab that the code loads from Resources and then walks by child names, the
-/// children it looks for (EngineHost.Prefabs). Everything else is the engine stand-in's blank placeholder.
+/// children it looks for (EngineHost.Prefabs), and the screen script it carries with its inspector wiring.
+/// Everything else is the engine stand-in's blank placeholder.
 /// </summary>
 public static partial class Scenes
 {
+	const string UI = "prefabs/UI/";
+
 	static void RegisterPrefabs()
 	{
+		// The screen scripts come with their prefab: until it is loaded, FindObjectOfType finds none.
+		EngineHost.PrefabOnly.Add(typeof(UIMenuShop));
+		EngineHost.PrefabOnly.Add(typeof(UIMenuLocker));
+		ShopLocker<UIMenuShop>("MenuShop", "PanelTabItem_2", "PanelTabStar_0", "PanelTabStamina_1", "PanelTabCharacter_3",
+			"PanelItem_2", "PanelStar_0", "PanelStamina_1", "PanelCharacter_3");
+		ShopLocker<UIMenuLocker>("MenuLocker", "PanelTabRecord_1", "PanelTabItem_2", "PanelTabInfo_0", "PanelTabCoupon_3",
+			"PanelRecord_1", "PanelItem_2", "PanelInfo_0", "PanelCoupon_3");
+		// The character panel of the main menu that the stat panel of shop and locker fills in.
+		EngineHost.Scenes["menu_main"] += () => Child("menu_modeSelect_ability_panel", "03_txt_name", "04_flags", "02_txt_lv");
+	}
+
+	/// <summary>
+	/// Shop and locker (UICommonShopLocker): the prefab holds the screen object of the same name with its
+	/// script, its tab buttons and panels, the nine item-category buttons and the item sub panel, all
+	/// found by walking the screen (ObjectTools.findChild); beside it, the stat panel the script finds
+	/// under its parent. The script finds its screen by name in Awake, before the loader names the copy,
+	/// so the screen object inside keeps the name.
+	/// </summary>
+	static void ShopLocker<T>(string name, params string[] tabs) where T : UICommonShopLocker
+	{
+		EngineHost.Prefabs[UI + name] = root => {
+			Transform screen = root.transform.Find(name);
+			foreach (string tab in tabs)
+				screen.Find(tab);
+			for (UICommonShopLocker.EItemListChangeBtn i = 0; i < UICommonShopLocker.EItemListChangeBtn.MaxItemListBtn; i++)
+				screen.Find(i.ToString());
+			screen.Find("PanelItemSubPanel_4");
+			root.transform.Find("ItemStatPanel");
+			screen.gameObject.AddComponent<T>();
+		};
+	}
+
+	// ---- Options group (MenuLoader.OptionLoad): added by the menu jobs (J25 options, J3 language); called from RegisterMenus ----
+
+	/// <summary>
+	/// The options screen of the main menu: the pause prefab with its cm_pause and the toggles and buttons it
+	/// walks to, and the language popup with its cm_pause_popup and buttons.
+	/// </summary>
+	static void OptionPrefabs()
+	{
+		EngineHost.Prefabs[UI + "UI_Pause_Prefab"] = prefab => {
+			foreach (string part in new[] { "00_language", "03_soundFx", "04_vibration", "05_guideui", "06_tilt", "05_guideui_disabled",
+				"06_tilt_disabled", "07_btn_language", "09_continue", "09_menu", "09_help", "08_close", "quit_ok_btn", "quit_cancel_btn" })
+				prefab.transform.Find(part);
+			prefab.AddComponent<cm_pause>();
+		};
+		EngineHost.Prefabs[UI + "UI_Language_popup"] = prefab => {
+			foreach (string part in new[] { "10_btn_cancel", "11_btn_ok", "20_btn_kor", "21_btn_eng", "22_btn_chn", "23_btn_jpn",
+				"24_btn_fra", "25_btn_rus", "26_btn_esp", "27_btn_deu" })
+				prefab.transform.Find(part);
+			prefab.AddComponent<cm_pause_popup>();
+		};
 	}
 }

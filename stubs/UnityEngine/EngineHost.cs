@@ -11,6 +11,8 @@ namespace UnityEngine
 		public static Dictionary<string, Action> Scenes { get; } = new Dictionary<string, Action>();
 		/// <summary>Resources path -> lays out the children of that prefab (run on each load of it), as the prefab would hold them.</summary>
 		public static Dictionary<string, Action<GameObject>> Prefabs { get; } = new Dictionary<string, Action<GameObject>>();
+		/// <summary>Scripts that only a prefab carries: FindObjectOfType gives null for them while none is live, as Unity does.</summary>
+		public static HashSet<Type> PrefabOnly { get; } = new HashSet<Type>();
 		/// <summary>Real seconds of one frame (Time.deltaTime is this times Time.timeScale).</summary>
 		public static float FrameTime { get; set; } = 1f / 30f;
 		/// <summary>Folder of the Resources files (default: Resources beside the program).</summary>

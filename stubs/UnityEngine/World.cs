@@ -43,7 +43,7 @@ namespace UnityEngine
 		internal static Object FindObjectOfType(Type type)
 		{
 			Object found = FindObjectsOfType(type).FirstOrDefault();
-			if (found != null || !CanAdd(type)) return found;
+			if (found != null || !CanAdd(type) || EngineHost.PrefabOnly.Contains(type)) return found;
 			return new GameObject(type.Name, true, true).AddComponent(type);
 		}
 		internal static Object[] FindObjectsOfType(Type type)

@@ -23,10 +23,11 @@ public class PluginJobTests
 	public void StarPackBoughtWithTheStoreEndsUnpaidAndGrantsNothing()
 	{
 		NewWorld();
-		// A new start's shop, as the title installs it (the store's object from the scene).
+		// A new start's shop, as the title installs it.
 		typeof(ShopItemMgmt).GetField("s_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		Assert.True(ShopItemMgmt.Instance.Install());
-		// The notice popup's parts that PopupMgmt finds under it.
+		// The popup manager of the menu scenes, and the notice popup's parts that it finds.
+		new GameObject("PopupMgmt").AddComponent<PopupMgmt>();
 		GameObject notice = GameObject.Find("type_104");
 		notice.transform.Find("message_1");
 		notice.transform.Find("ok");
@@ -63,5 +64,6 @@ public class PluginJobTests
 		Assert.True(stamina.IsShown);
 		UIManager.Tap(GameObject.Find("03_stamina_poup_bgBtn"));
 		Assert.False(stamina.IsShown);
+		Assert.False(star.IsShown);
 	}
 }
