@@ -3,48 +3,103 @@ using UnityEngine;
 
 /// <summary>
 /// The event scenes of the scene table (Util.Get_GameSceneName): each event's entry objects, under
-/// the names the code finds them by, and the entry scripts' inspector wiring. Every event stops at
-/// its character models (playerObject.create walks the body prefab's bones, which are not written).
+/// the names the code finds them by, the entry scripts' inspector wiring, and the plainest scene data
+/// the code walks: the match flow screens, camera paths with a few nodes, the kayak course, the
+/// children the play screens look up. The character models' bones are in Models.cs.
 /// </summary>
 public static partial class Scenes
 {
 	static void RegisterGames()
 	{
+		EventUIPrefabs();
 		foreach (string scene in new[] { "Athletics_100", "Athletics_110", "Athletics_triple", "Polejump", "Swimming", "Kayak", "DoubleTrap", "Archery" })
 			EngineHost.Scenes[scene] += FlowUI;
 		EngineHost.Scenes["Athletics_100"] += () => Athletics("CameraPath_100");
 		EngineHost.Scenes["Athletics_110"] += () => Athletics("CameraPath_110");
 		EngineHost.Scenes["Athletics_triple"] += () => {
+			CameraPaths<Triple_CameraMgmt>("CameraPath_triple", (int)Triple_PathType.MaxCamPathType, "MainCamera");
 			Put<Triple_process>("Game_Process");
-			Put<Triple_chr>("Game_Chr");
+			Triple_chr chr = Put<Triple_chr>("Game_Chr");
+			chr.sandeffectPrefab = Prefab("sandeffect");
+			chr.sandobjPrefab = Prefab("sandobj");
+			chr.particle_fast = Prefab("particle_fast");
 			Put<Triple_ui>("Game_Ui");
 			Put<obj_background>("Game_BackGround");
 			Touch();
+			Clock();
 			Put<Triple_control>("Triple_control");
 		};
 		EngineHost.Scenes["Polejump"] += () => {
+			CameraPaths<PjumpCameraMgmt>("CameraPathPolejump", (int)EPjumpCamPathType.MaxCamPathType, "MainCamera");
+			ControlParticles("LButton", "particle_button");
+			ControlParticles("RButton", "particle_button");
 			Put<obj_background>("BGObject");
 			Put<MainPolejump>("MainPolejump");
 		};
-		EngineHost.Scenes["Swimming"] += () => Put<MainSwim>("MainSwim");
+		EngineHost.Scenes["Swimming"] += () => {
+			CameraPaths<SwimCameraMgmt>("CameraPathSwim", (int)ESwimCamPathType.MaxCamPathType, "IntroCamera");
+			ControlParticles("LSlider", "sw_con_point_01", "LSlider - Knob");
+			ControlParticles("RSlider", "sw_con_point_01", "RSlider - Knob");
+			Put<SwimUIControl>("SwimUIControl").ReadyParticle = Child("ready_particle", "booster01", "booster02");
+			// The water effects MainSwim's inspector holds (SwimMeshEffect copies them onto each swimmer).
+			MainSwim swim = Put<MainSwim>("SwimMain");
+			swim.WinMeshEffect = GameObject.Find("w_win");
+			swim.LazyMeshEffect = GameObject.Find("water_er");
+			swim.EnterMeshEffect = GameObject.Find("w_enter");
+			swim.TurnMeshEffect = GameObject.Find("w_turn");
+			swim.FreestyleMeshEffect = GameObject.Find("water_fre");
+			swim.ButterflyMeshEffect = GameObject.Find("water_but");
+			swim.TurnParticle = GameObject.Find("turn_particle");
+			swim.GoalMeshEffect = GameObject.Find("w_goal");
+		};
 		EngineHost.Scenes["Kayak"] += () => {
-			Child("External_Kayak_Object_Prefab", "canoe2_prefab/obj_can_padle", "canoe2_prefab/obj_canoe");
-			Put<KayakActionCamera>("KayakAction Camera")._path = Adapters("KayakCameraPaths", (int)KayakCameraState.MAX);
+			// The boat and paddle, and the avatar each line is copied from, with the body and boat mounts and movers.
+			GameObject kayak = Child("External_Kayak_Object_Prefab", "canoe2_prefab/obj_can_padle", "canoe2_prefab/obj_canoe", "KAvatar/char",
+				"KAvatar/canoe", "KAvatar/up_down_mover", "KAvatar/left_right_mover", "KAvatar/angle_mover", "KAvatar/water_effect", "obj_kayak_arrow");
+			Put<kayakAniControl>(kayak.transform.Find("KAvatar").gameObject)._water_effect = kayak.transform.Find("KAvatar/water_effect").gameObject;
+			// Five avatar slots, filled by AttechedAvatar; the course: waypoints down the water, 40 m apart.
+			Put<KayakControl>("KayakControl")._KAvatar = new GameObject[5];
+			var course = new Vector3[8];
+			for (int i = 0; i < course.Length; i++)
+				course[i] = new Vector3(i % 2 == 0 ? 0 : 4, 0, i * 40);
+			Put<KayakRoadPath>("path_canoe")._path_all = Nodes(GameObject.Find("path_canoe").transform, "point", course);
+			// The avatars are made in KayakControl.Start, which runs before the action camera's.
+			KayakActionCamera kayakCamera = Put<KayakActionCamera>("KayakAction Camera");
+			kayakCamera._path = Adapters("KayakCameraPaths", (int)KayakCameraState.MAX);
+			kayakCamera.camera_state = KayakCameraState.CAM_STATE_INTRO_PLAYERS_1;
+			kayakCamera._action_Camera = kayakCamera.GetComponent<Camera>();
+			kayakCamera._user_Camera = Put<Camera>("KayakUser Camera");
+			Put<cm_rankers>(Child("UI_Rankers_Prefab", RankRows()));
 			Put<ExternalValueMgmt>("ExternalValueMgmt");
 			Put<KayakMain>("KayakStarter");
 			Put<Starter>("Game_Process");
 		};
 		EngineHost.Scenes["DoubleTrap"] += () => {
 			Child("joystick", "joystick_bg");
-			Child("External_Dtrap_Object_Prefab", "obj_sho_shotgun_ani/sho_shotgun_body/sho_shotgun_head", "obj_sho_bullet");
-			Put<ActionCamera>("Action Camera")._path = Adapters("ActionCameraPaths", (int)CameraState.CAM_STATE_MAX);
+			SetBoards();
+			Child("External_Dtrap_Object_Prefab", "obj_sho_shotgun_ani/sho_shotgun_body/sho_shotgun_head", "obj_sho_bullet", "shot_obj_prefab");
+			ImageFontMgmt font = Put<ImageFontMgmt>(Child("Image_Font_Mgmt", "combo/combo_num", "combo_img", "score_number"));
+			font.combo = font.transform.Find("combo").gameObject;
+			font.score_number = font.transform.Find("score_number").gameObject.AddComponent<SpriteText>();
+			ActionCamera camera = Put<ActionCamera>("Action Camera");
+			camera._path = Adapters("ActionCameraPaths", (int)CameraState.CAM_STATE_MAX);
+			camera.camera_state = CameraState.CAM_STATE_INTRO_PLAYERS_1;
 			Put<ExternalValueMgmt>("ExternalValueMgmt");
 			Put<DtrapMain>("DtrapStarter");
 			Put<Starter>("Game_Process");
 		};
 		EngineHost.Scenes["Archery"] += () => {
+			SetBoards();
 			Child("External_Arc_Object_Prefab", "arrow_prefab/obj_arc_arrow_Yup", "obj_arc_bow_01_prefab/obj_arc_bow");
 			Put<ArcActionCamera>("ArcAction Camera")._path = Adapters("ArcCameraPaths", (int)ArcCameraState.CS_STATE_QUIT_TO_RUN + 1);
+			Child("hud_axis", "hud");
+			Put<InputMgmt>("Input Mgmt")._slider = Put<UISlider>("arrow_slider");
+			BgControl bg = Put<BgControl>(Child("Game_BackGround", "score_right"));
+			bg._digitalBoard_left = new SpriteText[0];
+			bg._digitalBoard_right = new SpriteText[0];
+			bg.bg_wind_prefab_left = Child("bg_wind_left", "bg_arc_anemoscope02");
+			bg.bg_wind_prefab_right = Child("bg_wind_right", "bg_arc_anemoscope02");
+			bg.bg_arc_flag = Child("bg_arc_flag", "Bone_flag_001");
 			Put<ExternalValueMgmt>("ExternalValueMgmt");
 			Put<ArcMain>("ArcStarter");
 			Put<Starter>("Game_Process");
@@ -55,12 +110,30 @@ public static partial class Scenes
 	static void Athletics(string cameraPath)
 	{
 		CameraPaths<Athletics_CameraMgmt>(cameraPath, (int)Athletics_PathType.MaxCamPathType, "MainCamera");
+		Child("UI_Button_Prefab", "button_Lview", "button_Rview");
+		// The lines the race camera measures to: the end of the start shot and the finish.
+		GameObject.Find("cameraend_line").transform.position = new Vector3(0, 0, 60);
+		GameObject.Find("cameragoal_line").transform.position = new Vector3(0, 0, 100);
 		Put<Athletics_process>("Game_Process");
-		Put<Athletics_chr>("Game_Chr");
+		Athletics_chr chr = Put<Athletics_chr>("Game_Chr");
+		chr.particle_start = Prefab("particle_start");
+		chr.particle_fast = Prefab("particle_fast");
+		chr.particle_spurt = Prefab("particle_spurt");
 		Put<Athletics_ui>("Game_Ui");
 		Put<obj_background>("Game_BackGround");
 		Touch();
+		Clock();
 		Put<Athletics_control>("Athletics_control");
+	}
+
+	/// <summary>
+	/// The track events' race clock ("Time"): in hundredths of a second, two added each fixed step of 0.02 s.
+	/// </summary>
+	static void Clock()
+	{
+		cm_time clock = Put<cm_time>("Time");
+		clock.plus_time = 2;
+		clock.delay_time = -1;
 	}
 
 	/// <summary>The track events' touch buttons on "Game_Touch", as its inspector fields hold them.</summary>
@@ -90,7 +163,12 @@ public static partial class Scenes
 		Put<cm_wmrecord>(Child("UI_WMRecord_Prefab", "gui_TextWr", "gui_TextOr", "gui_TextMy"));
 		Put<cm_setrecord>(Child("UI_SetRecord_Prefab", "gui_olympicflag", "gui_1st/gui_Textset", "gui_2st/gui_Textset",
 			"gui_3st/gui_Textset", "gui_4st/gui_Textset", "gui_5st/gui_Textset", "gui_6st/gui_Textset"));
-		Put<cm_player_end>(Child("UI_Player_end_Prefab", Plus(ListBars(1), "05_btn_next")));
+		Put<cm_player_end>(Child("UI_Player_end_Prefab", Plus(ListBars(1), "05_btn_next", "10_btn_facebook", "11_btn_twitter", "12_img_socialback")));
+		menu_social social = Put<menu_social>("UI_Player_end_Prefab");
+		social._FacebookEventListener = Prefab("FacebookEventListener");
+		social._FacebookManager = Prefab("FacebookManager");
+		social._TwitterAndroidEventListener = Prefab("TwitterAndroidEventListener");
+		social._TwitterAndroidManager = Prefab("TwitterAndroidManager");
 		Put<cm_rewards>(Child("UI_RewardsPopup_Prefab", "03_mission_back", "04_record_back", "00_mission_text",
 			"11_btn_ok", "12_btn_menu", "13_btn_retry", "14_btn_missionok", "08_acc_01", "08_acc_02", "08_acc_03", "08_acc_04", "08_acc_05"));
 		Child("20_popup_star", "00_star_text");
@@ -98,13 +176,70 @@ public static partial class Scenes
 		Put<cm_playerlist_result>(Child("UI_PlayerList_Result_Prefab", Plus(ListBars(5), "00_star_text", "11_btn_menu", "11_btn_replay", "11_btn_next")));
 		var ability = new List<string>(ListBars(1)) { "11_btn_menu", "11_btn_replay", "03_ability/03_lv_txt", "03_ability/04_lv_prgress",
 			"12_lv_imgarrow", "13_lv_imgtext", "10_rewards_img", "10_stamina_img" };
-		foreach (string stat in new[] { "04_strength", "05_balance", "06_agility", "07_accuracy", "08_flexibility", "09_mind" })
+		foreach (string stat in new[] { "03_ability", "04_strength", "05_balance", "06_agility", "07_accuracy", "08_flexibility", "09_mind" })
 			foreach (string part in new[] { "02_slot_prgress", "04_lv_txt", "05_maxlv_txt", "06_item_img", "07_item_txt", "08_plus_img" })
 				ability.Add(stat + "/" + part);
 		Put<cm_player_ability>(Child("UI_Player_ability_Prefab", ability.ToArray()));
 		Put<cm_player_rewarding>(Child("UI_Player_rewarding_Prefab", "04_btn_menu", "05_btn_retry"));
 		Put<cm_toppoint>(Child("UI_Toppoint_Prefab", "02_star_text", "03_stamina_gauge"));
 		Child("UI_Game_Prefab", "button_pause");
+	}
+
+	/// <summary>
+	/// Double trap and archery: the set notice and the bottom score board (UISetNotifyMgmt, UIBottomInfoMgmt),
+	/// with a trap board and an archery board of four sets.
+	/// </summary>
+	static void SetBoards()
+	{
+		Child("UI_Set_Notify_Prefab", "ui_shooting_set_no", "ui_shooting_picto", "ui_shooting_set_box1", "ui_shooting_set_box3");
+		var board = new List<string> { "total_score", "total_score_arc", "upper_info/ui_text_Player", "upper_info/ui_text_National",
+			"upper_info/03_flags", "upper_info/line" };
+		for (int set = 1; set <= 4; set++)
+		{
+			board.Add("down_set_score_board/ui_text_set_score_" + set);
+			board.Add("down_set_score_board_arc/arc_set_score_" + set);
+			for (int shot = 1; shot <= 3; shot++)
+				board.Add("down_set_score_board_arc/score_" + set + "_" + shot);
+		}
+		Child("UI_Bottom_Info_Prefab", board.ToArray());
+	}
+
+	/// <summary>
+	/// The play screens that MenuLoader brings in for double trap, archery and kayak, and the rankers board
+	/// (kayak holds it in its scene), with the parts their managers look up.
+	/// </summary>
+	static void EventUIPrefabs()
+	{
+		var shots = new List<string> { "button_pause", "world_record/text_world_score", "ui_shooting_target1", "ui_shooting_target3",
+			"digit_combo", "digit_score", "clay_num", "axis", "area_lt", "area_rb", "target_lb", "target_lt", "target_rb", "target_rt", "shot_area" };
+		for (int i = 0; i < 10; i++)
+			shots.Add("ui_shooting_shot1" + i);
+		Model("prefabs/UI/UI_Dtrap_Main_Prefab", shots.ToArray());
+		Model("prefabs/UI/UI_Dtrap_Introduce_Prefab", "gui_Title", "gui_TextWrtime", "gui_TextMytime");
+		Model("prefabs/UI/UI_Arc_Main_Prefab", "button_pause", "world_record", "arrow_1", "arrow_2", "arrow_3", "count_1", "count_dot",
+			"count_10", "text_record", "axis", "area_lt", "area_rb", "arc_arrow_axis", "shake", "idle_arrow");
+		Model("prefabs/UI/UI_Kayak_Main_Prefab", "button_pause", "position", "gate_num", "text_record");
+		Model("prefabs/UI/UI_Rankers_Prefab", RankRows());
+		EngineHost.Prefabs["prefabs/UI/UI_Rankers_Prefab"] += prefab => prefab.AddComponent<cm_rankers>();
+	}
+
+	/// <summary>The rankers board's five rows (cm_rankers, UIRankersMgmt).</summary>
+	static string[] RankRows()
+	{
+		var rows = new List<string>();
+		for (int rank = 1; rank <= 5; rank++)
+			foreach (string part in new[] { "num", "Name", "score", "noN", "noS", "deco" })
+				rows.Add("rank" + rank + "/" + part);
+		return rows.ToArray();
+	}
+
+	/// <summary>
+	/// A touch control of pole vault or swimming (PjumpUIControl / SwimUIControl): the control object with its
+	/// three press-effect slots "1" to "3", each holding the named particle.
+	/// </summary>
+	static void ControlParticles(string control, string particle, params string[] more)
+	{
+		Child(control, Plus(more, "1/" + particle, "2/" + particle, "3/" + particle));
 	}
 
 	/// <summary>

@@ -12,8 +12,8 @@ public static partial class Scenes
 	{
 		foreach (string gender in new[] { "male", "female" })
 		{
-			// cm_PlayerManager: the root bone the canoe sits at, the hand the trap gun hangs on.
-			Model("prefabs/" + gender + "/" + gender + "_body", "Bip_om", "Bip_om R Hand");
+			// cm_PlayerManager: the root bone the canoe sits at, the hand the trap gun hangs on; CharPawn: the shadow.
+			Model("prefabs/" + gender + "/" + gender + "_body", "Bip_om", "Bip_om R Hand", "chr_shadow");
 			// playerObject.create / CharacterWear: the goggles hang on the face's Dummy_head.
 			for (int i = 1; i <= 9; i++)
 				Model("prefabs/" + gender + "/face/face_" + gender[0] + "0" + i, "Dummy_head");

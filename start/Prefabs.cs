@@ -18,8 +18,57 @@ public static partial class Scenes
 			"PanelItem_2", "PanelStar_0", "PanelStamina_1", "PanelCharacter_3");
 		ShopLocker<UIMenuLocker>("MenuLocker", "PanelTabRecord_1", "PanelTabItem_2", "PanelTabInfo_0", "PanelTabCoupon_3",
 			"PanelRecord_1", "PanelItem_2", "PanelInfo_0", "PanelCoupon_3");
-		// The character panel of the main menu that the stat panel of shop and locker fills in.
-		EngineHost.Scenes["menu_main"] += () => Child("menu_modeSelect_ability_panel", "03_txt_name", "04_flags", "02_txt_lv");
+		Trophies();
+		EngineHost.Scenes["menu_main"] += () => {
+			// The character panel of the main menu that the stat panel of shop and locker fills in.
+			Child("menu_modeSelect_ability_panel", "03_txt_name", "04_flags", "02_txt_lv");
+			Missions();
+		};
+	}
+
+	/// <summary>
+	/// The trophy screen ("UI trophy_root"): the group view (TpFirstView) with its sixteen group toggles, and
+	/// the list view (TpSecondView) with its title, tab and count toggles, back button, list and row prefab,
+	/// all found by walking the view. TpFirstView finds the list view by name in Awake.
+	/// </summary>
+	static void Trophies()
+	{
+		EngineHost.Prefabs[UI + "UI trophy_root"] = root => {
+			Transform first = root.transform.Find("trophy_pannel/TpFirstView");
+			foreach (string group in new[] { "tglTropy11", "tglTropy12", "tglTropy13", "tglTropy14", "tglTropy15", "tglTropy16",
+				"tglCharacter", "tglLevel", "tglStar", "tglAward400", "tglAward500", "tglAward650", "tglAward1000",
+				"4_tglBronze_Medal", "4_tglSilver_Medal", "4_tglGold_Medal" })
+				first.Find(group).gameObject.AddComponent<UIStateToggleBtn>();
+			root.transform.Find("trophy_bg_pannel");
+			Transform second = root.transform.Find("TpSecondView");
+			foreach (string part in new[] { "tp_title_tgl", "tab_tglTrophy", "tab_tglCharacter", "tab_tglLevel", "tab_tglStar",
+				"tab_tglAward", "tab_tglBronze_Medal", "tab_tglSilver_Medal", "tab_tglGold_Medal",
+				"n_1", "n_2", "n_3", "n_4", "n_5", "n_6", "n_7", "n_8", "n_9" })
+				second.Find(part).gameObject.AddComponent<UIStateToggleBtn>();
+			second.Find("sv_number_txt").gameObject.AddComponent<SpriteText>();
+			second.Find("btn_back").gameObject.AddComponent<UIButton>();
+			TpSecondView list = second.gameObject.AddComponent<TpSecondView>();
+			list._list = second.Find("trophy_list").gameObject.AddComponent<UIScrollList>();
+			list._item = Prefab("trophy_item", "title", "bg_1", "bg_2");
+			first.gameObject.AddComponent<TpFirstView>();
+		};
+	}
+
+	/// <summary>
+	/// The challenge screens of the main menu: the event view (Ms_FirstView) with its nine event buttons and
+	/// their lock overlays and pressed marks, and the mission view (Ms_SecondView) with its title toggle,
+	/// back button, list and row prefab (number, id tag, icon, title, arrow and three backgrounds), all found
+	/// by walking them.
+	/// </summary>
+	static void Missions()
+	{
+		foreach (string button in new[] { "Ms_01_Btn_100", "Ms_02_Btn_110", "Ms_03_Btn_triple", "Ms_04_Btn_pole", "Ms_05_Btn_freestyle",
+			"Ms_06_Btn_butterfly", "Ms_07_Btn_kayak", "Ms_08_Btn_double", "Ms_09_Btn_individual" })
+			Child("Ms_Root/Ms_FirstView/" + button, "02_Btn_Disabled", "01_Btn_push");
+		Ms_SecondView missions = Put<Ms_SecondView>(Child("Ms_Root/Ms_SecondView", "ms_title_tgl", "btn_back"));
+		missions._list = Put<UIScrollList>("Ms_Root/Ms_SecondView/mission_list");
+		missions._item = Prefab("mission_item", "num", "0_tag", "icon", "title", "btn_accept", "bg_1", "bg_2", "bg_3");
+		Put<Ms_FirstView>("Ms_Root/Ms_FirstView");
 	}
 
 	/// <summary>

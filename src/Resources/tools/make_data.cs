@@ -4,8 +4,8 @@
 // project's own Olympic_ShopItem_DES) and the opponents' play logs (game_data/<GAME>/Log_*.bytes).
 // Rows are made-up values. From the project root (the output is deterministic):
 //   BUILD_SLOT=<name> dotnet run src/Resources/tools/make_data.cs [-- firstLog lastLog]
-// firstLog..lastLog: the log numbers to write for each game (default 80 89: the band that
-// Util.Select_LogData draws from while the player has no record in the event).
+// firstLog..lastLog: the log numbers to write for each game (default 0 89: every band that
+// Util.Select_LogData draws from, by the player's record in the event).
 #:project ../../Game.csproj
 #:property Nullable=disable
 #:property NoWarn=CS8981;SYSLIB0021;CA2022
@@ -27,7 +27,7 @@ static class MakeData
 		WriteTrophy();
 		WriteNgWord();
 		WriteShop();
-		int first = args.Length > 1 ? int.Parse(args[0]) : 80, last = args.Length > 1 ? int.Parse(args[1]) : 89;
+		int first = args.Length > 1 ? int.Parse(args[0]) : 0, last = args.Length > 1 ? int.Parse(args[1]) : 89;
 		for (int g = 0; g < 9; g++)
 			for (int n = first; n <= last; n++)
 				WriteLog(g, n);
@@ -331,7 +331,7 @@ static class MakeData
 			break;
 		case 7: case 8:
 			// Double trap: points of each of 40 clays; archery: of each of 12 arrows (event 5).
-			int count = g == 7 ? 40 : 12, most = g == 7 ? 3 : 10;
+			int count = g == 7 ? 40 : 12, most = g == 7 ? 5 : 10;
 			int[] pts = new int[count];
 			for (int left = record; left > 0; )
 			{
