@@ -40,7 +40,6 @@ public static partial class Scenes
 		countries._list = Put<UIScrollList>("country_list");
 		countries._item = Prefab("country_line", "flag1/selected", "flag1/focus", "flag2/selected", "flag2/focus",
 			"flag3/selected", "flag3/focus", "flag4/selected", "flag4/focus");
-		PushPanel();
 		Put<AddCharacterMgmt>("AddCharacterMgmt");
 	}
 
@@ -69,7 +68,6 @@ public static partial class Scenes
 		Put<DelaySlotUpdater>("DelaySlotUpdater");
 		EventSelect();
 		Ranking();
-		PushPanel();
 		Put<menu_main>("Menu_Control");
 		Put<menu_chrFirstItem>("Menu_Control");
 	}
@@ -135,13 +133,6 @@ public static partial class Scenes
 		a.CopyTo(all, 0);
 		b.CopyTo(all, a.Length);
 		return all;
-	}
-
-	/// <summary>The trophy toast panel that PushNotiManager finds by name, with the icons and text it walks to.</summary>
-	static void PushPanel()
-	{
-		Child("LocalPushNotificationPanel", "tab_tglTrophy", "tab_tglCharacter", "tab_tglLevel", "tab_tglStar", "tab_tglAward",
-			"tab_tglBronze_Medal", "tab_tglSilver_Medal", "tab_tglGold_Medal", "LPN_text");
 	}
 
 	/// <summary>A laid-out toggle button: an object holding a UIStateToggleBtn and no plain UIButton.</summary>

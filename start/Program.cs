@@ -7,6 +7,8 @@ using UnityEngine;
 /// the scene table, loads the first scene, runs frames, prints what the game logs and each scene change,
 /// and reads typed lines:
 ///   tap NAME          an EZ GUI control's tap on the object of that name
+///   press NAME        a finger put down on that control and held (EZ GUI's PRESS)
+///   release NAME      the held finger lifted from it (EZ GUI's RELEASE)
 ///   type NAME TEXT    text typed into the text field on the object of that name
 ///   wait SECONDS      runs that many seconds of game time
 ///   quit
@@ -44,6 +46,13 @@ public static class Program
 						Console.WriteLine("? no control to tap on " + Rest(line, 1));
 					EngineHost.RunSeconds(AfterInput);
 					break;
+				case "press":
+				case "release":
+					if (words.Length < 2) { Console.WriteLine("? " + words[0] + " NAME"); break; }
+					if (!UIManager.SendInput(GameObject.Find(Rest(line, 1)), words[0] == "press" ? POINTER_INFO.INPUT_EVENT.PRESS : POINTER_INFO.INPUT_EVENT.RELEASE))
+						Console.WriteLine("? no control on " + Rest(line, 1));
+					EngineHost.RunSeconds(AfterInput);
+					break;
 				case "type":
 					if (words.Length < 3) { Console.WriteLine("? type NAME TEXT"); break; }
 					if (!UIManager.TypeText(GameObject.Find(words[1]), words[2]))
@@ -51,7 +60,7 @@ public static class Program
 					EngineHost.RunSeconds(AfterInput);
 					break;
 				default:
-					Console.WriteLine("? tap NAME | type NAME TEXT | wait SECONDS | quit");
+					Console.WriteLine("? tap NAME | press NAME | release NAME | type NAME TEXT | wait SECONDS | quit");
 					break;
 			}
 		}

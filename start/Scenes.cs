@@ -15,7 +15,7 @@ public static partial class Scenes
 	{
 		foreach (string scene in new[] { "Title", "Loading_Scenes", "AddCharacter", "menu_main", "Athletics_100", "Athletics_110",
 			"Athletics_triple", "Polejump", "Swimming", "Kayak", "DoubleTrap", "Archery" })
-			EngineHost.Scenes[scene] = () => { Sound(); Popups(); };
+			EngineHost.Scenes[scene] = () => { Sound(); Popups(); PushPanel(); };
 		EngineHost.Scenes[First] = () => {
 			Ci_Mgmt ci = Put<Ci_Mgmt>("CI_MGMT");
 			ci._pp_ci = Child("pp_ci", "pp_ci_text");
@@ -77,6 +77,13 @@ public static partial class Scenes
 				"pay_img", "pay_text", "game_img", "channel_img" })
 				box.Find(part);
 		}
+	}
+
+	/// <summary>The trophy toast panel that PushNotiManager finds by name, with the icons and text it walks to.</summary>
+	static void PushPanel()
+	{
+		Child("LocalPushNotificationPanel", "tab_tglTrophy", "tab_tglCharacter", "tab_tglLevel", "tab_tglStar", "tab_tglAward",
+			"tab_tglBronze_Medal", "tab_tglSilver_Medal", "tab_tglGold_Medal", "LPN_text");
 	}
 
 	/// <summary>A scene object with the children that the code looks for by walking its hierarchy.</summary>

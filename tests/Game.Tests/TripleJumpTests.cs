@@ -27,6 +27,7 @@ public class TripleJumpTests : IDisposable
 		GameSaveLoad.instance.Load();
 		AssetBundleManager._assetBundle = new AssetBundle();			// the sounds' bundle
 		BaseGame.clearGameData();
+		BaseQuest.instance().Init_Mission();						// a training game, no challenge mission
 		BaseGame.gameIndex = 2;
 		BaseGame.gameMode = 0;
 		BaseGame.playerMaxCout = 5;
