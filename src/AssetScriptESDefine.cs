@@ -355,10 +355,14 @@ public enum EGameCamera
 
 /// <summary>
 /// Paths PjumpCameraMgmt chains, in EPjumpCamPathType numbering: the three audience shots are the
-/// result paths, the award shots the awarding paths; the other chains lie past MaxCamPathType.
+/// result paths, the award shots the awarding paths; the end of the set's ready shot starts the
+/// run (PlayPath(4) in SetReadyState), whose run shot follows the runner; the other chains lie past
+/// MaxCamPathType.
 /// </summary>
 public enum EGameCamIndex
 {
+	GAME_READY_CONTAINER_END = (int)EPjumpCamPathType.ReadyPath,
+	GAME_READY_POLE = (int)EPjumpCamPathType.RunPath,
 	PLAY_STANDUP_SUCCESS_START = (int)EPjumpCamPathType.JumpSucceedPath01,
 	PLAY_STANDUP_SUCCESS_PRO = (int)EPjumpCamPathType.JumpSucceedPath02,
 	PLAY_EFFECT_AUDIENCE_NORMAL = (int)EPjumpCamPathType.EndGameResult01,
@@ -371,8 +375,6 @@ public enum EGameCamIndex
 	GAME_START = (int)EPjumpCamPathType.MaxCamPathType,
 	GAME_LIFT_FLY,
 	GAME_READY_CONTAINER,
-	GAME_READY_CONTAINER_END,
-	GAME_READY_POLE,
 	PLAY_POLE_JUMP_READY,
 	PLAY_POLE_JUMP_NORMAL,
 	PLAY_STANDUP_SUCCESS_SPECIAL_FIRST,

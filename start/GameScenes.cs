@@ -14,8 +14,8 @@ public static partial class Scenes
 		EventUIPrefabs();
 		foreach (string scene in new[] { "Athletics_100", "Athletics_110", "Athletics_triple", "Polejump", "Swimming", "Kayak", "DoubleTrap", "Archery" })
 			EngineHost.Scenes[scene] += FlowUI;
-		EngineHost.Scenes["Athletics_100"] += () => Athletics("CameraPath_100");
-		EngineHost.Scenes["Athletics_110"] += () => Athletics("CameraPath_110");
+		EngineHost.Scenes["Athletics_100"] += () => Athletics("CameraPath_100", 100f);
+		EngineHost.Scenes["Athletics_110"] += () => Athletics("CameraPath_110", 110f);
 		EngineHost.Scenes["Athletics_triple"] += () => {
 			CameraPaths<Triple_CameraMgmt>("CameraPath_triple", (int)Triple_PathType.MaxCamPathType, "MainCamera");
 			Put<Triple_process>("Game_Process");
@@ -25,6 +25,17 @@ public static partial class Scenes
 			chr.particle_fast = Prefab("particle_fast");
 			Put<Triple_ui>("Game_Ui");
 			Put<obj_background>("Game_BackGround");
+			// The runway along -z: the start mark 40 m out, the speed lock (rockon_line) and the take-off zone
+			// (rockoff_line) before the foul line at z 0 (Triple_process measures from it), and the sand pit past it.
+			GameObject.Find("start_line").transform.position = new Vector3(0, 0, 40);
+			Line("rockon_line", "rock_line", 12f);
+			Line("rockoff_line", "rock_line", 4f);
+			Line("foul_line", "foul_line", 0f);
+			GameObject pit = GameObject.Find("sand_pit");
+			pit.tag = "success_block";
+			pit.transform.position = new Vector3(0, 0, -14f);
+			Box(pit, Vector3.zero, new Vector3(7, 0.2f, 12f));
+			Put<cm_rankers>(Child("UI_Rankers_Prefab", RankRows()));
 			Touch();
 			Clock();
 			Put<Triple_control>("Triple_control");
@@ -34,12 +45,30 @@ public static partial class Scenes
 			ControlParticles("LButton", "particle_button");
 			ControlParticles("RButton", "particle_button");
 			Put<obj_background>("BGObject");
+			// The runway along +x from the start, the lines the code moves its gauges to, the bar and the mattress, and
+			// the trigger boxes the vaulter runs through (PjumpCharAsset.OnTriggerEnter), in the order the run meets them.
+			GameObject.Find("StartPos").transform.position = Vector3.zero;
+			GameObject.Find("JumpAnalyzePos").transform.position = new Vector3(26, 0, 0);
+			GameObject.Find("JumpPushLinePos").transform.position = new Vector3(30, 0, 0);
+			GameObject.Find("JumpReleaseLinePos").transform.position = new Vector3(32, 0, 0);
+			GameObject.Find("pol_bar").transform.position = new Vector3(33, 4, 0);
+			GameObject.Find("pol_mattress").transform.position = new Vector3(34, 0, 0);
+			TriggerBox("BeginJumpPushLineBox", new Vector3(22, 0, 0), new Vector3(0.5f, 4, 4));
+			TriggerBox("SpeedLockedBox", new Vector3(24, 0, 0), new Vector3(0.5f, 4, 4));
+			TriggerBox("JumpAnalyzeBox", new Vector3(26, 0, 0), new Vector3(0.5f, 4, 4));
+			TriggerBox("JumpClickBox", new Vector3(28, 0, 0), new Vector3(0.5f, 4, 4));
+			TriggerBox("JumpBox", new Vector3(30, 0, 0), new Vector3(0.5f, 4, 4));
+			TriggerBox("JumpRecordBox", new Vector3(32, 0, 0), new Vector3(0.5f, 12, 4));
+			TriggerBox("MattressBox", new Vector3(33, 0.5f, 0), new Vector3(2, 1, 4));
+			// The podium's flags that CharManager.AssetActiveAward dresses.
+			Child("obj_honor_platform", "flag_1st", "flag_2nd", "flag_3rd");
 			Put<MainPolejump>("MainPolejump");
 		};
 		EngineHost.Scenes["Swimming"] += () => {
 			CameraPaths<SwimCameraMgmt>("CameraPathSwim", (int)ESwimCamPathType.MaxCamPathType, "IntroCamera");
 			ControlParticles("LSlider", "sw_con_point_01", "LSlider - Knob");
 			ControlParticles("RSlider", "sw_con_point_01", "RSlider - Knob");
+			Child("obj_honor_platform", "flag_1st", "flag_2nd", "flag_3rd");
 			Put<SwimUIControl>("SwimUIControl").ReadyParticle = Child("ready_particle", "booster01", "booster02");
 			// The water effects MainSwim's inspector holds (SwimMeshEffect copies them onto each swimmer).
 			MainSwim swim = Put<MainSwim>("SwimMain");
@@ -107,13 +136,14 @@ public static partial class Scenes
 	}
 
 	/// <summary>100 m and 110 m hurdles: Athletics_control finds its parts on these objects in Awake.</summary>
-	static void Athletics(string cameraPath)
+	static void Athletics(string cameraPath, float length)
 	{
 		CameraPaths<Athletics_CameraMgmt>(cameraPath, (int)Athletics_PathType.MaxCamPathType, "MainCamera");
 		Child("UI_Button_Prefab", "button_Lview", "button_Rview");
 		// The lines the race camera measures to: the end of the start shot and the finish.
 		GameObject.Find("cameraend_line").transform.position = new Vector3(0, 0, 60);
-		GameObject.Find("cameragoal_line").transform.position = new Vector3(0, 0, 100);
+		GameObject.Find("cameragoal_line").transform.position = new Vector3(0, 0, length);
+		Track(length);
 		Put<Athletics_process>("Game_Process");
 		Athletics_chr chr = Put<Athletics_chr>("Game_Chr");
 		chr.particle_start = Prefab("particle_start");
@@ -124,6 +154,57 @@ public static partial class Scenes
 		Touch();
 		Clock();
 		Put<Athletics_control>("Athletics_control");
+	}
+
+	/// <summary>
+	/// The track along +z (the runners face +z and move in z): five lanes 1.25 m apart from the start marks at z 0,
+	/// and the trigger lines cm_TriggerEnter tells apart by tag across all lanes: the finish ("goal_line") at the
+	/// race length and the spurt line 20 m before it (after the last hurdle in the 110 m). The 110 m has a hurdle
+	/// (obj_hurdle, tag "hurdle") in each lane at 13.72 m and every 9.14 m after, and past the last one the line
+	/// that ends the jump input (jumpend_line) and the "end_block" that hides the jump button.
+	/// </summary>
+	static void Track(float length)
+	{
+		for (int lane = 0; lane < 5; lane++)
+			GameObject.Find("start_foot0" + (lane + 1)).transform.position = new Vector3(lane * 1.25f, 0, 0);
+		Line("goal_line", "goal_line", length);
+		if (length < 110f)
+		{
+			Line("spurt_line", "spurt_line", length - 20f);
+			return;
+		}
+		Line("spurt_line", "spurt_line", 100f);
+		Line("end_block", "end_block", 97.5f);
+		GameObject.Find("jumpend_line").transform.position = new Vector3(0, 0, 97.5f);
+		for (int lane = 0; lane < 5; lane++)
+			for (int i = 0; i < 10; i++)
+			{
+				GameObject hurdle = GameObject.Find("hurdle_" + (lane + 1) + "_" + (i + 1));
+				hurdle.tag = "hurdle";
+				hurdle.transform.position = new Vector3(lane * 1.25f, 0, 13.72f + i * 9.14f);
+				Put<obj_hurdle>(hurdle);
+				Box(hurdle, new Vector3(0, 0.5f, 0), new Vector3(1f, 1f, 0.1f));
+			}
+	}
+
+	/// <summary>A trigger line across the five lanes at z, 2 m high.</summary>
+	static GameObject Line(string name, string tag, float z)
+	{
+		GameObject line = GameObject.Find(name);
+		line.tag = tag;
+		line.transform.position = new Vector3(2.5f, 0, z);
+		Box(line, new Vector3(0, 1, 0), new Vector3(7, 2, 0.1f));
+		return line;
+	}
+
+	/// <summary>A trigger box collider on obj.</summary>
+	static BoxCollider Box(GameObject obj, Vector3 center, Vector3 size)
+	{
+		BoxCollider box = Put<BoxCollider>(obj);
+		box.center = center;
+		box.size = size;
+		box.isTrigger = true;
+		return box;
 	}
 
 	/// <summary>
@@ -157,7 +238,7 @@ public static partial class Scenes
 	static void FlowUI()
 	{
 		Put<cm_playerlist_intro>(Child("UI_PlayerList_intro_Prefab", Plus(ListBars(5), "00_title_bar", "06_btn_help", "07_btn_skip",
-			"08_acc_01", "08_acc_02", "08_acc_03", "08_acc_04", "08_acc_05")));
+			"08_acc_01", "08_acc_02", "08_acc_03", "08_acc_04", "08_acc_05", "01_rank_text")));
 		Put<cm_player_intro>(Child("UI_Player_intro_Prefab", "04_btn_help", "05_btn_next", "01_bar/00_No", "01_bar/01_Name",
 			"01_bar/02_flags", "01_bar/04_NationName"));
 		Put<cm_wmrecord>(Child("UI_WMRecord_Prefab", "gui_TextWr", "gui_TextOr", "gui_TextMy"));
@@ -170,10 +251,11 @@ public static partial class Scenes
 		social._TwitterAndroidEventListener = Prefab("TwitterAndroidEventListener");
 		social._TwitterAndroidManager = Prefab("TwitterAndroidManager");
 		Put<cm_rewards>(Child("UI_RewardsPopup_Prefab", "03_mission_back", "04_record_back", "00_mission_text",
-			"11_btn_ok", "12_btn_menu", "13_btn_retry", "14_btn_missionok", "08_acc_01", "08_acc_02", "08_acc_03", "08_acc_04", "08_acc_05"));
+			"11_btn_ok", "12_btn_menu", "13_btn_retry", "14_btn_missionok", "08_acc_01", "08_acc_02", "08_acc_03", "08_acc_04", "08_acc_05",
+			"08_acc_06", "08_acc_07", "08_acc_08", "08_acc_09"));
 		Child("20_popup_star", "00_star_text");
 		Child("22_popup_item1", "00_star_text", "05_item1/00_ticket", "05_item1/01_img_event");
-		Put<cm_playerlist_result>(Child("UI_PlayerList_Result_Prefab", Plus(ListBars(5), "00_star_text", "11_btn_menu", "11_btn_replay", "11_btn_next")));
+		Put<cm_playerlist_result>(Child("UI_PlayerList_Result_Prefab", Plus(ListBars(5), "00_star_text", "01_rank_text", "02_rank_text", "20_rank_img", "11_btn_menu", "11_btn_replay", "11_btn_next")));
 		var ability = new List<string>(ListBars(1)) { "11_btn_menu", "11_btn_replay", "03_ability/03_lv_txt", "03_ability/04_lv_prgress",
 			"12_lv_imgarrow", "13_lv_imgtext", "10_rewards_img", "10_stamina_img" };
 		foreach (string stat in new[] { "03_ability", "04_strength", "05_balance", "06_agility", "07_accuracy", "08_flexibility", "09_mind" })
@@ -280,6 +362,17 @@ public static partial class Scenes
 			paths[i] = path;
 		}
 		return paths;
+	}
+
+	/// <summary>A trigger box of the scene (a BoxCollider with isTrigger) centred at position.</summary>
+	static BoxCollider TriggerBox(string name, Vector3 position, Vector3 size)
+	{
+		GameObject obj = GameObject.Find(name);
+		obj.transform.position = position;
+		BoxCollider box = obj.AddComponent<BoxCollider>();
+		box.isTrigger = true;
+		box.size = size;
+		return box;
 	}
 
 	/// <summary>Named children of parent at the given positions (path nodes, waypoints).</summary>

@@ -11,12 +11,13 @@ using UnityEngine;
 ///   release NAME      the held finger lifted from it (EZ GUI's RELEASE)
 ///   type NAME TEXT    text typed into the text field on the object of that name
 ///   wait SECONDS      runs that many seconds of game time
+///   pace SECONDS      the game time run after each tap, press, release or type (default 0.5)
 ///   quit
 /// Usage: Start [first scene] (default: the logo scene).
 /// </summary>
 public static class Program
 {
-	const float AfterInput = 0.5f;
+	static float AfterInput = 0.5f;
 
 	public static int Main(string[] args)
 	{
@@ -29,16 +30,21 @@ public static class Program
 		{
 			line = line.Trim();
 			if (line.Length == 0 || line.StartsWith("#")) continue;
+			float seconds;
 			string[] words = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
 			switch (words[0])
 			{
 				case "quit":
 					return 0;
 				case "wait":
-					float seconds;
 					if (words.Length < 2 || !float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
 					{ Console.WriteLine("? wait SECONDS"); break; }
 					EngineHost.RunSeconds(seconds);
+					break;
+				case "pace":
+					if (words.Length < 2 || !float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
+					{ Console.WriteLine("? pace SECONDS"); break; }
+					AfterInput = seconds;
 					break;
 				case "tap":
 					if (words.Length < 2) { Console.WriteLine("? tap NAME"); break; }
@@ -60,7 +66,7 @@ public static class Program
 					EngineHost.RunSeconds(AfterInput);
 					break;
 				default:
-					Console.WriteLine("? tap NAME | press NAME | release NAME | type NAME TEXT | wait SECONDS | quit");
+					Console.WriteLine("? tap NAME | press NAME | release NAME | type NAME TEXT | wait SECONDS | pace SECONDS | quit");
 					break;
 			}
 		}

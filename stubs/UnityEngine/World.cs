@@ -414,6 +414,7 @@ namespace UnityEngine
 				for (int i = 0; i < 10 && Time.NextFixedStep(); i++)
 				{
 					Each("FixedUpdate");
+					Physics.Triggers(components.ToArray());
 					Resume(Phase.Fixed);
 				}
 				Time.EndFixed();
@@ -498,6 +499,7 @@ namespace UnityEngine
 			doomed.Clear();
 			awakeQueue.Clear();
 			pendingLoads.Clear();
+			Physics.Reset();
 			deferDepth = 0;
 			pendingScene = null;
 			inFrame = loading = false;

@@ -289,18 +289,20 @@ static class MakeData
 		switch (g)
 		{
 		case 0: case 1:
-			// 100m / 110m hurdles (Athletics_chr): LOG_EVENT 1 state, 2 speed plus. Start spurt,
-			// then the run states with a tap every 8 frames; a hurdle state over each hurdle.
+			// 100m / 110m hurdles (Athletics_chr): LOG_EVENT 1 state, 2 speed plus, by fixed step
+			// (50 a second). Start spurt, then the run states with a tap every 8 steps; a hurdle
+			// state over each hurdle (13.72 m, then every 9.14 m); the goal state (27) at the record.
 			maxSpeed = 100 - band;
-			int run = record * 30 / 100;
+			int run = record * 50 / 100, hurdle = 0;
 			evs.Add(new Ev(1, 1, 20));
 			evs.Add(new Ev(1, 2, 14 + rnd.Next(5)));
 			evs.Add(new Ev(12, 1, 15));
-			for (int f = 16; f <= run; f += 8)
+			for (int f = 16; f < run; f += 8)
 			{
-				if (g == 1 && f >= 64 && (f - 64) % 40 == 0 && (f - 64) / 40 < 10) { evs.Add(new Ev(f, 1, 24)); evs.Add(new Ev(f + 8, 1, 15)); continue; }
+				if (g == 1 && hurdle < 10 && f >= run * (13.72f + 9.14f * hurdle) / 110) { hurdle++; evs.Add(new Ev(f, 1, 24)); evs.Add(new Ev(f + 8, 1, 15)); f += 8; continue; }
 				evs.Add(new Ev(f, 2, 3.2f + (float)rnd.NextDouble()));
 			}
+			evs.Add(new Ev(run, 1, 27));
 			endFrame = run + 30;
 			break;
 		case 2:
