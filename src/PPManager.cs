@@ -480,7 +480,7 @@ public class PPManager : MonoBehaviour
 		else if(cmd_ == PPCommandRecv.PPCR_didPostMessage)
 		{
 			FacebookManager.socialstate	="SUCCESS";
-			TwitterManager.socialstate = "SUCCESS";
+			TwitterAndroidManager.socialstate = "SUCCESS";
 		}
 		else if(cmd_ == PPCommandRecv.PPCR_failedToPostMessage)
 		{
@@ -489,7 +489,7 @@ public class PPManager : MonoBehaviour
 			if( !msg.code.Equals("4001") )
 			{
 				FacebookManager.socialstate	="FAIL";
-				TwitterManager.socialstate = "FAIL";
+				TwitterAndroidManager.socialstate = "FAIL";
 			}
 		}
 	}

@@ -31,10 +31,16 @@ public static partial class Scenes
 			Line("rockon_line", "rock_line", 12f);
 			Line("rockoff_line", "rock_line", 4f);
 			Line("foul_line", "foul_line", 0f);
-			GameObject pit = GameObject.Find("sand_pit");
-			pit.tag = "success_block";
-			pit.transform.position = new Vector3(0, 0, -14f);
-			Box(pit, Vector3.zero, new Vector3(7, 0.2f, 12f));
+			// The sand (tag "success_block", which makes the sand mark, sandobj, at the shoes) from 4 m past the foul line
+			// to 22 m, in strips 0.5 m deep: no bone lowers the runner's box into the sand at the landing, so the sand is
+			// met again every half metre, and the first strip met in the last jump (JUMP3) or after it makes the mark.
+			for (int i = 0; i < 36; i++)
+			{
+				GameObject sand = GameObject.Find("sand_pit").transform.Find("strip_" + i).gameObject;
+				sand.tag = "success_block";
+				sand.transform.position = new Vector3(2.5f, 0, -4.25f - i * 0.5f);
+				Box(sand, Vector3.zero, new Vector3(7, 0.2f, 0.5f));
+			}
 			Put<cm_rankers>(Child("UI_Rankers_Prefab", RankRows()));
 			Touch();
 			Clock();
@@ -92,6 +98,7 @@ public static partial class Scenes
 			for (int i = 0; i < course.Length; i++)
 				course[i] = new Vector3(i % 2 == 0 ? 0 : 4, 0, i * 40);
 			Put<KayakRoadPath>("path_canoe")._path_all = Nodes(GameObject.Find("path_canoe").transform, "point", course);
+			KayakCourse(course);
 			// The avatars are made in KayakControl.Start, which runs before the action camera's.
 			KayakActionCamera kayakCamera = Put<KayakActionCamera>("KayakAction Camera");
 			kayakCamera._path = Adapters("KayakCameraPaths", (int)KayakCameraState.MAX);
@@ -133,6 +140,63 @@ public static partial class Scenes
 			Put<ArcMain>("ArcStarter");
 			Put<Starter>("Game_Process");
 		};
+	}
+
+	/// <summary>
+	/// What the kayak meets along the course: the boat's body box (tag "canoe_body", with a body) on each avatar's
+	/// "canoe"; twenty gate points down the course (can_gate_point_001..020 under KayakMakeGate's _gate_position)
+	/// and the two gate prefabs KayakMakeGate places fourteen of, each a success area, two poles and the exit line
+	/// ("skip_area") under the names KayakCollisionGate compares: a left gate's success area lies over the course
+	/// line, a right gate's beside it (no tilt steers the boat off the line), so right gates are missed (+5);
+	/// three course sections (KayakCollisionPath, named as their type) that turn the action camera; the flow zones
+	/// FS_0..FS_5 (FS_5, at the end of the course, finishes the run) and the wall check (CollisionPath_Cam).
+	/// </summary>
+	static void KayakCourse(Vector3[] course)
+	{
+		GameObject canoe = GameObject.Find("External_Kayak_Object_Prefab").transform.Find("KAvatar/canoe").gameObject;
+		canoe.tag = "canoe_body";
+		Put<BoxCollider>(canoe).size = new Vector3(1, 1, 3);
+		Put<Rigidbody>(canoe);
+		KayakMakeGate gates = Put<KayakMakeGate>("KayakMakeGate");
+		gates._gate_position = GameObject.Find("can_gate_position");
+		for (int i = 1; i <= 20; i++)
+			gates._gate_position.transform.Find("can_gate_point_" + i.ToString("000")).position = iTween.PointOnPath(course, i / 21f);
+		gates._gate_lt = KayakGate("can_gate_lt", -0.5f);
+		gates._gate_rt = KayakGate("can_gate_rt", 4f);
+		CollPathType[] sections = { CollPathType.PS_NOR_0, CollPathType.PS_LR_0, CollPathType.PS_RL_0 };
+		for (int i = 0; i < sections.Length; i++)
+		{
+			GameObject section = GameObject.Find(sections[i].ToString());
+			section.transform.position = iTween.PointOnPath(course, (i + 1) / 4f + 0.02f);
+			Box(section, Vector3.zero, new Vector3(30, 6, 0.5f));
+			Put<KayakCollisionPath>(section)._type = sections[i];
+		}
+		for (int i = 0; i < 6; i++)
+			Put<FlowSpeed>("FS_" + i);
+		Put<CollisionPath_Cam>("CollisionPath_Cam");
+	}
+
+	/// <summary>A kayak gate prefab: its success area at x from the gate point, poles 2 m either side, the exit line past it.</summary>
+	static GameObject KayakGate(string name, float x)
+	{
+		GameObject gate = Prefab("kayak/" + name);
+		string side = name.EndsWith("lt") ? "lt" : "rt";
+		Type[] poles = side == "lt" ? new[] { Type.GATE_LT_01, Type.GATE_LT_02 } : new[] { Type.GATE_RT_01, Type.GATE_RT_02 };
+		KayakGatePart(gate, "succ_area_" + side, Type.SUCC_AREA, new Vector3(x, 0, 0), new Vector3(3, 4, 0.5f));
+		KayakGatePart(gate, "can_gate_" + side + "_01", poles[0], new Vector3(x - 2, 0, 0), new Vector3(0.3f, 4, 0.3f));
+		KayakGatePart(gate, "can_gate_" + side + "_02", poles[1], new Vector3(x + 2, 0, 0), new Vector3(0.3f, 4, 0.3f));
+		KayakGatePart(gate, "skip_area", Type.SKIP_AREA, new Vector3(0, 0, 2), new Vector3(30, 6, 0.5f));
+		return gate;
+	}
+
+	static void KayakGatePart(GameObject gate, string name, Type type, Vector3 position, Vector3 size)
+	{
+		GameObject part = gate.transform.Find(name).gameObject;
+		part.transform.localPosition = position;
+		Box(part, Vector3.zero, size);
+		KayakCollisionGate script = Put<KayakCollisionGate>(part);
+		script.type = type;
+		script._parent = gate;
 	}
 
 	/// <summary>100 m and 110 m hurdles: Athletics_control finds its parts on these objects in Awake.</summary>
@@ -244,7 +308,8 @@ public static partial class Scenes
 		Put<cm_wmrecord>(Child("UI_WMRecord_Prefab", "gui_TextWr", "gui_TextOr", "gui_TextMy"));
 		Put<cm_setrecord>(Child("UI_SetRecord_Prefab", "gui_olympicflag", "gui_1st/gui_Textset", "gui_2st/gui_Textset",
 			"gui_3st/gui_Textset", "gui_4st/gui_Textset", "gui_5st/gui_Textset", "gui_6st/gui_Textset"));
-		Put<cm_player_end>(Child("UI_Player_end_Prefab", Plus(ListBars(1), "05_btn_next", "10_btn_facebook", "11_btn_twitter", "12_img_socialback")));
+		Put<cm_player_end>(Child("UI_Player_end_Prefab", Plus(ListBars(1), "05_btn_next", "10_btn_facebook", "11_btn_twitter", "12_img_socialback",
+			"01_rank_text", "02_rank_text", "20_rank_img")));
 		menu_social social = Put<menu_social>("UI_Player_end_Prefab");
 		social._FacebookEventListener = Prefab("FacebookEventListener");
 		social._FacebookManager = Prefab("FacebookManager");

@@ -11,6 +11,8 @@ public static partial class Scenes
 	{
 		EngineHost.Scenes["AddCharacter"] += AddCharacter;
 		EngineHost.Scenes["menu_main"] += MenuMain;
+		// The pump of the trophy toasts (PushNotiManager), kept across scene loads from the title on.
+		EngineHost.Scenes["Title"] += () => Put<LookupPushNoti>("LookupPushNoti");
 		CharacterBody();
 		OptionPrefabs();
 	}

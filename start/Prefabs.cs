@@ -18,6 +18,7 @@ public static partial class Scenes
 			"PanelItem_2", "PanelStar_0", "PanelStamina_1", "PanelCharacter_3");
 		ShopLocker<UIMenuLocker>("MenuLocker", "PanelTabRecord_1", "PanelTabItem_2", "PanelTabInfo_0", "PanelTabCoupon_3",
 			"PanelRecord_1", "PanelItem_2", "PanelInfo_0", "PanelCoupon_3");
+		Coupon();
 		Trophies();
 		EngineHost.Scenes["menu_main"] += () => {
 			// The character panel of the main menu that the stat panel of shop and locker fills in.
@@ -69,6 +70,22 @@ public static partial class Scenes
 		missions._list = Put<UIScrollList>("Ms_Root/Ms_SecondView/mission_list");
 		missions._item = Prefab("mission_item", "num", "0_tag", "icon", "title", "btn_accept", "bg_1", "bg_2", "bg_3");
 		Put<Ms_FirstView>("Ms_Root/Ms_FirstView");
+	}
+
+	/// <summary>
+	/// The coupon tab of the locker: menu_coupon on its panel, with the OK button it wires and the code field
+	/// ("CouponField", a text field whose "control_text" label it reads).
+	/// </summary>
+	static void Coupon()
+	{
+		EngineHost.Prefabs[UI + "MenuLocker"] += root => {
+			Transform panel = root.transform.Find("MenuLocker/PanelCoupon_3");
+			panel.Find("OkBtn").gameObject.AddComponent<UIButton>();
+			Transform field = panel.Find("CouponField");
+			field.gameObject.AddComponent<UITextField>();
+			field.Find("control_text").gameObject.AddComponent<SpriteText>();
+			panel.gameObject.AddComponent<menu_coupon>();
+		};
 	}
 
 	/// <summary>

@@ -25,7 +25,6 @@ namespace UnityEngine
 
 		public void Call(string methodName, params object[] args) { Invoke(methodName, false, args); }
 		public T Call<T>(string methodName, params object[] args) { return Result<T>(Invoke(methodName, false, args)); }
-		public void CallStatic(string methodName, params object[] args) { Invoke(methodName, true, args); }
 		public T CallStatic<T>(string methodName, params object[] args) { return Result<T>(Invoke(methodName, true, args)); }
 		public T Get<T>(string fieldName) { return Result<T>(Member(fieldName, false, null, false)); }
 		public T GetStatic<T>(string fieldName) { return Result<T>(Member(fieldName, true, null, false)); }

@@ -1,23 +1,17 @@
-// Stand-in of Unity's Animation, AnimationState, AnimationClip, AnimationEvent, WrapMode, QueueMode, PlayMode (UnityEngine): clip clocks in game time, fades, queues, clip events; poses nothing.
+// Stand-in of Unity's Animation, AnimationState, AnimationClip, AnimationEvent, WrapMode, QueueMode (UnityEngine): clip clocks in game time, fades, queues, clip events; poses nothing.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
 	public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, Default = 0, ClampForever = 8, Clamp = 1 }
-	public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
-	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
+	public enum QueueMode { CompleteOthers = 0 }
 
 	public sealed class AnimationEvent
 	{
 		public string functionName = "";
-		public string stringParameter = "";
-		public float floatParameter;
 		public int intParameter;
-		public Object objectReferenceParameter;
 		public float time;
-		public SendMessageOptions messageOptions = SendMessageOptions.RequireReceiver;
 		public AnimationState animationState { get; internal set; }
 	}
 
@@ -25,11 +19,10 @@ namespace UnityEngine
 	{
 		internal readonly List<AnimationEvent> events = new List<AnimationEvent>();
 
-		public AnimationClip() { length = 1f; frameRate = 30f; }
+		public AnimationClip() { length = 1f; }
 
 		// a clip without curve data (all the stand-in's clips) lasts 1 s
 		public float length { get; internal set; }
-		public float frameRate { get; set; }
 		public WrapMode wrapMode { get; set; }
 		public void AddEvent(AnimationEvent evt) { events.Add(evt); events.Sort((a, b) => a.time.CompareTo(b.time)); }
 	}
@@ -47,7 +40,7 @@ namespace UnityEngine
 		public bool enabled { get; set; }
 		public float time { get; set; }
 		public float speed { get; set; } = 1f;
-		public float weight { get; set; }
+		internal float weight;
 		public int layer { get; set; }
 		public WrapMode wrapMode { get; set; }
 		public float length { get { return clip != null ? clip.length : 0f; } }
@@ -73,15 +66,12 @@ namespace UnityEngine
 		}
 	}
 
-	public class Animation : Behaviour, IEnumerable
+	public class Animation : Behaviour
 	{
 		List<AnimationState> states = new List<AnimationState>();
 		[NonSerialized] readonly List<KeyValuePair<AnimationState, float>> queue = new List<KeyValuePair<AnimationState, float>>();
 		AnimationClip defaultClip;
 		WrapMode mode;
-
-		public bool playAutomatically { get; set; } = true;
-		public bool animatePhysics { get; set; }
 
 		public AnimationClip clip { get { return defaultClip; } set { defaultClip = value; } }
 
@@ -127,65 +117,43 @@ namespace UnityEngine
 			if (old != null) states.Remove(old);
 			Add(clip, newName);
 		}
-		public void AddClip(AnimationClip clip, string newName, int firstFrame, int lastFrame) { AddClip(clip, newName); }
-		public void AddClip(AnimationClip clip, string newName, int firstFrame, int lastFrame, bool addLoopFrame) { AddClip(clip, newName); }
-		public void RemoveClip(string clipName) { AnimationState s = Find(clipName); if (s != null) states.Remove(s); }
-		public void RemoveClip(AnimationClip clip) { states.RemoveAll(s => s.clip == clip); }
 		public AnimationClip GetClip(string name) { AnimationState s = Find(name); return s != null ? s.clip : null; }
-		public int GetClipCount() { return states.Count; }
 
 		public bool isPlaying { get { foreach (AnimationState s in states) if (s.enabled) return true; return false; } }
 		public bool IsPlaying(string name) { AnimationState s = name != null ? Find(name) : null; return s != null && s.enabled; }
 
-		public bool Play() { return Play(PlayMode.StopSameLayer); }
-		public bool Play(PlayMode mode) { return defaultClip != null && Play(defaultClip.name, mode); }
-		public bool Play(string animation) { return Play(animation, PlayMode.StopSameLayer); }
-		public bool Play(string animation, PlayMode mode)
+		public bool Play() { return defaultClip != null && Play(defaultClip.name); }
+		public bool Play(string animation)
 		{
 			AnimationState s = State(animation);
 			if (s == null) return false;
 			foreach (AnimationState o in states)
-				if (o != s && (mode == PlayMode.StopAll || o.layer == s.layer)) StopState(o);
+				if (o != s && o.layer == s.layer) StopState(o);
 			Begin(s);
 			s.weight = 1f; s.fadeSpeed = 0f; s.targetWeight = 1f;
 			return true;
 		}
 
-		public void CrossFade(string animation) { CrossFade(animation, 0.3f, PlayMode.StopSameLayer); }
-		public void CrossFade(string animation, float fadeLength) { CrossFade(animation, fadeLength, PlayMode.StopSameLayer); }
-		public void CrossFade(string animation, float fadeLength, PlayMode mode)
+		public void CrossFade(string animation) { CrossFade(animation, 0.3f); }
+		public void CrossFade(string animation, float fadeLength)
 		{
 			AnimationState s = State(animation);
 			if (s == null) return;
 			foreach (AnimationState o in states)
-				if (o != s && o.enabled && (mode == PlayMode.StopAll || o.layer == s.layer)) FadeTo(o, 0f, fadeLength, true);
+				if (o != s && o.enabled && o.layer == s.layer) FadeTo(o, 0f, fadeLength, true);
 			Begin(s);
 			FadeTo(s, 1f, fadeLength, false);
 		}
 
-		public void Blend(string animation) { Blend(animation, 1f, 0.3f); }
-		public void Blend(string animation, float targetWeight) { Blend(animation, targetWeight, 0.3f); }
-		public void Blend(string animation, float targetWeight, float fadeLength)
-		{
-			AnimationState s = State(animation);
-			if (s == null) return;
-			Begin(s);
-			FadeTo(s, targetWeight, fadeLength, false);
-		}
+		public AnimationState PlayQueued(string animation) { return Queue(animation, 0f); }
+		public AnimationState CrossFadeQueued(string animation, float fadeLength) { return Queue(animation, fadeLength); }
+		public AnimationState CrossFadeQueued(string animation, float fadeLength, QueueMode queue) { return Queue(animation, fadeLength); }
 
-		public AnimationState PlayQueued(string animation) { return Queue(animation, 0f, QueueMode.CompleteOthers); }
-		public AnimationState PlayQueued(string animation, QueueMode queue) { return Queue(animation, 0f, queue); }
-		public AnimationState PlayQueued(string animation, QueueMode queue, PlayMode mode) { return Queue(animation, 0f, queue); }
-		public AnimationState CrossFadeQueued(string animation) { return Queue(animation, 0.3f, QueueMode.CompleteOthers); }
-		public AnimationState CrossFadeQueued(string animation, float fadeLength) { return Queue(animation, fadeLength, QueueMode.CompleteOthers); }
-		public AnimationState CrossFadeQueued(string animation, float fadeLength, QueueMode queue) { return Queue(animation, fadeLength, queue); }
-		public AnimationState CrossFadeQueued(string animation, float fadeLength, QueueMode queue, PlayMode mode) { return Queue(animation, fadeLength, queue); }
-
-		AnimationState Queue(string animation, float fade, QueueMode q)
+		AnimationState Queue(string animation, float fade)
 		{
 			AnimationState s = State(animation);
 			if (s == null) return null;
-			if (q == QueueMode.PlayNow || !isPlaying) StartQueued(s, fade);
+			if (!isPlaying) StartQueued(s, fade);
 			else queue.Add(new KeyValuePair<AnimationState, float>(s, fade));
 			return s;
 		}
@@ -200,10 +168,6 @@ namespace UnityEngine
 		public void Stop() { queue.Clear(); foreach (AnimationState s in states) StopState(s); }
 		public void Stop(string name) { AnimationState s = Find(name); if (s != null) StopState(s); }
 		public void Rewind() { foreach (AnimationState s in states) s.time = 0f; }
-		public void Rewind(string name) { AnimationState s = Find(name); if (s != null) s.time = 0f; }
-		public void Sample() { }
-
-		public IEnumerator GetEnumerator() { return states.ToArray().GetEnumerator(); }
 
 		static void Begin(AnimationState s)
 		{
@@ -229,7 +193,7 @@ namespace UnityEngine
 			else s.fadeSpeed = Mathf.Abs(target - s.weight) / length;
 		}
 
-		void Start() { if (playAutomatically && defaultClip != null && !isPlaying) Play(); }
+		void Start() { if (defaultClip != null && !isPlaying) Play(); }
 
 		// called each frame by the engine loop as for any Behaviour
 		void Update()
@@ -280,7 +244,7 @@ namespace UnityEngine
 				else hit = (e.time > from || (from == 0f && e.time == 0f)) && e.time <= to && e.time <= len;
 				if (!hit) continue;
 				e.animationState = s;
-				if (gameObject != null) gameObject.SendMessage(e.functionName, e, e.messageOptions);
+				if (gameObject != null) gameObject.SendMessage(e.functionName, e);
 			}
 		}
 	}

@@ -43,7 +43,7 @@ namespace UnityEngine
 
 	public enum RuntimePlatform { OSXEditor = 0, IPhonePlayer = 8, Android = 11 }
 
-	public class AsyncOperation : YieldInstruction
+	public class AsyncOperation
 	{
 		public bool isDone { get; internal set; }
 		public float progress { get { return isDone ? 1f : 0f; } }

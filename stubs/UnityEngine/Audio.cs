@@ -21,7 +21,6 @@ namespace UnityEngine
 		public float pitch { get; set; } = 1f;
 		public bool loop { get; set; }
 		public bool mute { get; set; }
-		public bool playOnAwake { get; set; } = true;
 		public float time { get; set; }
 		public bool isPlaying { get { return playing && !paused; } }
 
@@ -31,7 +30,7 @@ namespace UnityEngine
 		public void PlayOneShot(AudioClip clip) { }
 		public void PlayOneShot(AudioClip clip, float volumeScale) { }
 
-		void Awake() { if (playOnAwake && clip != null) Play(); }
+		void Awake() { if (clip != null) Play(); }
 
 		// called each frame by the engine loop as for any Behaviour
 		void Update()

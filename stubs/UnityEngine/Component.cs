@@ -17,10 +17,8 @@ namespace UnityEngine
 		public Animation animation { get { return go.animation; } }
 		public AudioSource audio { get { return go.audio; } }
 		public Collider collider { get { return go.collider; } }
-		public Camera camera { get { return go.camera; } }
 
 		public T GetComponent<T>() where T : Component { return go.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return go.GetComponent(type); }
 		public Component GetComponent(string type) { return go.GetComponent(type); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return go.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component { return go.GetComponentsInChildren<T>(includeInactive); }

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public sealed class Coroutine : YieldInstruction
+	public sealed class Coroutine
 	{
 		internal readonly MonoBehaviour owner;
 		internal readonly IEnumerator routine;
@@ -51,7 +51,6 @@ namespace UnityEngine
 			switch (waitFor)
 			{
 				case WaitForEndOfFrame _: return phase == World.Phase.EndOfFrame;
-				case WaitForFixedUpdate _: return phase == World.Phase.Fixed && later;
 				case WaitForSeconds _: return phase == World.Phase.Update && later && Time.time >= resumeAt;
 				case Coroutine c: return phase == World.Phase.Update && c.done;
 				case WWW w: // the frame waits for the answer, so a request takes one frame

@@ -3,8 +3,8 @@ using System;
 
 namespace UnityEngine
 {
-	public enum FontStyle { Normal = 0, Bold = 1, Italic = 2, BoldAndItalic = 3 }
-	public enum EventType { MouseDown = 0, MouseUp = 1, MouseDrag = 3, KeyDown = 4, KeyUp = 5, Repaint = 7, Layout = 8, Used = 12 }
+	public enum FontStyle { Bold = 1 }
+	public enum EventType { Repaint = 7 }
 
 	public class GUIStyleState
 	{
@@ -13,7 +13,6 @@ namespace UnityEngine
 
 	public class GUIStyle
 	{
-		public GUIStyle() { }
 		public int fontSize { get; set; }
 		public FontStyle fontStyle { get; set; }
 		public GUIStyleState normal { get; set; } = new GUIStyleState();
@@ -28,7 +27,6 @@ namespace UnityEngine
 
 	public static class GUI
 	{
-		public static void Label(Rect position, string text) { }
 		public static void Label(Rect position, string text, GUIStyle style) { }
 		public static bool Button(Rect position, string text) { return false; }
 	}

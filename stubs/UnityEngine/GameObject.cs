@@ -93,12 +93,7 @@ namespace UnityEngine
 		// ---- messages ----
 		public void SendMessage(string methodName) { World.Send(new[] { this }, methodName, null, false, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { World.Send(new[] { this }, methodName, value, true, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, SendMessageOptions options) { World.Send(new[] { this }, methodName, null, false, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { World.Send(new[] { this }, methodName, value, true, options); }
-		public void BroadcastMessage(string methodName) { World.Send(Tree(false), methodName, null, false, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, object value) { World.Send(Tree(false), methodName, value, true, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, SendMessageOptions options) { World.Send(Tree(false), methodName, null, false, options); }
-		public void BroadcastMessage(string methodName, object value, SendMessageOptions options) { World.Send(Tree(false), methodName, value, true, options); }
 
 		// ---- finding ----
 		public static GameObject Find(string name) { return World.Find(name); }

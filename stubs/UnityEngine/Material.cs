@@ -17,9 +17,6 @@ namespace UnityEngine
 	{
 		readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
 		readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
-		readonly Dictionary<string, float> floats = new Dictionary<string, float>();
-		readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
-		readonly Dictionary<string, Vector2> scales = new Dictionary<string, Vector2>();
 
 		internal Material() { }
 		public Material(Shader shader) { this.shader = shader; }
@@ -27,12 +24,8 @@ namespace UnityEngine
 		{
 			name = source.name;
 			shader = source.shader;
-			renderQueue = source.renderQueue;
 			colors = new Dictionary<string, Color>(source.colors);
 			textures = new Dictionary<string, Texture>(source.textures);
-			floats = new Dictionary<string, float>(source.floats);
-			offsets = new Dictionary<string, Vector2>(source.offsets);
-			scales = new Dictionary<string, Vector2>(source.scales);
 		}
 		// shader source text: the stand-in keeps the shader's name from its first line
 		public Material(string contents)
@@ -45,24 +38,14 @@ namespace UnityEngine
 		}
 
 		public Shader shader { get; set; }
-		public int renderQueue { get; set; } = 2000;
 
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
-		public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
-		public Vector2 mainTextureScale { get { return GetTextureScale("_MainTex"); } set { SetTextureScale("_MainTex", value); } }
 
 		public void SetColor(string propertyName, Color value) { colors[propertyName] = value; }
-		public Color GetColor(string propertyName) { Color c; return colors.TryGetValue(propertyName, out c) ? c : Color.white; }
+		Color GetColor(string propertyName) { Color c; return colors.TryGetValue(propertyName, out c) ? c : Color.white; }
 		public void SetTexture(string propertyName, Texture value) { textures[propertyName] = value; }
-		public Texture GetTexture(string propertyName) { Texture t; return textures.TryGetValue(propertyName, out t) ? t : null; }
-		public void SetFloat(string propertyName, float value) { floats[propertyName] = value; }
-		public float GetFloat(string propertyName) { float f; return floats.TryGetValue(propertyName, out f) ? f : 0f; }
-		public bool HasProperty(string propertyName) { return colors.ContainsKey(propertyName) || textures.ContainsKey(propertyName) || floats.ContainsKey(propertyName); }
-		public void SetTextureOffset(string propertyName, Vector2 offset) { offsets[propertyName] = offset; }
-		public Vector2 GetTextureOffset(string propertyName) { Vector2 v; return offsets.TryGetValue(propertyName, out v) ? v : Vector2.zero; }
-		public void SetTextureScale(string propertyName, Vector2 scale) { scales[propertyName] = scale; }
-		public Vector2 GetTextureScale(string propertyName) { Vector2 v; return scales.TryGetValue(propertyName, out v) ? v : Vector2.one; }
+		Texture GetTexture(string propertyName) { Texture t; return textures.TryGetValue(propertyName, out t) ? t : null; }
 	}
 
 	public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7 }
@@ -91,18 +74,6 @@ namespace UnityEngine
 
 		public TextureFormat format { get; private set; }
 
-		public void SetPixel(int x, int y, Color color)
-		{
-			if (x >= 0 && y >= 0 && x < width && y < height) pixels[y * width + x] = color;
-		}
-		public Color GetPixel(int x, int y)
-		{
-			if (pixels.Length == 0) return Color.clear;
-			x = Mathf.Clamp(x, 0, width - 1); y = Mathf.Clamp(y, 0, height - 1);
-			return pixels[y * width + x];
-		}
-		public void Apply() { }
-		public void Apply(bool updateMipmaps) { }
 		// PNG file of the pixels (8-bit RGBA, rows bottom-up as Unity stores them, written top row first)
 		public byte[] EncodeToPNG()
 		{

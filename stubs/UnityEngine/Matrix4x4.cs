@@ -1,9 +1,9 @@
-// Stand-in of Unity's Matrix4x4 (UnityEngine): the transform matrix that Transform.localToWorldMatrix gives (TRS and point/vector products).
+// Stand-in of Unity's Matrix4x4 (UnityEngine): the transform matrix that Transform.localToWorldMatrix gives (TRS and the point product).
 namespace UnityEngine
 {
 	public struct Matrix4x4
 	{
-		public float m00, m01, m02, m03, m10, m11, m12, m13, m20, m21, m22, m23, m30, m31, m32, m33;
+		float m00, m01, m02, m03, m10, m11, m12, m13, m20, m21, m22, m23;
 
 		public static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s)
 		{
@@ -12,20 +12,13 @@ namespace UnityEngine
 			{
 				m00 = x.x, m01 = y.x, m02 = z.x, m03 = pos.x,
 				m10 = x.y, m11 = y.y, m12 = z.y, m13 = pos.y,
-				m20 = x.z, m21 = y.z, m22 = z.z, m23 = pos.z,
-				m33 = 1f
+				m20 = x.z, m21 = y.z, m22 = z.z, m23 = pos.z
 			};
 		}
 
 		public Vector3 MultiplyPoint3x4(Vector3 p)
 		{
 			return new Vector3(m00 * p.x + m01 * p.y + m02 * p.z + m03, m10 * p.x + m11 * p.y + m12 * p.z + m13, m20 * p.x + m21 * p.y + m22 * p.z + m23);
-		}
-		public Vector3 MultiplyPoint(Vector3 p)
-		{
-			Vector3 r = MultiplyPoint3x4(p);
-			float w = m30 * p.x + m31 * p.y + m32 * p.z + m33;
-			return w == 0f || w == 1f ? r : r / w;
 		}
 	}
 }

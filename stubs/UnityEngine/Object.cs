@@ -32,13 +32,10 @@ namespace UnityEngine
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
 		public static void Destroy(Object obj, float t) { World.Destroy(obj, t); }
 		public static void DestroyImmediate(Object obj) { World.DestroyNow(obj); }
-		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { World.DestroyNow(obj); }
 		public static void DestroyObject(Object obj) { Destroy(obj, 0f); }
-		public static void DestroyObject(Object obj, float t) { Destroy(obj, t); }
 		public static void DontDestroyOnLoad(Object target) { World.Keep(target); }
 
 		// ---- Find ----
 		public static Object FindObjectOfType(Type type) { return World.FindObjectOfType(type); }
-		public static Object[] FindObjectsOfType(Type type) { return World.FindObjectsOfType(type); }
 	}
 }

@@ -10,13 +10,11 @@ namespace UnityEngine
 
 		public float duration { get; set; } = 5f;
 		public bool loop { get; set; } = true;
-		public bool playOnAwake { get; set; } = true;
 		public bool enableEmission { get; set; } = true;
-		public float startLifetime { get; set; } = 5f;
+		const float Lifetime = 5f;   // Unity's default start lifetime
 		public float time { get; set; }
 
 		public bool isPlaying { get { return playing; } }
-		public bool isStopped { get { return !playing && !IsAlive(false); } }
 
 		ParticleSystem[] Systems(bool withChildren)
 		{
@@ -37,7 +35,7 @@ namespace UnityEngine
 		{
 			foreach (ParticleSystem p in Systems(withChildren))
 			{
-				if (p.playing && p.enableEmission) p.aliveUntil = Time.time + p.startLifetime;
+				if (p.playing && p.enableEmission) p.aliveUntil = Time.time + Lifetime;
 				p.playing = false;
 				p.time = 0f;
 			}
@@ -52,14 +50,14 @@ namespace UnityEngine
 			return false;
 		}
 
-		void Awake() { if (playOnAwake) Play(false); }
+		void Awake() { Play(false); }
 
 		// called each frame by the engine loop as for a Behaviour: ends a non-looping emission after its duration
 		void Update()
 		{
 			if (!playing) return;
 			time += Time.deltaTime;
-			if (enableEmission) aliveUntil = Time.time + startLifetime;
+			if (enableEmission) aliveUntil = Time.time + Lifetime;
 			if (!loop && time >= duration) { playing = false; time = 0f; }
 		}
 	}

@@ -42,19 +42,12 @@ namespace UnityEngine
 
 	public class Rigidbody : Component
 	{
-		public Vector3 velocity { get; set; }
-		public float mass { get; set; } = 1f;
 		public bool useGravity { get; set; } = true;
-		public bool isKinematic { get; set; }
-		public void AddForce(Vector3 force) { }
 	}
 
 	public static class Physics
 	{
-		public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
-
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance) { hitInfo = new RaycastHit(); return false; }
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance) { hitInfo = new RaycastHit(); return false; }
 		public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo) { hitInfo = new RaycastHit(); return false; }
 
 		static readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();

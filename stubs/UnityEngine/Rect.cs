@@ -11,7 +11,6 @@ namespace UnityEngine
 		public Rect(float left, float top, float width, float height) { m_x = left; m_y = top; m_w = width; m_h = height; }
 		public Rect(Rect source) { m_x = source.m_x; m_y = source.m_y; m_w = source.m_w; m_h = source.m_h; }
 
-		public static Rect MinMaxRect(float left, float top, float right, float bottom) { return new Rect(left, top, right - left, bottom - top); }
 
 		public float x { get { return m_x; } set { m_x = value; } }
 		public float y { get { return m_y; } set { m_y = value; } }
@@ -21,10 +20,10 @@ namespace UnityEngine
 		public float right { get { return m_x + m_w; } }
 		public float top { get { return m_y; } }
 		public float bottom { get { return m_y + m_h; } }
-		public float xMin { get { return m_x; } set { float r = xMax; m_x = value; m_w = r - m_x; } }
-		public float yMin { get { return m_y; } set { float b = yMax; m_y = value; m_h = b - m_y; } }
-		public float xMax { get { return m_x + m_w; } set { m_w = value - m_x; } }
-		public float yMax { get { return m_y + m_h; } set { m_h = value - m_y; } }
+		float xMin { get { return m_x; } }
+		float yMin { get { return m_y; } }
+		float xMax { get { return m_x + m_w; } }
+		float yMax { get { return m_y + m_h; } }
 		public Vector2 position { get { return new Vector2(m_x, m_y); } set { m_x = value.x; m_y = value.y; } }
 		public Vector2 size { get { return new Vector2(m_w, m_h); } set { m_w = value.x; m_h = value.y; } }
 		public Vector2 center { get { return new Vector2(m_x + m_w / 2f, m_y + m_h / 2f); } set { m_x = value.x - m_w / 2f; m_y = value.y - m_h / 2f; } }
@@ -33,10 +32,6 @@ namespace UnityEngine
 
 		public bool Contains(Vector2 point) { return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax; }
 		public bool Contains(Vector3 point) { return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax; }
-		public bool Overlaps(Rect other)
-		{
-			return other.xMax > xMin && other.xMin < xMax && other.yMax > yMin && other.yMin < yMax;
-		}
 
 		public static bool operator ==(Rect a, Rect b) { return a.m_x == b.m_x && a.m_y == b.m_y && a.m_w == b.m_w && a.m_h == b.m_h; }
 		public static bool operator !=(Rect a, Rect b) { return !(a == b); }

@@ -13,7 +13,7 @@ namespace UnityEngine
 		public static float time { get { return (float)now; } }
 		/// <summary>Unscaled seconds of the frames run so far (frames do not take real time here).</summary>
 		public static float realtimeSinceStartup { get; private set; }
-		public static int frameCount { get; private set; }
+		internal static int frameCount { get; private set; }
 
 		internal static void BeginFrame(float step)
 		{

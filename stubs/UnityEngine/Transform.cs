@@ -28,9 +28,7 @@ namespace UnityEngine
 		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 		public Vector3 lossyScale { get { return parentTr == null ? localScale : Vector3.Scale(parentTr.lossyScale, localScale); } }
 
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		// ---- hierarchy ----
 		public Transform parent { get { return parentTr; } set { SetParent(value, true); } }
@@ -107,7 +105,6 @@ namespace UnityEngine
 			Vector3 p = Quaternion.Inverse(localRotation) * ((parentTr == null ? point : parentTr.InverseTransformPoint(point)) - localPosition);
 			return new Vector3(Div(p.x, localScale.x), Div(p.y, localScale.y), Div(p.z, localScale.z));
 		}
-		public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
 		public Matrix4x4 localToWorldMatrix { get { return Matrix4x4.TRS(position, rotation, lossyScale); } }
 
 		static float Div(float a, float b) { return b == 0f ? 0f : a / b; }

@@ -6,7 +6,7 @@ namespace UnityEngine
 {
 	public struct Vector2 : IEquatable<Vector2>
 	{
-		public const float kEpsilon = 1E-05f;
+		const float kEpsilon = 1E-05f;
 		public float x;
 		public float y;
 
@@ -44,10 +44,9 @@ namespace UnityEngine
 		}
 
 		public void Set(float newX, float newY) { x = newX; y = newY; }
-		public void Normalize() { this = normalized; }
 		public void Scale(Vector2 scale) { x *= scale.x; y *= scale.y; }
 
-		public static float Dot(Vector2 a, Vector2 b) { return a.x * b.x + a.y * b.y; }
+		static float Dot(Vector2 a, Vector2 b) { return a.x * b.x + a.y * b.y; }
 		public static float Distance(Vector2 a, Vector2 b) { return (a - b).magnitude; }
 		public static float Angle(Vector2 from, Vector2 to)
 		{
@@ -62,13 +61,6 @@ namespace UnityEngine
 		{
 			t = Mathf.Clamp01(t);
 			return new Vector2(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t);
-		}
-		public static Vector2 MoveTowards(Vector2 current, Vector2 target, float maxDistanceDelta)
-		{
-			Vector2 d = target - current;
-			float m = d.magnitude;
-			if (m <= maxDistanceDelta || m == 0f) return target;
-			return current + d / m * maxDistanceDelta;
 		}
 		public static Vector2 ClampMagnitude(Vector2 vector, float maxLength)
 		{

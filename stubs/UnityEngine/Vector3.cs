@@ -6,7 +6,7 @@ namespace UnityEngine
 {
 	public struct Vector3 : IEquatable<Vector3>
 	{
-		public const float kEpsilon = 1E-05f;
+		const float kEpsilon = 1E-05f;
 		public float x;
 		public float y;
 		public float z;
@@ -41,23 +41,20 @@ namespace UnityEngine
 		public Vector3 normalized { get { return Normalize(this); } }
 
 		public void Set(float newX, float newY, float newZ) { x = newX; y = newY; z = newZ; }
-		public void Normalize() { this = Normalize(this); }
 		public void Scale(Vector3 scale) { x *= scale.x; y *= scale.y; z *= scale.z; }
 
-		public static Vector3 Normalize(Vector3 value)
+		static Vector3 Normalize(Vector3 value)
 		{
 			float m = value.magnitude;
 			return m > kEpsilon ? value / m : zero;
 		}
-		public static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
+		static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
 		public static Vector3 Cross(Vector3 a, Vector3 b)
 		{
 			return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
 		}
 		public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
 		public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
-		public static float Magnitude(Vector3 a) { return a.magnitude; }
-		public static float SqrMagnitude(Vector3 a) { return a.sqrMagnitude; }
 		public static float Angle(Vector3 from, Vector3 to)
 		{
 			float d = Mathf.Sqrt(from.sqrMagnitude * to.sqrMagnitude);
@@ -71,62 +68,6 @@ namespace UnityEngine
 			t = Mathf.Clamp01(t);
 			return new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
 		}
-		public static Vector3 Slerp(Vector3 a, Vector3 b, float t)
-		{
-			t = Mathf.Clamp01(t);
-			float ma = a.magnitude, mb = b.magnitude;
-			if (ma < kEpsilon || mb < kEpsilon) return Lerp(a, b, t);
-			Vector3 na = a / ma, nb = b / mb;
-			float dot = Mathf.Clamp(Dot(na, nb), -1f, 1f);
-			float omega = Mathf.Acos(dot);
-			float len = ma + (mb - ma) * t;
-			if (omega < 1E-05f) return Lerp(a, b, t);
-			Vector3 rel = Normalize(nb - na * dot);
-			if (rel.sqrMagnitude < kEpsilon)
-			{
-				// opposite directions: turn about any perpendicular axis
-				rel = Normalize(Cross(na, Mathf.Abs(na.x) < 0.9f ? right : up));
-			}
-			return (na * Mathf.Cos(omega * t) + rel * Mathf.Sin(omega * t)) * len;
-		}
-		public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
-		{
-			Vector3 d = target - current;
-			float m = d.magnitude;
-			if (m <= maxDistanceDelta || m == 0f) return target;
-			return current + d / m * maxDistanceDelta;
-		}
-		public static Vector3 RotateTowards(Vector3 current, Vector3 target, float maxRadiansDelta, float maxMagnitudeDelta)
-		{
-			float angle = Angle(current, target) * Mathf.Deg2Rad;
-			float t = angle > 0f ? Mathf.Min(1f, maxRadiansDelta / angle) : 1f;
-			Vector3 dir = Slerp(current.normalized, target.normalized, t).normalized;
-			return dir * Mathf.MoveTowards(current.magnitude, target.magnitude, maxMagnitudeDelta);
-		}
-		public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 currentVelocity, float smoothTime)
-		{
-			return SmoothDamp(current, target, ref currentVelocity, smoothTime, Mathf.Infinity, Time.deltaTime);
-		}
-		public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 currentVelocity, float smoothTime, float maxSpeed)
-		{
-			return SmoothDamp(current, target, ref currentVelocity, smoothTime, maxSpeed, Time.deltaTime);
-		}
-		public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 currentVelocity, float smoothTime, float maxSpeed, float deltaTime)
-		{
-			float vx = currentVelocity.x, vy = currentVelocity.y, vz = currentVelocity.z;
-			Vector3 r = new Vector3(
-				Mathf.SmoothDamp(current.x, target.x, ref vx, smoothTime, maxSpeed, deltaTime),
-				Mathf.SmoothDamp(current.y, target.y, ref vy, smoothTime, maxSpeed, deltaTime),
-				Mathf.SmoothDamp(current.z, target.z, ref vz, smoothTime, maxSpeed, deltaTime));
-			currentVelocity = new Vector3(vx, vy, vz);
-			return r;
-		}
-		public static Vector3 Project(Vector3 vector, Vector3 onNormal)
-		{
-			float sq = Dot(onNormal, onNormal);
-			return sq < Mathf.Epsilon ? zero : onNormal * Dot(vector, onNormal) / sq;
-		}
-		public static Vector3 Reflect(Vector3 inDirection, Vector3 inNormal) { return -2f * Dot(inNormal, inDirection) * inNormal + inDirection; }
 		public static Vector3 ClampMagnitude(Vector3 vector, float maxLength)
 		{
 			return vector.sqrMagnitude > maxLength * maxLength ? vector.normalized * maxLength : vector;

@@ -16,12 +16,12 @@ namespace UnityEngine
 
 		public static Vector4 zero { get { return new Vector4(0f, 0f, 0f, 0f); } }
 		public static Vector4 one { get { return new Vector4(1f, 1f, 1f, 1f); } }
-		public float sqrMagnitude { get { return Dot(this, this); } }
+		float sqrMagnitude { get { return Dot(this, this); } }
 		public float magnitude { get { return Mathf.Sqrt(Dot(this, this)); } }
 		public Vector4 normalized { get { float m = magnitude; return m > 1E-05f ? this / m : zero; } }
 
 		public void Set(float newX, float newY, float newZ, float newW) { x = newX; y = newY; z = newZ; w = newW; }
-		public static float Dot(Vector4 a, Vector4 b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
+		static float Dot(Vector4 a, Vector4 b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
 		public static float Distance(Vector4 a, Vector4 b) { return (a - b).magnitude; }
 		public static Vector4 Lerp(Vector4 a, Vector4 b, float t)
 		{

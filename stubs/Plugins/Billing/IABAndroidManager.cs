@@ -1,12 +1,12 @@
 // Stand-in of the Android in-app billing plug-in's event manager (IABAndroidManager): the static events
 // the game subscribes, raised from the messages IABAndroid's stand-in sends to this object. Nothing here
-// ever raises purchaseSucceededEvent except SucceedPurchaseForTest, which only a test calls.
+// ever raises purchaseSucceededEvent.
 using System;
 using UnityEngine;
 
 public class IABAndroidManager : MonoBehaviour
 {
-	public const string ObjectName = "IABAndroidManager";
+	internal const string ObjectName = "IABAndroidManager";
 	static IABAndroidManager live;
 
 	public static event Action<bool> billingSupportedEvent;
@@ -32,7 +32,4 @@ public class IABAndroidManager : MonoBehaviour
 	public void purchaseFailed(string productId) { if (purchaseFailedEvent != null) purchaseFailedEvent(productId); }
 
 	public void transactionsRestored(string empty) { if (transactionsRestoredEvent != null) transactionsRestoredEvent(); }
-
-	/// <summary>For tests only: the store reports the product paid.</summary>
-	public static void SucceedPurchaseForTest(string productId) { if (purchaseSucceededEvent != null) purchaseSucceededEvent(productId); }
 }

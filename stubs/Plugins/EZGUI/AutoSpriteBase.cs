@@ -19,5 +19,4 @@ public abstract class AutoSpriteBase : MonoBehaviour
 
 	// Shows the state (animation) of that index.
 	public virtual void SetState(int index) { m_stateIndex = index; }
-	public int GetStateIndex() { return m_stateIndex; }
 }

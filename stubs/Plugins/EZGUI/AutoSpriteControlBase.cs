@@ -27,9 +27,7 @@ public abstract class AutoSpriteControlBase : AutoSpriteBase, IUIObject
 	public void SetInputDelegate(EZInputDelegate del) { inputDelegate = del; }
 	public void AddInputDelegate(EZInputDelegate del) { inputDelegate += del; }
 	public void RemoveInputDelegate(EZInputDelegate del) { inputDelegate -= del; }
-	public void SetValueChangedDelegate(EZValueChangedDelegate del) { changeDelegate = del; }
 	public void AddValueChangedDelegate(EZValueChangedDelegate del) { changeDelegate += del; }
-	public void RemoveValueChangedDelegate(EZValueChangedDelegate del) { changeDelegate -= del; }
 
 	public void OnInput(POINTER_INFO ptr) { OnInput(ref ptr); }
 

@@ -29,7 +29,6 @@ public class EZTransition
 	public bool IsRunning() { return running; }
 
 	public void AddTransitionEndDelegate(OnTransitionEndDelegate del) { endDelegates += del; }
-	public void RemoveTransitionEndDelegate(OnTransitionEndDelegate del) { endDelegates -= del; }
 
 	public void Start()
 	{

@@ -16,9 +16,7 @@ public interface IUIObject : IEZDragDrop
 	void SetInputDelegate(EZInputDelegate del);
 	void AddInputDelegate(EZInputDelegate del);
 	void RemoveInputDelegate(EZInputDelegate del);
-	void SetValueChangedDelegate(EZValueChangedDelegate del);
 	void AddValueChangedDelegate(EZValueChangedDelegate del);
-	void RemoveValueChangedDelegate(EZValueChangedDelegate del);
 }
 
 public interface IUIListObject : IUIObject

@@ -10,7 +10,6 @@ public struct Rect3D
 	public Vector3 topLeft { get { return m_tl; } }
 	public Vector3 topRight { get { return m_tr; } }
 	public Vector3 bottomLeft { get { return m_bl; } }
-	public Vector3 bottomRight { get { return m_br; } }
 	public float width { get { return Vector3.Distance(m_tl, m_tr); } }
 	public float height { get { return Vector3.Distance(m_tl, m_bl); } }
 

@@ -27,7 +27,6 @@ public class SpriteText : MonoBehaviour
 	public void Unclip() { clippingRect = default(Rect3D); }
 
 	public void Hide(bool tf) { m_hidden = tf; }
-	public bool IsHidden() { return m_hidden; }
 
 	float LineWidth(string line) { return line.Length * characterSize * 0.5f; }
 

@@ -10,7 +10,6 @@ public class UIButton : AutoSpriteControlBase
 	protected CONTROL_STATE m_ctrlState;
 	EZTransitionList[] m_transitions;
 
-	public CONTROL_STATE controlState { get { return m_ctrlState; } }
 
 	// One list a state, each with the transitions from the other states.
 	public EZTransitionList[] transitions

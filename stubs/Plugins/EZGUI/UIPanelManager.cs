@@ -8,7 +8,6 @@ public class UIPanelManager : MonoBehaviour
 
 	UIPanelBase curPanel;
 
-	public UIPanelBase CurrentPanel { get { return curPanel; } }
 
 	// Dismisses the current panel and brings in the panel of that index.
 	public void BringIn(int panelIndex)

@@ -88,7 +88,5 @@ public class UIScrollList : MonoBehaviour, IUIObject
 	public void SetInputDelegate(EZInputDelegate del) { inputDelegate = del; }
 	public void AddInputDelegate(EZInputDelegate del) { inputDelegate += del; }
 	public void RemoveInputDelegate(EZInputDelegate del) { inputDelegate -= del; }
-	public void SetValueChangedDelegate(EZValueChangedDelegate del) { changeDelegate = del; }
 	public void AddValueChangedDelegate(EZValueChangedDelegate del) { changeDelegate += del; }
-	public void RemoveValueChangedDelegate(EZValueChangedDelegate del) { changeDelegate -= del; }
 }

@@ -10,8 +10,6 @@ public class UIStateToggleBtn : AutoSpriteControlBase
 	int curStateIndex;
 	EZTransitionList[] m_transitions;
 
-	public int StateNum { get { return curStateIndex; } }
-	public string StateName { get { return stateNames[curStateIndex]; } }
 
 	// One list a state (two) and one for the disabled state.
 	public EZTransitionList[] transitions

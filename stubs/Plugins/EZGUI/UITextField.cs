@@ -1,6 +1,6 @@
 // Stands in for EZ GUI's UITextField: a text entry field. A tap focuses it (UIManager.FocusObject);
 // typed text passes the validation delegate, then the commit delegate is called (UIManager.TypeText
-// does both for the host).
+// does both for the host). As in EZ GUI, the text shows in the field's "control_text" child label.
 using UnityEngine;
 
 public class UITextField : AutoSpriteControlBase, IKeyFocusable
@@ -28,6 +28,8 @@ public class UITextField : AutoSpriteControlBase, IKeyFocusable
 		if (maxLength > 0 && s.Length > maxLength) s = s.Substring(0, maxLength);
 		if (validationDelegate != null) s = validationDelegate(this, s);
 		Text = s;
+		foreach (SpriteText label in GetComponentsInChildren<SpriteText>(true))
+			if (label.name == "control_text") label.Text = s;
 		if (commitDelegate != null) commitDelegate(this);
 	}
 }

@@ -1,12 +1,7 @@
-// Stand-ins of the social plug-ins' managers (FacebookManager, TwitterManager, TwitterAndroidManager): only
+// Stand-ins of the social plug-ins' managers (FacebookManager, TwitterAndroidManager): only
 // the shared posting state the game sets and polls ("NULL", "SUCCESS", "FAIL", "INIT_SUCCESS"). Posting
 // itself goes through the platform SDK (com.pmangplus.unity3d.PPFacade).
 public class FacebookManager
-{
-	public static string socialstate = "NULL";
-}
-
-public class TwitterManager
 {
 	public static string socialstate = "NULL";
 }
