@@ -65,9 +65,16 @@ public static partial class Scenes
 			TriggerBox("JumpClickBox", new Vector3(28, 0, 0), new Vector3(0.5f, 4, 4));
 			TriggerBox("JumpBox", new Vector3(30, 0, 0), new Vector3(0.5f, 4, 4));
 			TriggerBox("JumpRecordBox", new Vector3(32, 0, 0), new Vector3(0.5f, 12, 4));
-			TriggerBox("MattressBox", new Vector3(33, 0.5f, 0), new Vector3(2, 1, 4));
+			// The mattress past the end of the flight path (MakeJumpSucceedLine, about 2.4 m from the release): met in the fall
+			// after OnJumpComplete, which sets the time scale back from the release's slow motion. The body never rises
+			// (no animated bones), so the box reaches below the ground.
+			TriggerBox("MattressBox", new Vector3(34, 0, 0), new Vector3(2, 4, 4));
 			// The podium's flags that CharManager.AssetActiveAward dresses.
 			Child("obj_honor_platform", "flag_1st", "flag_2nd", "flag_3rd");
+			// The set ranking banner between the sets (JoinGameUIMgmt: SetRankingShow/Hide).
+			Put<cm_rankers>(Child("UI_Rankers_Prefab", RankRows()));
+			// The pole playerObject hangs on the body: its link point, the body's parent from the plant (PjumpCharPawn.CharPoleLink).
+			EngineHost.Prefabs["prefabs/common/PoleJump/pole"] = pole => pole.transform.Find("objlink");
 			Put<MainPolejump>("MainPolejump");
 		};
 		EngineHost.Scenes["Swimming"] += () => {

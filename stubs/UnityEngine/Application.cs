@@ -10,13 +10,7 @@ namespace UnityEngine
 
 		public static string loadedLevelName { get; internal set; } = "";
 		public static void LoadLevel(string name) { EngineHost.LoadScene(name); }
-		public static AsyncOperation LoadLevelAsync(string levelName)
-		{
-			var op = new AsyncOperation();
-			World.pendingLoads.Add(op);
-			LoadLevel(levelName);
-			return op;
-		}
+		public static void LoadLevelAsync(string levelName) { LoadLevel(levelName); }
 
 		/// <summary>GAME_DATA_DIR, or ~/.local/share/sports-game; made when missing.</summary>
 		public static string persistentDataPath
@@ -42,10 +36,4 @@ namespace UnityEngine
 	}
 
 	public enum RuntimePlatform { OSXEditor = 0, IPhonePlayer = 8, Android = 11 }
-
-	public class AsyncOperation
-	{
-		public bool isDone { get; internal set; }
-		public float progress { get { return isDone ? 1f : 0f; } }
-	}
 }

@@ -1,4 +1,4 @@
-// Stand-in of Unity's Behaviour (UnityEngine): a component that can be enabled and disabled (OnEnable/OnDisable as Unity calls them).
+// Stand-in of Unity's Behaviour (UnityEngine): a component that can be enabled and disabled (OnEnable as Unity calls it).
 using System;
 
 namespace UnityEngine
@@ -14,9 +14,8 @@ namespace UnityEngine
 			{
 				if (isEnabled == value) return;
 				isEnabled = value;
-				if (go != null && awoken && go.activeInHierarchy && !destroyed) World.Call(this, value ? "OnEnable" : "OnDisable");
+				if (value && go != null && awoken && go.activeInHierarchy && !destroyed) World.Call(this, "OnEnable");
 			}
 		}
-		internal bool enabledRaw { get { return isEnabled; } set { isEnabled = value; } }
 	}
 }

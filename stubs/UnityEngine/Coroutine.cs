@@ -57,7 +57,6 @@ namespace UnityEngine
 					if (phase != World.Phase.Update || !later) return false;
 					w.Wait();
 					return true;
-				case AsyncOperation op: return phase == World.Phase.Update && op.isDone;
 				default: return phase == World.Phase.Update && later;
 			}
 		}

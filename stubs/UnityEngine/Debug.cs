@@ -1,4 +1,4 @@
-// Stand-in of Unity's Debug (UnityEngine): each call prints one line (unless EngineHost.Quiet) and raises EngineHost.Logged.
+// Stand-in of Unity's Debug (UnityEngine): each call prints one line (unless EngineHost.Quiet).
 namespace UnityEngine
 {
 	public static class Debug

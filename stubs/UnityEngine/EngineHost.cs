@@ -14,15 +14,14 @@ namespace UnityEngine
 		/// <summary>Scripts that only a prefab carries: FindObjectOfType gives null for them while none is live, as Unity does.</summary>
 		public static HashSet<Type> PrefabOnly { get; } = new HashSet<Type>();
 		/// <summary>Real seconds of one frame (Time.deltaTime is this times Time.timeScale).</summary>
-		public static float FrameTime { get; set; } = 1f / 30f;
+		const float FrameTime = 1f / 30f;
 		/// <summary>Folder of the Resources files (default: Resources beside the program).</summary>
 		public static string ResourcesRoot { get; set; } = Path.Combine(AppContext.BaseDirectory, "Resources");
-		/// <summary>True: log lines go to Logged only, not to stdout.</summary>
+		/// <summary>True: log lines are not printed.</summary>
 		public static bool Quiet { get; set; }
 		/// <summary>Set once the game called Application.Quit.</summary>
 		public static bool QuitRequested { get { return Application.quitting; } }
 
-		public static event Action<string> Logged;
 		public static event Action<string> SceneLoaded;
 
 		/// <summary>What Application.LoadLevel does: at once when no frame runs, else at the end of the frame.</summary>
@@ -36,11 +35,7 @@ namespace UnityEngine
 		/// <summary>As the Java side's UnityPlayer.UnitySendMessage: delivered at the start of the next frame.</summary>
 		public static void UnitySendMessage(string objectName, string method, string message) { World.QueueMessage(objectName, method, message); }
 
-		internal static void Log(string line)
-		{
-			if (!Quiet) Console.WriteLine(line);
-			Logged?.Invoke(line);
-		}
+		internal static void Log(string line) { if (!Quiet) Console.WriteLine(line); }
 		internal static void RaiseSceneLoaded(string name) { SceneLoaded?.Invoke(name); }
 	}
 }

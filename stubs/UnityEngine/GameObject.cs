@@ -36,7 +36,6 @@ namespace UnityEngine
 		public int layer { get; set; }
 
 		// ---- activation ----
-		public bool activeSelf { get { return self; } }
 		public bool activeInHierarchy { get { return self && (tr.parent == null || tr.parent.gameObject.activeInHierarchy); } }
 		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 		public void SetActive(bool value) { World.SetActive(this, value, false); }
@@ -92,6 +91,7 @@ namespace UnityEngine
 
 		// ---- messages ----
 		public void SendMessage(string methodName) { World.Send(new[] { this }, methodName, null, false, SendMessageOptions.RequireReceiver); }
+		public void SendMessage(string methodName, SendMessageOptions options) { World.Send(new[] { this }, methodName, null, false, options); }
 		public void SendMessage(string methodName, object value) { World.Send(new[] { this }, methodName, value, true, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { World.Send(new[] { this }, methodName, value, true, options); }
 

@@ -1,12 +1,11 @@
 // Stand-in of Unity's Input, Touch, TouchPhase, KeyCode, iPhoneInput (UnityEngine): no device, so no touch, key or tilt.
 namespace UnityEngine
 {
-	public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
+	public enum TouchPhase { Began = 0, Ended = 3, Canceled = 4 }
 
 	public enum KeyCode
 	{
-		None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-		UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276, Menu = 319
+		Escape = 27, Space = 32, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276
 	}
 
 	public struct Touch

@@ -48,8 +48,6 @@ namespace UnityEngine
 		Texture GetTexture(string propertyName) { Texture t; return textures.TryGetValue(propertyName, out t) ? t : null; }
 	}
 
-	public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7 }
-
 	public class Texture : Object
 	{
 		public int width { get; protected set; }
@@ -61,18 +59,11 @@ namespace UnityEngine
 		Color[] pixels;
 
 		// a blank texture (as a data-less asset gives): 2x2 white
-		internal Texture2D() : this(2, 2) { }
-		public Texture2D(int width, int height) : this(width, height, TextureFormat.ARGB32, true) { }
-		public Texture2D(int width, int height, TextureFormat format, bool mipmap)
+		internal Texture2D()
 		{
-			this.width = width;
-			this.height = height;
-			this.format = format;
-			pixels = new Color[Math.Max(0, width * height)];
-			for (int i = 0; i < pixels.Length; i++) pixels[i] = Color.white;
+			width = height = 2;
+			pixels = new[] { Color.white, Color.white, Color.white, Color.white };
 		}
-
-		public TextureFormat format { get; private set; }
 
 		// PNG file of the pixels (8-bit RGBA, rows bottom-up as Unity stores them, written top row first)
 		public byte[] EncodeToPNG()

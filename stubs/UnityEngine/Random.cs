@@ -26,6 +26,5 @@ namespace UnityEngine
 			float v = min + (float)s_rng.NextDouble() * (max - min);
 			return Mathf.Min(Mathf.Max(v, Mathf.Min(min, max)), Mathf.Max(min, max));
 		}
-		public static float value { get { return (float)s_rng.NextDouble(); } }
 	}
 }

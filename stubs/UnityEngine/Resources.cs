@@ -38,7 +38,7 @@ namespace UnityEngine
 				.Select(f => (Object)new TextAsset(Path.GetFileNameWithoutExtension(f), File.ReadAllBytes(f))).ToArray();
 		}
 
-		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true }; }
+		public static void UnloadUnusedAssets() { }
 
 		static TextAsset ReadFile(string path)
 		{

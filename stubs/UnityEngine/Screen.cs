@@ -13,7 +13,7 @@ namespace UnityEngine
 		public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
 	}
 
-	public enum ScreenOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, Landscape = 3, LandscapeRight = 4, AutoRotation = 5 }
+	public enum ScreenOrientation { LandscapeLeft = 3, Landscape = 3, LandscapeRight = 4 }
 
 	public static class SleepTimeout
 	{

@@ -44,5 +44,5 @@ namespace UnityEngine
 		public static bool supportsVibration { get { return false; } }
 	}
 
-	public enum DeviceType { Unknown = 0, Handheld = 1, Console = 2, Desktop = 3 }
+	public enum DeviceType { Desktop = 3 }
 }

@@ -17,7 +17,6 @@ namespace UnityEngine
 		static int deferDepth;
 		internal static bool inFrame, loading;
 		internal static string pendingScene;
-		internal static readonly List<AsyncOperation> pendingLoads = new List<AsyncOperation>();
 
 		// ---- objects ----
 		internal static void Register(GameObject go) { go.inWorld = true; objects.Add(go); }
@@ -42,14 +41,9 @@ namespace UnityEngine
 
 		internal static Object FindObjectOfType(Type type)
 		{
-			Object found = FindObjectsOfType(type).FirstOrDefault();
-			if (found != null || !CanAdd(type) || EngineHost.PrefabOnly.Contains(type)) return found;
+			Object found = components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c) && c.gameObject.activeInHierarchy);
+			if (found != null || EngineHost.PrefabOnly.Contains(type)) return found;
 			return new GameObject(type.Name, true, true).AddComponent(type);
-		}
-		internal static Object[] FindObjectsOfType(Type type)
-		{
-			if (type == typeof(GameObject)) return Live().ToArray();
-			return components.Where(c => !c.destroyed && type.IsInstanceOfType(c) && c.gameObject.activeInHierarchy).ToArray();
 		}
 
 		// ---- components ----
@@ -134,7 +128,7 @@ namespace UnityEngine
 		{
 			return go.Tree(true).Select(g => new KeyValuePair<GameObject, bool>(g, g.activeInHierarchy)).ToList();
 		}
-		/// <summary>Awake/OnEnable or OnDisable for those whose activeInHierarchy changed since ActiveStates.</summary>
+		/// <summary>Awake/OnEnable for those whose activeInHierarchy changed since ActiveStates; coroutines stop on deactivation.</summary>
 		internal static void ActiveChanged(List<KeyValuePair<GameObject, bool>> before)
 		{
 			foreach (var p in before) Switched(p.Key, p.Value);
@@ -146,11 +140,7 @@ namespace UnityEngine
 			{
 				if (c.destroyed) continue;
 				if (!wasActive) { if (!c.awoken) Wake(c); else if (IsEnabled(c)) Call(c, "OnEnable"); }
-				else if (c.awoken)
-				{
-					if (IsEnabled(c)) Call(c, "OnDisable");
-					if (c is MonoBehaviour mb) mb.StopAllCoroutines();
-				}
+				else if (c.awoken && c is MonoBehaviour mb) mb.StopAllCoroutines();
 			}
 		}
 
@@ -257,7 +247,7 @@ namespace UnityEngine
 		static GameObject CloneTree(GameObject src, Transform parent, Dictionary<object, object> map)
 		{
 			var go = new GameObject(src.name, true, src.isPlaceholder) { tag = src.tag, layer = src.layer };
-			go.activeSelfRaw = src.activeSelf;
+			go.activeSelfRaw = src.activeSelfRaw;
 			map[src] = go;
 			map[src.transform] = go.transform;
 			if (parent != null) go.transform.SetParent(parent, false);
@@ -334,9 +324,6 @@ namespace UnityEngine
 			{
 				List<GameObject> tree = go.Tree(true).ToList();
 				foreach (GameObject g in tree)
-					if (g.activeInHierarchy)
-						foreach (Component c in g.components.ToArray()) if (c.awoken && !c.destroyed && IsEnabled(c)) Call(c, "OnDisable");
-				foreach (GameObject g in tree)
 					foreach (Component c in g.components.ToArray())
 					{
 						if (c.awoken && !c.destroyed) Call(c, "OnDestroy");
@@ -348,7 +335,6 @@ namespace UnityEngine
 			else if (obj is Transform) Debug.LogError("Destroying the transform component is not allowed (" + obj.name + ")");
 			else if (obj is Component c)
 			{
-				if (c.awoken && c.gameObject.activeInHierarchy && IsEnabled(c)) Call(c, "OnDisable");
 				if (c.awoken) Call(c, "OnDestroy");
 				Kill(c);
 				c.gameObject.components.Remove(c);
@@ -394,13 +380,11 @@ namespace UnityEngine
 				finally { EndBatch(); }
 			}
 			finally { loading = false; }
-			foreach (AsyncOperation op in pendingLoads) op.isDone = true;
-			pendingLoads.Clear();
 			EngineHost.RaiseSceneLoaded(name);
 		}
 
 		// ---- the frame ----
-		internal enum Phase { Fixed, Update, EndOfFrame }
+		internal enum Phase { Update, EndOfFrame }
 
 		internal static void Step(float frameTime)
 		{
@@ -415,7 +399,6 @@ namespace UnityEngine
 				{
 					Each("FixedUpdate");
 					Physics.Triggers(components.ToArray());
-					Resume(Phase.Fixed);
 				}
 				Time.EndFixed();
 				Starts();
@@ -498,7 +481,6 @@ namespace UnityEngine
 			components.Clear();
 			doomed.Clear();
 			awakeQueue.Clear();
-			pendingLoads.Clear();
 			Physics.Reset();
 			deferDepth = 0;
 			pendingScene = null;

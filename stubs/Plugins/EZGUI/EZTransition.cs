@@ -6,7 +6,7 @@ using UnityEngine;
 
 public class EZAnimation
 {
-	public enum ANIM_TYPE { Translate, FadeSprite, Scale, Rotate }
+	public enum ANIM_TYPE { Translate }
 }
 
 public class EZTransition

@@ -3,13 +3,12 @@ using UnityEngine;
 
 public struct POINTER_INFO
 {
-	public enum INPUT_EVENT { NO_CHANGE, PRESS, RELEASE, TAP, MOVE, MOVE_OFF, RELEASE_OFF, DRAG }
+	public enum INPUT_EVENT { NO_CHANGE, PRESS, RELEASE, TAP, MOVE_OFF, RELEASE_OFF, DRAG }
 
 	public INPUT_EVENT evt;
 	public IUIObject targetObj;
 	public int id;
 	public Vector3 origPos;
-	public Vector3 devicePos;
 }
 
 public delegate void EZInputDelegate(ref POINTER_INFO ptr);

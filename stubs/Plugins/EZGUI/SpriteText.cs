@@ -13,7 +13,6 @@ public class SpriteText : MonoBehaviour
 	public bool multiline = true;
 	public bool ignoreClipping;
 	public TextAsset font;
-	public Material fontMaterial;
 	Rect3D clippingRect;
 	bool m_hidden;
 
@@ -21,7 +20,7 @@ public class SpriteText : MonoBehaviour
 	public Color Color { get { return color; } set { SetColor(value); } }
 	public void SetColor(Color c) { color = c; }
 	public void SetCharacterSize(float size) { characterSize = size; }
-	public void SetFont(TextAsset fontDef, Material fontMat) { font = fontDef; fontMaterial = fontMat; }
+	public void SetFont(TextAsset fontDef, Material fontMat) { font = fontDef; }
 
 	public Rect3D ClippingRect { get { return clippingRect; } set { clippingRect = value; } }
 	public void Unclip() { clippingRect = default(Rect3D); }

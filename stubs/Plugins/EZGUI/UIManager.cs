@@ -45,7 +45,7 @@ public class UIManager : MonoBehaviour
 		{
 			if (!(c is IUIObject control)) continue;
 			found = true;
-			POINTER_INFO ptr = new POINTER_INFO { evt = evt, targetObj = control, origPos = go.transform.position, devicePos = go.transform.position };
+			POINTER_INFO ptr = new POINTER_INFO { evt = evt, targetObj = control, origPos = go.transform.position };
 			try { control.OnInput(ref ptr); }
 			catch (Exception e) { Log(e, go); }
 		}

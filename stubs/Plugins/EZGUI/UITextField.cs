@@ -7,7 +7,6 @@ public class UITextField : AutoSpriteControlBase, IKeyFocusable
 {
 	public delegate string ValidationDelegate(UITextField field, string text);
 
-	public int maxLength;	// 0: no limit
 	EZKeyboardCommitDelegate commitDelegate;
 	ValidationDelegate validationDelegate;
 
@@ -25,7 +24,6 @@ public class UITextField : AutoSpriteControlBase, IKeyFocusable
 	internal void Type(string typed)
 	{
 		string s = typed ?? "";
-		if (maxLength > 0 && s.Length > maxLength) s = s.Substring(0, maxLength);
 		if (validationDelegate != null) s = validationDelegate(this, s);
 		Text = s;
 		foreach (SpriteText label in GetComponentsInChildren<SpriteText>(true))

@@ -1,7 +1,7 @@
 // Stands in for iTween (the tweening plug-in, global class iTween). A tween is an iTween component
-// on the target that advances by Time.deltaTime in Update: after its delay it starts (onstart), moves,
+// on the target that advances by Time.deltaTime in Update: after its delay it starts, moves,
 // rotates, scales, fades or runs a value with its easing each frame (onupdate; ValueTo sends the value),
-// and at the end of each run sends oncomplete, then loops, ping-pongs or removes itself. Callbacks go
+// and at the end of each run sends oncomplete, then ping-pongs or removes itself. Callbacks go
 // by SendMessage to the ...target object (default: the tweened one) with the ...params.
 // A tween that starts while one of the same kind and method runs on the object replaces it, or is
 // dropped when its arguments are the same. Paths are Catmull-Rom splines through the nodes.
@@ -21,7 +21,7 @@ public class iTween : MonoBehaviour
 		easeInBounce, easeOutBounce, easeInOutBounce, easeInBack, easeOutBack, easeInOutBack,
 		easeInElastic, easeOutElastic, easeInOutElastic, punch
 	}
-	public enum LoopType { none, loop, pingPong }
+	public enum LoopType { none, pingPong }
 
 	public string type, method;
 	public bool isRunning;
@@ -29,8 +29,7 @@ public class iTween : MonoBehaviour
 	float time, delay, runningTime, lastEased;
 	EaseType easeType;
 	LoopType loopType;
-	bool isLocal, started, reverse, stopped;
-	Space space;
+	bool started, reverse, stopped;
 	Vector3 from, to;           // positions, angles, scales, amounts; x alone for alphas and float values
 	Color fromColor, toColor;
 	Type valueType;
@@ -65,9 +64,7 @@ public class iTween : MonoBehaviour
 		t.time = clean.Contains("time") ? (float)clean["time"] : 1f;
 		t.delay = clean.Contains("delay") ? (float)clean["delay"] : 0f;
 		t.easeType = clean["easetype"] is string es ? (EaseType)Enum.Parse(typeof(EaseType), es, true) : clean.Contains("easetype") ? (EaseType)clean["easetype"] : EaseType.easeOutExpo;
-		t.loopType = clean["looptype"] is string ls ? (LoopType)Enum.Parse(typeof(LoopType), ls, true) : clean.Contains("looptype") ? (LoopType)clean["looptype"] : LoopType.none;
-		t.isLocal = clean.Contains("islocal") && (bool)clean["islocal"];
-		t.space = clean.Contains("space") ? (Space)clean["space"] : Space.Self;
+		t.loopType = clean.Contains("looptype") ? (LoopType)clean["looptype"] : LoopType.none;
 	}
 
 
@@ -161,15 +158,6 @@ public class iTween : MonoBehaviour
 		return 0.5f * ((-a + 3f * b - 3f * c + d) * (u * u * u) + (2f * a - 5f * b + 4f * c - d) * (u * u) + (-a + c) * u + 2f * b);
 	}
 
-	static float PathLength(Vector3[] pts)
-	{
-		float len = 0f;
-		Vector3 prev = Interp(pts, 0f);
-		int steps = (pts.Length - 2) * 20;
-		for (int i = 1; i <= steps; i++) { Vector3 p = Interp(pts, i / (float)steps); len += Vector3.Distance(prev, p); prev = p; }
-		return len;
-	}
-
 	// ---- stopping ----
 	public static void Stop(GameObject target)
 	{
@@ -221,7 +209,6 @@ public class iTween : MonoBehaviour
 			}
 		Targets();
 		isRunning = true;
-		CallBack("onstart");
 	}
 
 	static bool SameArgs(Hashtable a, Hashtable b)
@@ -243,16 +230,14 @@ public class iTween : MonoBehaviour
 	void Targets()
 	{
 		Transform tr = transform;
-		float distance = 0f;
 		switch (type + "/" + method)
 		{
 			case "move/to":
-				from = isLocal ? tr.localPosition : tr.position;
+				from = tr.position;
 				if (args.Contains("path"))
 				{
 					Vector3[] nodes = args["path"] is Transform[] ts ? Positions(ts) : (Vector3[])args["path"];
-					bool toPath = !args.Contains("movetopath") || (bool)args["movetopath"];
-					if (toPath && nodes[0] != from)
+					if (nodes[0] != from)
 					{
 						Vector3[] withStart = new Vector3[nodes.Length + 1];
 						withStart[0] = from;
@@ -260,52 +245,43 @@ public class iTween : MonoBehaviour
 						nodes = withStart;
 					}
 					path = ControlPoints(nodes);
-					distance = PathLength(path);
 					break;
 				}
 				object pos = args["position"];
-				to = Axes(pos is Transform pt ? (isLocal ? pt.localPosition : pt.position) : pos is Vector3 pv ? pv : from);
-				distance = Vector3.Distance(from, to);
+				to = Axes(pos is Transform pt ? pt.position : pos is Vector3 pv ? pv : from);
 				break;
 			case "move/add":
 			case "move/by":
 			case "rotate/add":
 				from = Vector3.zero;
 				to = Axes(args.Contains("amount") ? (Vector3)args["amount"] : Vector3.zero);
-				distance = to.magnitude;
 				break;
 			case "rotate/to":
-				from = isLocal ? tr.localEulerAngles : tr.eulerAngles;
+				from = tr.eulerAngles;
 				object rot = args["rotation"];
-				Vector3 end = Axes(rot is Transform rt ? (isLocal ? rt.localEulerAngles : rt.eulerAngles) : rot is Vector3 rv ? rv : from);
+				Vector3 end = Axes(rot is Transform rt ? rt.eulerAngles : rot is Vector3 rv ? rv : from);
 				to = new Vector3(from.x + Mathf.DeltaAngle(from.x, end.x), from.y + Mathf.DeltaAngle(from.y, end.y), from.z + Mathf.DeltaAngle(from.z, end.z));
-				distance = Vector3.Distance(from, to);
 				break;
 			case "scale/to":
 				from = tr.localScale;
 				object sc = args["scale"];
 				to = Axes(sc is Transform st ? st.localScale : sc is Vector3 sv ? sv : from);
-				distance = Vector3.Distance(from, to);
 				break;
 			case "scale/by":
 				from = tr.localScale;
 				Vector3 by = args.Contains("amount") ? (Vector3)args["amount"] : Axes(Vector3.one);
 				to = Vector3.Scale(from, by);
-				distance = Vector3.Distance(from, to);
 				break;
 			case "color/fade":
-				bool children = !args.Contains("includechildren") || (bool)args["includechildren"];
 				renderers = new List<Renderer>();
-				foreach (Component c in children ? gameObject.GetComponentsInChildren<Component>(true) : gameObject.GetComponents<Component>())
+				foreach (Component c in gameObject.GetComponentsInChildren<Component>(true))
 					if (c is Renderer r) renderers.Add(r);
 				from.x = renderers.Count > 0 ? renderers[0].material.color.a : 1f;
 				to.x = args.Contains("alpha") ? (float)args["alpha"] : args.Contains("amount") ? (float)args["amount"] : 0f;
-				distance = Mathf.Abs(to.x - from.x);
 				break;
 			case "camerafade/to":
 				from.x = cameraFadeAlpha;
 				to.x = (float)args["amount"];
-				distance = Mathf.Abs(to.x - from.x);
 				break;
 			case "value/to":
 				object f = args["from"], t = args["to"];
@@ -315,10 +291,8 @@ public class iTween : MonoBehaviour
 				else if (f is Vector3 f3) { from = f3; to = (Vector3)t; }
 				else if (f is Color fc) { fromColor = fc; toColor = (Color)t; }
 				else Debug.LogError("iTween Error: ValueTo() only works with float, Vector2, Vector3 and Color values.");
-				distance = valueType == typeof(Color) ? 0f : Vector3.Distance(from, to);
 				break;
 		}
-		if (args.Contains("speed") && !args.Contains("time")) time = distance / (float)args["speed"];
 	}
 
 	// Puts the target at the eased fraction e of the way.
@@ -329,25 +303,24 @@ public class iTween : MonoBehaviour
 		{
 			case "move/to":
 				Vector3 p = path != null ? Interp(path, e) : Lerp(from, to, e);
-				if (isLocal) tr.localPosition = p; else tr.position = p;
-				if (path != null && args.Contains("orienttopath") && (bool)args["orienttopath"] && !isLocal)
+				tr.position = p;
+				if (path != null && args.Contains("orienttopath") && (bool)args["orienttopath"])
 				{
-					float ahead = args.Contains("lookahead") ? (float)args["lookahead"] : 0.05f;
-					Vector3 look = Interp(path, Mathf.Min(1f, e + ahead));
+					Vector3 look = Interp(path, Mathf.Min(1f, e + 0.05f));
 					if (look != tr.position) tr.LookAt(look);
 				}
 				break;
 			case "move/add":
 			case "move/by":
 				Vector3 delta = to * (e - lastEased);
-				tr.position += space == Space.Self ? tr.rotation * delta : delta;
+				tr.position += tr.rotation * delta;
 				break;
 			case "rotate/add":
-				tr.Rotate(to * (e - lastEased), space);
+				tr.Rotate(to * (e - lastEased));
 				break;
 			case "rotate/to":
 				Vector3 angles = Lerp(from, to, e);
-				if (isLocal) tr.localEulerAngles = angles; else tr.eulerAngles = angles;
+				tr.eulerAngles = angles;
 				break;
 			case "scale/to":
 			case "scale/by":
@@ -381,13 +354,12 @@ public class iTween : MonoBehaviour
 		return null;
 	}
 
-	// End of one run: stop, or go round again (loop from the start, ping-pong back), then oncomplete.
+	// End of one run: stop, or ping-pong back, then oncomplete.
 	void Complete()
 	{
 		runningTime = 0f;
 		if (loopType == LoopType.none) Dispose();
-		else if (loopType == LoopType.pingPong) reverse = !reverse;
-		else Apply(Ease(easeType, 0f));
+		else reverse = !reverse;
 		CallBack("oncomplete");
 	}
 
