@@ -24,7 +24,12 @@ namespace UnityEngine
 		// a clip without curve data (all the stand-in's clips) lasts 1 s
 		public float length { get; internal set; }
 		public WrapMode wrapMode { get; set; }
-		public void AddEvent(AnimationEvent evt) { events.Add(evt); events.Sort((a, b) => a.time.CompareTo(b.time)); }
+		// The clip keeps a copy, as Unity's does: the caller may reuse its event for the next one.
+		public void AddEvent(AnimationEvent evt)
+		{
+			events.Add(new AnimationEvent { functionName = evt.functionName, intParameter = evt.intParameter, time = evt.time });
+			events.Sort((a, b) => a.time.CompareTo(b.time));
+		}
 	}
 
 	[Serializable]
