@@ -19,6 +19,8 @@ public class MatchFlowTests
 		Directory.CreateDirectory(dir);
 		Environment.SetEnvironmentVariable("GAME_DATA_DIR", dir);
 		GameSaveLoad.instance.Load();
+		typeof(ShopItemMgmt).GetField("s_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+		ShopItemMgmt.Instance.Install();							// as the title leaves it
 		AssetBundleManager._assetBundle = new AssetBundle();		// as the logo scene leaves it
 		Data_NetWork.instance.netmgmt = null;
 		Scenes.Register();
@@ -84,8 +86,7 @@ public class MatchFlowTests
 
 		Tap("UI_PlayerList_Result_Prefab/11_btn_next");
 		EngineHost.RunSeconds(16);
-		int full = Util.Get_Stamina(0);
-		Assert.True(full >= GameSaveLoad.instance.Get_Data().staminaMax[0]);	// the level-up refills
+		Assert.Equal(Util.Get_StaminaMax(0), Util.Get_Stamina(0));	// the level-up refills
 		BaseChar saved = new BaseChar();
 		saved.chr_readfile(Util.writeablePath + "/" + GameSaveLoad.instance.Get_Data().slotname[0] + "/player.dat");
 		Assert.Equal(level + 1, saved._playerStats[0, 0]);
@@ -98,7 +99,7 @@ public class MatchFlowTests
 		Assert.Equal(POPUP_ID.P_ID_PP_310, PopupMgmt._slectpopup);
 		Tap("type_310/ok");
 		Assert.Equal(GAME_STATE.RETRYWAIT, Game_Data.state);
-		Assert.Equal(full - 1, Util.Get_Stamina(0));
+		Assert.Equal(Util.Get_StaminaMax(0) - 1, Util.Get_Stamina(0));
 		Assert.True(BaseGame.isStaminainGame);
 		EngineHost.RunSeconds(5);
 		Assert.Equal(-1, BaseGame.isSetReward[2]);
