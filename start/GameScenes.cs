@@ -322,9 +322,9 @@ public static partial class Scenes
 		social._FacebookManager = Prefab("FacebookManager");
 		social._TwitterAndroidEventListener = Prefab("TwitterAndroidEventListener");
 		social._TwitterAndroidManager = Prefab("TwitterAndroidManager");
-		Put<cm_rewards>(Child("UI_RewardsPopup_Prefab", "03_mission_back", "04_record_back", "00_mission_text",
+		Put<cm_rewards>(Closed(Child("UI_RewardsPopup_Prefab", "03_mission_back", "04_record_back", "00_mission_text",
 			"11_btn_ok", "12_btn_menu", "13_btn_retry", "14_btn_missionok", "08_acc_01", "08_acc_02", "08_acc_03", "08_acc_04", "08_acc_05",
-			"08_acc_06", "08_acc_07", "08_acc_08", "08_acc_09"));
+			"08_acc_06", "08_acc_07", "08_acc_08", "08_acc_09")));
 		Child("20_popup_star", "00_star_text");
 		Child("22_popup_item1", "00_star_text", "05_item1/00_ticket", "05_item1/01_img_event");
 		Put<cm_playerlist_result>(Child("UI_PlayerList_Result_Prefab", Plus(ListBars(5), "00_star_text", "01_rank_text", "02_rank_text", "20_rank_img", "11_btn_menu", "11_btn_replay", "11_btn_next")));

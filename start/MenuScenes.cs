@@ -68,6 +68,8 @@ public static partial class Scenes
 		foreach (string stat in new[] { "04_strength", "05_balance", "06_agility", "07_accuracy", "08_flexibility", "09_mind" })
 			Child(stat, "02_slot_prgress", "04_lv_txt");
 		Put<DelaySlotUpdater>("DelaySlotUpdater");
+		// an empty slot's lock screen: the unlock panel (a locked slot) and the create panel (an open one)
+		Child("06_lock_panel", "00_unlock_panel/10_btn_unlock", "01_create_panel/10_btn_create");
 		EventSelect();
 		Ranking();
 		Put<menu_main>("Menu_Control");

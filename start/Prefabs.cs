@@ -127,6 +127,7 @@ public static partial class Scenes
 			foreach (string part in new[] { "10_btn_cancel", "11_btn_ok", "20_btn_kor", "21_btn_eng", "22_btn_chn", "23_btn_jpn",
 				"24_btn_fra", "25_btn_rus", "26_btn_esp", "27_btn_deu" })
 				prefab.transform.Find(part);
+			prefab.transform.localPosition = new Vector3(0, 1000, 0);	// off screen until brought in (menu_main takes the origin for open)
 			prefab.AddComponent<cm_pause_popup>();
 		};
 	}

@@ -64,15 +64,14 @@ public static partial class Scenes
 
 	/// <summary>
 	/// The shared popups (PopupMgmt's "type_NNN" panels) with the parts the code fills in and the buttons it
-	/// wires; off screen, as a closed popup sits.
+	/// wires; off screen and dismissed, as a closed popup sits.
 	/// </summary>
 	static void Popups()
 	{
 		Transform root = GameObject.Find("PopupMgmt").transform;
 		foreach (POPUP_ID id in System.Enum.GetValues(typeof(POPUP_ID)))
 		{
-			Transform box = root.Find("type_" + (int)id);
-			box.localPosition = new Vector3(0, 1000, 0);
+			Transform box = Closed(root.Find("type_" + (int)id).gameObject).transform;
 			foreach (string part in new[] { "ok", "no", "cancel", "message_1", "message_title", "message_btn", "icon_bg", "icon_img",
 				"pay_img", "pay_text", "game_img", "channel_img" })
 				box.Find(part);
@@ -84,6 +83,14 @@ public static partial class Scenes
 	{
 		Child("LocalPushNotificationPanel", "tab_tglTrophy", "tab_tglCharacter", "tab_tglLevel", "tab_tglStar", "tab_tglAward",
 			"tab_tglBronze_Medal", "tab_tglSilver_Medal", "tab_tglGold_Medal", "LPN_text");
+	}
+
+	/// <summary>A panel that sits off screen until the code brings it in: away and dismissed.</summary>
+	static GameObject Closed(GameObject panel)
+	{
+		panel.transform.localPosition = new Vector3(0, 1000, 0);
+		panel.GetComponent<UIPanel>().StartTransition(UIPanelManager.SHOW_MODE.DismissBack);
+		return panel;
 	}
 
 	/// <summary>A scene object with the children that the code looks for by walking its hierarchy.</summary>

@@ -35,6 +35,9 @@ namespace UnityEngine
 		/// <summary>As the Java side's UnityPlayer.UnitySendMessage: delivered at the start of the next frame.</summary>
 		public static void UnitySendMessage(string objectName, string method, string message) { World.QueueMessage(objectName, method, message); }
 
+		/// <summary>The live objects at a Find path (segments may be "NAME[N]"), in the order GameObject.Find tries them.</summary>
+		public static List<GameObject> FindAll(string path) { return new List<GameObject>(World.FindAll(path)); }
+
 		internal static void Log(string line) { if (!Quiet) Console.WriteLine(line); }
 		internal static void RaiseSceneLoaded(string name) { SceneLoaded?.Invoke(name); }
 	}

@@ -26,17 +26,44 @@ namespace UnityEngine
 		{
 			if (name == null) return null;
 			string[] parts = name.Trim('/').Split('/');
-			foreach (GameObject g in Live())
-			{
-				if (g.name != parts[parts.Length - 1]) continue;
-				Transform t = g.transform;
-				int i = parts.Length - 2;
-				for (; i >= 0 && t.parent != null && t.parent.name == parts[i]; i--) t = t.parent;
-				if (i < 0 && (!name.StartsWith("/") || t.parent == null)) return g;
-			}
+			foreach (GameObject g in FindAll(name)) return g;
+			if (parts.Any(p => Index(p, out _) >= 0)) return null;
 			GameObject root = Live().Where(g => g.name == parts[0] && (g.transform.parent == null || !name.StartsWith("/")))
 				.OrderBy(g => g.transform.parent == null ? 0 : 1).FirstOrDefault() ?? new GameObject(parts[0], true, true);
 			return parts.Length == 1 ? root : root.transform.Find(string.Join("/", parts, 1, parts.Length - 1)).gameObject;
+		}
+
+		/// <summary>The live objects at that path, in the order Find tries them. A segment "NAME[N]" is the N-th (from 0)
+		/// of the objects named NAME under the same parent, in hierarchy order.</summary>
+		internal static IEnumerable<GameObject> FindAll(string name)
+		{
+			string[] parts = name.Trim('/').Split('/');
+			foreach (GameObject g in Live())
+			{
+				if (!Is(g, parts[parts.Length - 1])) continue;
+				Transform t = g.transform;
+				int i = parts.Length - 2;
+				for (; i >= 0 && t.parent != null && Is(t.parent.gameObject, parts[i]); i--) t = t.parent;
+				if (i < 0 && (!name.StartsWith("/") || t.parent == null)) yield return g;
+			}
+		}
+		static bool Is(GameObject g, string part)
+		{
+			int n = Index(part, out string bare);
+			if (n < 0) return g.name == part;
+			if (g.name != bare) return false;
+			IEnumerable<GameObject> same = g.transform.parent == null ? objects.Where(o => o.transform.parent == null)
+				: g.transform.parent.children.Select(c => c.gameObject);
+			return same.Where(o => !o.destroyed && o.name == bare).ElementAtOrDefault(n) == g;
+		}
+		// N of a segment "NAME[N]" (NAME in bare), else -1.
+		static int Index(string part, out string bare)
+		{
+			bare = part;
+			int b = part.LastIndexOf('[');
+			if (b <= 0 || !part.EndsWith("]") || !int.TryParse(part.Substring(b + 1, part.Length - b - 2), out int n) || n < 0) return -1;
+			bare = part.Substring(0, b);
+			return n;
 		}
 
 		internal static Object FindObjectOfType(Type type)
@@ -393,6 +420,7 @@ namespace UnityEngine
 			try
 			{
 				Time.BeginFrame(frameTime);
+				Input.BeginFrame();
 				DeliverMessages();
 				Starts();
 				for (int i = 0; i < 10 && Time.NextFixedStep(); i++)
@@ -486,6 +514,7 @@ namespace UnityEngine
 			pendingScene = null;
 			inFrame = loading = false;
 			Time.Reset();
+			Input.Reset();
 			Application.Reset();
 			PlayerPrefs.Reset();
 		}

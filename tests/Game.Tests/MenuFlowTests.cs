@@ -107,6 +107,36 @@ public class MenuFlowTests : IDisposable
 		Assert.Equal((byte)CHRSLOT_TYPE.EMPTY, other.Get_Data().chrslot[2]);
 	}
 
+	// The lock screen of the selected slot: its create and unlock buttons take a tap only while their panel is in.
+	// Escape, as the key's one frame up, backs out of the options.
+	[Fact]
+	public void Input_LockButtonsOfAnotherSlotTakeNoTapAndEscapeBacksOutOfTheOptions()
+	{
+		MenuWithCharacter();
+		UserData data = GameSaveLoad.instance.Get_Data();
+		int star = data.star;
+
+		Assert.False(UIManager.Tap(Program.Target("10_btn_unlock")));		// slot 0 holds the character
+		Assert.False(UIManager.Tap(Program.Target("10_btn_create")));
+		Tap("10_btn_back");												// slot 2, locked
+		Assert.False(UIManager.Tap(Program.Target("10_btn_create")));
+		EngineHost.RunSeconds(1);
+		Assert.Equal(star, data.star);
+		Assert.Equal(1, data.slotCreateCount);
+		Assert.Empty(scenes);
+		Assert.True(UIManager.Tap(Program.Target("10_btn_unlock")));
+
+		Tap("type_501/no");
+		Tap("06_btn_option");
+		Assert.Equal(CM_MENU.OPTION, BaseMenu.menuIndex);
+		Input.SetKey(KeyCode.Escape, true);
+		EngineHost.RunSeconds(0.5f);
+		Assert.Equal(CM_MENU.OPTION, BaseMenu.menuIndex);
+		Input.SetKey(KeyCode.Escape, false);
+		EngineHost.RunSeconds(0.5f);
+		Assert.Equal(CM_MENU.MAIN, BaseMenu.menuIndex);
+	}
+
 	[Fact]
 	public void Training_LockedEventCostsStarsThenJoiningSpendsStaminaAndLoadsTheEvent()
 	{

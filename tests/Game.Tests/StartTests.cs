@@ -79,7 +79,7 @@ public class StartTests : IDisposable
 		Tap("g_face/12/face_prefab/5_empty_cell");
 		Tap("button_next");								// hair
 		Tap("button_next");								// country
-		Tap("country_line(Clone)/flag4/focus");			// KOR
+		Tap("country_line(Clone)[1]/flag2/focus");		// the second row's second flag
 		Tap("button_next");								// main stat
 		Tap("btn_agility");
 		Tap("button_next");								// name
@@ -96,7 +96,7 @@ public class StartTests : IDisposable
 		Assert.Equal("Runner1", saved._playerName);
 		Assert.Equal(BaseChar.EN_GENDER.DEF_MALE, saved._gender);
 		Assert.Equal(1, saved._faceIndex);
-		Assert.Equal(Util.Get_NationIndex("KOR"), saved._nationality);
+		Assert.Equal(Util.Get_NationIndex(Avatar.instance()._country[5]), saved._nationality);
 		Assert.Equal(3, saved._mainstet);						// agility (stat 2) + 1
 		Assert.Equal(250, saved._playerStats[3, 0]);
 	}

@@ -28,7 +28,18 @@ public class UIManager : MonoBehaviour
 
 	// ---- host side ----
 
-	// A tap on the EZ GUI controls of the object: PRESS, then TAP. False when the object is inactive,
+	// Whether a screen shows the object: it and its parents active, no control of it hidden, and no panel
+	// on it or above it dismissed.
+	public static bool IsShown(GameObject go)
+	{
+		if (go == null || !go.activeInHierarchy) return false;
+		foreach (Component c in go.GetComponents<Component>()) if (c is AutoSpriteBase s && s.IsHidden()) return false;
+		for (Transform t = go.transform; t != null; t = t.parent)
+			foreach (Component c in t.gameObject.GetComponents<Component>()) if (c is UIPanelBase p && p.IsDismissed) return false;
+		return true;
+	}
+
+	// A tap on the EZ GUI controls of the object: PRESS, then TAP. False when the object is not shown,
 	// has no control, or input is blocked.
 	public static bool Tap(GameObject go)
 	{
@@ -39,12 +50,13 @@ public class UIManager : MonoBehaviour
 	// may have been given more than one), as the manager sends it.
 	public static bool SendInput(GameObject go, POINTER_INFO.INPUT_EVENT evt)
 	{
-		if (go == null || !go.activeInHierarchy || (s_Instance != null && s_Instance.blockInput)) return false;
+		if (!IsShown(go) || (s_Instance != null && s_Instance.blockInput)) return false;
 		bool found = false;
 		foreach (Component c in go.GetComponents<Component>())
 		{
 			if (!(c is IUIObject control)) continue;
 			found = true;
+			if (evt == POINTER_INFO.INPUT_EVENT.RELEASE || evt == POINTER_INFO.INPUT_EVENT.TAP) dragged.Remove(control as UISlider);
 			POINTER_INFO ptr = new POINTER_INFO { evt = evt, targetObj = control, origPos = go.transform.position };
 			try { control.OnInput(ref ptr); }
 			catch (Exception e) { Log(e, go); }
@@ -52,10 +64,27 @@ public class UIManager : MonoBehaviour
 		return found;
 	}
 
+	// The finger drags the UISlider of the object to the value (0 to 1): PRESS first when the finger is not
+	// on it yet, then the value and knob move and DRAG goes out. A later RELEASE or TAP lets go.
+	public static bool Slide(GameObject go, float value)
+	{
+		if (!IsShown(go) || (s_Instance != null && s_Instance.blockInput)) return false;
+		UISlider slider = null;
+		foreach (Component c in go.GetComponents<Component>()) if (c is UISlider u) { slider = u; break; }
+		if (slider == null) return false;
+		if (!dragged.Contains(slider) && !SendInput(go, POINTER_INFO.INPUT_EVENT.PRESS)) return false;
+		dragged.Add(slider);
+		POINTER_INFO ptr = new POINTER_INFO { evt = POINTER_INFO.INPUT_EVENT.DRAG, targetObj = slider, origPos = go.transform.position };
+		try { slider.DragTo(value, ref ptr); }
+		catch (Exception e) { Log(e, go); }
+		return true;
+	}
+	static readonly System.Collections.Generic.HashSet<UISlider> dragged = new System.Collections.Generic.HashSet<UISlider>();
+
 	// Focuses the UITextField of the object and types the text into it (validated, then committed).
 	public static bool TypeText(GameObject go, string text)
 	{
-		if (go == null || !go.activeInHierarchy) return false;
+		if (!IsShown(go)) return false;
 		UITextField field = null;
 		foreach (Component c in go.GetComponents<Component>()) if (c is UITextField f) { field = f; break; }
 		if (field == null) return false;

@@ -8,7 +8,7 @@ public abstract class UIPanelBase : MonoBehaviour
 	public int index;
 	EZTransitionList m_transitions;
 	EZTransition prevTransition;
-	bool shown;
+	bool shown, dismissed;
 
 	public EZTransitionList transitions
 	{
@@ -24,6 +24,8 @@ public abstract class UIPanelBase : MonoBehaviour
 	public bool IsTransitioning { get { return prevTransition != null && prevTransition.IsRunning(); } }
 	// Stand-in: whether the last transition started brought the panel in.
 	public bool IsShown { get { return shown; } }
+	// Stand-in: whether the last transition started took the panel away (one never moved shows as laid out).
+	public bool IsDismissed { get { return dismissed; } }
 
 	public virtual void StartTransition(UIPanelManager.SHOW_MODE mode)
 	{
@@ -31,6 +33,7 @@ public abstract class UIPanelBase : MonoBehaviour
 		if (prevTransition != null && prevTransition != t) prevTransition.End();
 		prevTransition = t;
 		shown = mode == UIPanelManager.SHOW_MODE.BringInForward || mode == UIPanelManager.SHOW_MODE.BringInBack || mode == UIPanelManager.SHOW_MODE.eSHOW_DISPLAY;
+		dismissed = !shown;
 		t.Start();
 	}
 

@@ -1,4 +1,5 @@
-// Stands in for EZ GUI's UISlider (value 0..1, its knob) and UIScrollKnob (the knob, a button).
+// Stands in for EZ GUI's UISlider (value 0..1, its knob "NAME - Knob" moved along the width as the value
+// changes) and UIScrollKnob (the knob, a button).
 using UnityEngine;
 
 public class UISlider : AutoSpriteControlBase
@@ -12,11 +13,20 @@ public class UISlider : AutoSpriteControlBase
 	{
 		if (knob == null)
 		{
-			GameObject go = new GameObject(name + " - Knob");
-			go.transform.parent = transform;
-			knob = go.AddComponent<UIScrollKnob>();
+			GameObject go = transform.Find(name + " - Knob").gameObject;
+			knob = go.GetComponent<UIScrollKnob>() ?? go.AddComponent<UIScrollKnob>();
 		}
 		return knob;
+	}
+
+	// The finger on the knob drags it to the value: the value and knob move, then the DRAG goes out as
+	// EZ GUI sends it (the input delegates first).
+	internal void DragTo(float value, ref POINTER_INFO ptr)
+	{
+		Value = value;
+		Transform k = GetKnob().transform;
+		k.localPosition = new Vector3(m_value * width, k.localPosition.y, k.localPosition.z);
+		OnInput(ref ptr);
 	}
 }
 
