@@ -14,6 +14,9 @@ public static partial class Scenes
 		EventUIPrefabs();
 		foreach (string scene in new[] { "Athletics_100", "Athletics_110", "Athletics_triple", "Polejump", "Swimming", "Kayak", "DoubleTrap", "Archery" })
 			EngineHost.Scenes[scene] += FlowUI;
+		// The stadium's record board, which the track and field processes and cm_rewards refresh by name (Set_WrRecord).
+		foreach (string scene in new[] { "Athletics_100", "Athletics_110", "Athletics_triple", "Polejump" })
+			EngineHost.Scenes[scene] += () => Put<cm_boardText>("01_BoardRecord").boardType = BOARD_TYPE.WR_RECORD;
 		EngineHost.Scenes["Athletics_100"] += () => Athletics("CameraPath_100", 100f);
 		EngineHost.Scenes["Athletics_110"] += () => Athletics("CameraPath_110", 110f);
 		EngineHost.Scenes["Athletics_triple"] += () => {

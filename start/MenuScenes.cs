@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -11,6 +12,9 @@ public static partial class Scenes
 	{
 		EngineHost.Scenes["AddCharacter"] += AddCharacter;
 		EngineHost.Scenes["menu_main"] += MenuMain;
+		// The event screens the main menu does not hold: Find gives null for them there, so cm_pause takes the scene's
+		// pause button and the star changes send to the menu's own top bar only.
+		EngineHost.Absent["menu_main"] = new HashSet<string> { "UI_Game_Prefab", "UI_Dtrap_Main_Prefab", "UI_Arc_Main_Prefab", "UI_Toppoint_Prefab" };
 		// The pump of the trophy toasts (PushNotiManager), kept across scene loads from the title on.
 		EngineHost.Scenes["Title"] += () => Put<LookupPushNoti>("LookupPushNoti");
 		CharacterBody();

@@ -11,6 +11,8 @@ namespace UnityEngine
 		public static Dictionary<string, Action> Scenes { get; } = new Dictionary<string, Action>();
 		/// <summary>Resources path -> lays out the children of that prefab (run on each load of it), as the prefab would hold them.</summary>
 		public static Dictionary<string, Action<GameObject>> Prefabs { get; } = new Dictionary<string, Action<GameObject>>();
+		/// <summary>Scene name -> names of objects that scene does not hold: GameObject.Find gives null for them there while none is live, as Unity does.</summary>
+		public static Dictionary<string, HashSet<string>> Absent { get; } = new Dictionary<string, HashSet<string>>();
 		/// <summary>Scripts that only a prefab carries: FindObjectOfType gives null for them while none is live, as Unity does.</summary>
 		public static HashSet<Type> PrefabOnly { get; } = new HashSet<Type>();
 		/// <summary>Real seconds of one frame (Time.deltaTime is this times Time.timeScale).</summary>

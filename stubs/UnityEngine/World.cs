@@ -34,6 +34,7 @@ namespace UnityEngine
 				for (; i >= 0 && t.parent != null && t.parent.name == parts[i]; i--) t = t.parent;
 				if (i < 0 && (!name.StartsWith("/") || t.parent == null)) return g;
 			}
+			if (EngineHost.Absent.TryGetValue(Application.loadedLevelName, out HashSet<string> absent) && absent.Contains(parts[0]) && !Live().Any(g => g.name == parts[0])) return null;
 			GameObject root = Live().Where(g => g.name == parts[0] && (g.transform.parent == null || !name.StartsWith("/")))
 				.OrderBy(g => g.transform.parent == null ? 0 : 1).FirstOrDefault() ?? new GameObject(parts[0], true, true);
 			return parts.Length == 1 ? root : root.transform.Find(string.Join("/", parts, 1, parts.Length - 1)).gameObject;
