@@ -28,6 +28,7 @@ namespace UnityEngine
 			string[] parts = name.Trim('/').Split('/');
 			foreach (GameObject g in FindAll(name)) return g;
 			if (parts.Any(p => Index(p, out _) >= 0)) return null;
+			if (EngineHost.Absent.TryGetValue(Application.loadedLevelName, out HashSet<string> absent) && absent.Contains(parts[0]) && !Live().Any(g => g.name == parts[0])) return null;
 			GameObject root = Live().Where(g => g.name == parts[0] && (g.transform.parent == null || !name.StartsWith("/")))
 				.OrderBy(g => g.transform.parent == null ? 0 : 1).FirstOrDefault() ?? new GameObject(parts[0], true, true);
 			return parts.Length == 1 ? root : root.transform.Find(string.Join("/", parts, 1, parts.Length - 1)).gameObject;
