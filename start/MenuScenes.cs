@@ -15,6 +15,8 @@ public static partial class Scenes
 		// The event screens the main menu does not hold: Find gives null for them there, so cm_pause takes the scene's
 		// pause button and the star changes send to the menu's own top bar only.
 		EngineHost.Absent["menu_main"] = new HashSet<string> { "UI_Game_Prefab", "UI_Dtrap_Main_Prefab", "UI_Arc_Main_Prefab", "UI_Toppoint_Prefab" };
+		// The language popup comes with the options (MenuLoader.OptionLoad): without it, Escape asks to quit (menu_main.Update).
+		EngineHost.Absent["menu_main"].Add("UI_Language_popup");
 		// The pump of the trophy toasts (PushNotiManager), kept across scene loads from the title on.
 		EngineHost.Scenes["Title"] += () => Put<LookupPushNoti>("LookupPushNoti");
 		CharacterBody();

@@ -29,7 +29,8 @@ namespace UnityEngine
 		/// <summary>What Application.LoadLevel does: at once when no frame runs, else at the end of the frame.</summary>
 		public static void LoadScene(string name) { World.LoadScene(name); }
 		public static void Step() { World.Step(FrameTime); }
-		public static void RunFrames(int n) { for (int i = 0; i < n; i++) Step(); }
+		/// <summary>Runs n frames, fewer once the game has quit (the frame of the quit is the last).</summary>
+		public static void RunFrames(int n) { for (int i = 0; i < n && !Application.quitDone; i++) Step(); }
 		/// <summary>Runs as many frames as make the given seconds (of unscaled frame time).</summary>
 		public static void RunSeconds(float s) { RunFrames((int)Math.Ceiling(s / FrameTime - 1e-4)); }
 		/// <summary>Drops every object, the time, queues and pending loads (Scenes stays).</summary>

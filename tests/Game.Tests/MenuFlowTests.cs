@@ -108,9 +108,9 @@ public class MenuFlowTests : IDisposable
 	}
 
 	// The lock screen of the selected slot: its create and unlock buttons take a tap only while their panel is in.
-	// Escape, as the key's one frame up, backs out of the options.
+	// Escape (down, then up for one frame) asks to quit on the main menu and backs out of the options.
 	[Fact]
-	public void Input_LockButtonsOfAnotherSlotTakeNoTapAndEscapeBacksOutOfTheOptions()
+	public void Input_LockButtonsOfAnotherSlotTakeNoTapAndEscapeAsksToQuitOrBacksOut()
 	{
 		MenuWithCharacter();
 		UserData data = GameSaveLoad.instance.Get_Data();
@@ -125,16 +125,27 @@ public class MenuFlowTests : IDisposable
 		Assert.Equal(1, data.slotCreateCount);
 		Assert.Empty(scenes);
 		Assert.True(UIManager.Tap(Program.Target("10_btn_unlock")));
-
 		Tap("type_501/no");
+
+		Escape();
+		Assert.Equal(LanguageManager.GetText(4, "4029"), PopupMgmt._text);			// "Do you want to quit?"
+		Assert.True(GameObject.Find("type_103").GetComponent<UIPanel>().IsShown);
+		Tap("type_103/cancel");
+		Assert.False(UIManager.Tap(Program.Target("type_103/ok")));			// closed
+		Assert.False(EngineHost.QuitRequested);
+
 		Tap("06_btn_option");
 		Assert.Equal(CM_MENU.OPTION, BaseMenu.menuIndex);
+		Escape();
+		Assert.Equal(CM_MENU.MAIN, BaseMenu.menuIndex);
+	}
+
+	static void Escape()
+	{
 		Input.SetKey(KeyCode.Escape, true);
 		EngineHost.RunSeconds(0.5f);
-		Assert.Equal(CM_MENU.OPTION, BaseMenu.menuIndex);
 		Input.SetKey(KeyCode.Escape, false);
 		EngineHost.RunSeconds(0.5f);
-		Assert.Equal(CM_MENU.MAIN, BaseMenu.menuIndex);
 	}
 
 	[Fact]
