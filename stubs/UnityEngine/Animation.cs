@@ -1,4 +1,4 @@
-// Stand-in of Unity's Animation, AnimationState, AnimationClip, AnimationEvent, WrapMode, QueueMode (UnityEngine): clip clocks in game time, fades, queues, clip events; poses nothing.
+// Stand-in of Unity's Animation, AnimationState, AnimationClip, AnimationEvent, WrapMode, QueueMode (UnityEngine): clip clocks in game time, fades, queues, clip events; poses only the bones the host gives a clip a motion for (EngineHost.ClipPoses).
 using System;
 using System.Collections.Generic;
 
@@ -183,11 +183,21 @@ namespace UnityEngine
 
 		static void StopState(AnimationState s)
 		{
+			bool playing = s.enabled;
 			s.enabled = false;
 			s.time = 0f;
 			s.weight = 0f;
 			s.fadeSpeed = 0f;
 			s.stopWhenFaded = false;
+			if (playing) Pose(s);
+		}
+
+		// the host's motion of the clip, if it has one: at the state's time while it plays, at rest once stopped
+		static void Pose(AnimationState s)
+		{
+			Action<GameObject, float> pose;
+			if (s.owner != null && EngineHost.ClipPoses.TryGetValue(s.clip.name, out pose))
+				pose(s.owner.gameObject, s.enabled ? s.normalizedTime : 0f);
 		}
 
 		static void FadeTo(AnimationState s, float target, float length, bool stop)
@@ -221,6 +231,7 @@ namespace UnityEngine
 				FireEvents(s, before, s.time);
 				if (s.EffectiveWrap == WrapMode.Once && s.speed >= 0f && s.time >= s.length) StopState(s);
 				if (this == null) return;
+				if (s.enabled) Pose(s);
 			}
 			if (queue.Count > 0 && !isPlaying)
 			{

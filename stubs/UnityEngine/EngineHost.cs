@@ -13,6 +13,8 @@ namespace UnityEngine
 		public static Dictionary<string, Action<GameObject>> Prefabs { get; } = new Dictionary<string, Action<GameObject>>();
 		/// <summary>Scripts that only a prefab carries: FindObjectOfType gives null for them while none is live, as Unity does.</summary>
 		public static HashSet<Type> PrefabOnly { get; } = new HashSet<Type>();
+		/// <summary>Clip name -> poses the bones of the object its Animation is on, at the clip's normalized time while it plays and at 0 when it stops (the stand-in's clips hold no curves).</summary>
+		public static Dictionary<string, Action<GameObject, float>> ClipPoses { get; } = new Dictionary<string, Action<GameObject, float>>();
 		/// <summary>Real seconds of one frame (Time.deltaTime is this times Time.timeScale).</summary>
 		const float FrameTime = 1f / 30f;
 		/// <summary>Folder of the Resources files (default: Resources beside the program).</summary>

@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using Xunit;
 
@@ -21,8 +22,47 @@ public class RaceTests
 		Assert.Equal(GAME_STATE.PERSON_RECORD, Game_Data.state);
 	}
 
+	// The 110 m hurdles with the start's model, whose hurdle jump lifts Bip_om (the body box follows it) over the
+	// clip: a jump half a second before a hurdle clears it, and running on without one falls over the next.
+	[Fact]
+	public void Race110mHurdles_AJumpHalfASecondAheadClearsTheHurdleAndNoJumpFalls()
+	{
+		MatchFlowTests.StartEvent(1, 0);
+		ToTheGun();
+		int me = BaseGame.myLineNumber;
+		Player runner = Game_Data.player_data[me];
+		Transform body = BaseGame.humanObj[me]._body.transform;
+		GameObject first = GameObject.Find("hurdle_" + (me + 1) + "_1"), second = GameObject.Find("hurdle_" + (me + 1) + "_2");
+		// a runner moves speed * 0.002 m a fixed step of 0.02 s: speed / 10 m/s
+		Stride(() => first.transform.position.z - body.position.z > runner.speed / 10f * 0.5f);
+		Press("jump");
+		Assert.Equal(chr_state.EN_GAME_JUMP, runner.state);
+		bool hit = false;
+		Stride(() => {
+			hit |= runner.state == chr_state.EN_STUMBLE || runner.state == chr_state.EN_FAIL;
+			return body.position.z < first.transform.position.z + 1f;
+		});
+		Assert.False(hit);
+		Assert.True(first.collider.enabled);						// obj_hurdle lays a met hurdle down
+		Stride(() => runner.state != chr_state.EN_FAIL && body.position.z < second.transform.position.z + 1f);
+		Assert.Equal(chr_state.EN_FAIL, runner.state);
+		Assert.False(second.collider.enabled);
+	}
+
 	// The line-up, the player's card, the start and strides to the goal line (not the 30 s time-out).
 	internal static void RunToTheGoal()
+	{
+		ToTheGun();
+		for (int i = 0; i < 400 && Game_Data.state == GAME_STATE.RUN; i++)
+			foreach (string side in new[] { "left", "right" }) {
+				UIManager.SendInput(GameObject.Find(side), POINTER_INFO.INPUT_EVENT.PRESS);
+				EngineHost.RunFrames(2);
+			}
+		Assert.Equal(GAME_STATE.GOAL, Game_Data.state);
+	}
+
+	// The line-up, the player's card and the start.
+	static void ToTheGun()
 	{
 		EngineHost.RunSeconds(11);
 		Tap("07_btn_skip");										// the line-up
@@ -30,12 +70,19 @@ public class RaceTests
 		Tap("UI_Player_intro_Prefab/05_btn_next");				// the player's card
 		Assert.Equal(GAME_STATE.ONYOURMARK, Game_Data.state);
 		HoldThroughTheGun();
-		for (int i = 0; i < 400 && Game_Data.state == GAME_STATE.RUN; i++)
-			foreach (string side in new[] { "left", "right" }) {
-				UIManager.SendInput(GameObject.Find(side), POINTER_INFO.INPUT_EVENT.PRESS);
-				EngineHost.RunFrames(2);
-			}
-		Assert.Equal(GAME_STATE.GOAL, Game_Data.state);
+	}
+
+	// Left and right strides 0.1 s apart while the condition holds.
+	static void Stride(Func<bool> going)
+	{
+		for (int i = 0; i < 400 && going(); i++)
+			Press(i % 2 == 0 ? "left" : "right");
+	}
+
+	static void Press(string name)
+	{
+		UIManager.SendInput(GameObject.Find(name), POINTER_INFO.INPUT_EVENT.PRESS);
+		EngineHost.RunFrames(3);
 	}
 
 	// Both buttons held once the runner is set (a single press at the gun is a wrong key, which may
