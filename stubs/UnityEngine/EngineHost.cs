@@ -11,6 +11,8 @@ namespace UnityEngine
 		public static Dictionary<string, Action> Scenes { get; } = new Dictionary<string, Action>();
 		/// <summary>Resources path -> lays out the children of that prefab (run on each load of it), as the prefab would hold them.</summary>
 		public static Dictionary<string, Action<GameObject>> Prefabs { get; } = new Dictionary<string, Action<GameObject>>();
+		/// <summary>Scene name -> names of objects that scene does not hold: GameObject.Find gives null for them there while none is live, as Unity does.</summary>
+		public static Dictionary<string, HashSet<string>> Absent { get; } = new Dictionary<string, HashSet<string>>();
 		/// <summary>Scripts that only a prefab carries: FindObjectOfType gives null for them while none is live, as Unity does.</summary>
 		public static HashSet<Type> PrefabOnly { get; } = new HashSet<Type>();
 		/// <summary>Clip name -> poses the bones of the object its Animation is on, at the clip's normalized time while it plays and at 0 when it stops (the stand-in's clips hold no curves).</summary>
@@ -29,7 +31,8 @@ namespace UnityEngine
 		/// <summary>What Application.LoadLevel does: at once when no frame runs, else at the end of the frame.</summary>
 		public static void LoadScene(string name) { World.LoadScene(name); }
 		public static void Step() { World.Step(FrameTime); }
-		public static void RunFrames(int n) { for (int i = 0; i < n; i++) Step(); }
+		/// <summary>Runs n frames, fewer once the game has quit (the frame of the quit is the last).</summary>
+		public static void RunFrames(int n) { for (int i = 0; i < n && !Application.quitDone; i++) Step(); }
 		/// <summary>Runs as many frames as make the given seconds (of unscaled frame time).</summary>
 		public static void RunSeconds(float s) { RunFrames((int)Math.Ceiling(s / FrameTime - 1e-4)); }
 		/// <summary>Drops every object, the time, queues and pending loads (Scenes stays).</summary>
