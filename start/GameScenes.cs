@@ -95,9 +95,10 @@ public static partial class Scenes
 			swim.GoalMeshEffect = GameObject.Find("w_goal");
 		};
 		EngineHost.Scenes["Kayak"] += () => {
-			// The boat and paddle, and the avatar each line is copied from, with the body and boat mounts and movers.
-			GameObject kayak = Child("External_Kayak_Object_Prefab", "canoe2_prefab/obj_can_padle", "canoe2_prefab/obj_canoe", "KAvatar/char",
-				"KAvatar/canoe", "KAvatar/up_down_mover", "KAvatar/left_right_mover", "KAvatar/angle_mover", "KAvatar/water_effect", "obj_kayak_arrow");
+			// The boat and paddle, and the avatar each line is copied from: the body and boat mounts under the movers that
+			// kayakAniControl moves (up and down, sideways, the lean), so the boat's box goes where the movers take it.
+			GameObject kayak = Child("External_Kayak_Object_Prefab", "canoe2_prefab/obj_can_padle", "canoe2_prefab/obj_canoe",
+				"KAvatar/" + KayakMovers + "/char", "KAvatar/" + KayakMovers + "/canoe", "KAvatar/water_effect", "obj_kayak_arrow");
 			Put<kayakAniControl>(kayak.transform.Find("KAvatar").gameObject)._water_effect = kayak.transform.Find("KAvatar/water_effect").gameObject;
 			// Five avatar slots, filled by AttechedAvatar; the course: waypoints down the water, 40 m apart.
 			Put<KayakControl>("KayakControl")._KAvatar = new GameObject[5];
@@ -113,6 +114,9 @@ public static partial class Scenes
 			kayakCamera._action_Camera = kayakCamera.GetComponent<Camera>();
 			kayakCamera._user_Camera = Put<Camera>("KayakUser Camera");
 			Put<cm_rankers>(Child("UI_Rankers_Prefab", RankRows()));
+			// The steering stick (used when tilt is off) in the lower left of the screen, its pad 120 pixels across.
+			GuiCamera();
+			GuiBox(Put<ControlStick>("control_stick").gameObject, new Vector2(100, 100), new Vector2(120, 120));
 			Put<ExternalValueMgmt>("ExternalValueMgmt");
 			Put<KayakMain>("KayakStarter");
 			Put<Starter>("Game_Process");
@@ -160,7 +164,7 @@ public static partial class Scenes
 	/// </summary>
 	static void KayakCourse(Vector3[] course)
 	{
-		GameObject canoe = GameObject.Find("External_Kayak_Object_Prefab").transform.Find("KAvatar/canoe").gameObject;
+		GameObject canoe = GameObject.Find("External_Kayak_Object_Prefab").transform.Find("KAvatar/" + KayakMovers + "/canoe").gameObject;
 		canoe.tag = "canoe_body";
 		Put<BoxCollider>(canoe).size = new Vector3(1, 1, 3);
 		Put<Rigidbody>(canoe);
@@ -181,6 +185,33 @@ public static partial class Scenes
 		for (int i = 0; i < 6; i++)
 			Put<FlowSpeed>("FS_" + i);
 		Put<CollisionPath_Cam>("CollisionPath_Cam");
+	}
+
+	const string KayakMovers = "up_down_mover/left_right_mover/angle_mover";
+
+	/// <summary>
+	/// The EZ GUI camera ("GUI Camera") of the kayak and double trap scenes: orthographic, looking down +z from z -10,
+	/// GuiUnit pixels to a world unit, so the screen is 800 by 480 pixels around the camera's x and y.
+	/// </summary>
+	static Camera GuiCamera()
+	{
+		Camera camera = Put<Camera>("GUI Camera");
+		camera.orthographic = true;
+		camera.orthographicSize = Screen.height / 2f / GuiUnit;
+		camera.transform.position = new Vector3(0, 0, -10);
+		return camera;
+	}
+
+	const float GuiUnit = 60f;
+
+	/// <summary>A GUI control at a screen point (pixels, from the lower left) with a box collider of its size in pixels.</summary>
+	static BoxCollider GuiBox(GameObject control, Vector2 screen, Vector2 size)
+	{
+		Transform camera = GameObject.Find("GUI Camera").transform;
+		control.transform.position = camera.position + new Vector3((screen.x - Screen.width / 2f) / GuiUnit, (screen.y - Screen.height / 2f) / GuiUnit, 10);
+		BoxCollider box = Put<BoxCollider>(control);
+		box.size = new Vector3(size.x / GuiUnit, size.y / GuiUnit, 0.1f);
+		return box;
 	}
 
 	/// <summary>A kayak gate prefab: its success area at x from the gate point, poles 2 m either side, the exit line past it.</summary>

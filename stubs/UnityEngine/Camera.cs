@@ -1,4 +1,5 @@
-// Stand-in of Unity's Camera (UnityEngine): screen/world conversions of a full-screen perspective camera (Unity's default 60° view) over the stand-in's Screen size; renders nothing.
+// Stand-in of Unity's Camera (UnityEngine): screen/world conversions of a full-screen camera over the stand-in's Screen size,
+// perspective (Unity's default 60° view) or orthographic (orthographicSize: half the view's height in world units); renders nothing.
 namespace UnityEngine
 {
 	public class Camera : Behaviour
@@ -6,14 +7,16 @@ namespace UnityEngine
 		const float TanHalfView = 0.57735026f;   // tan(60° / 2)
 
 		public float far { get; set; } = 1000f;   // Unity 3's name of farClipPlane
+		public bool orthographic { get; set; }
+		public float orthographicSize { get; set; } = 5f;
 
 		Vector3 Pos { get { return transform != null ? transform.position : Vector3.zero; } }
 		Quaternion Rot { get { return transform != null ? transform.rotation : Quaternion.identity; } }
 
 		// half extents of the view at the depth
-		static Vector2 HalfView(float depthZ)
+		Vector2 HalfView(float depthZ)
 		{
-			float h = TanHalfView * depthZ;
+			float h = orthographic ? orthographicSize : TanHalfView * depthZ;
 			return new Vector2(h * Screen.width / Screen.height, h);
 		}
 

@@ -247,4 +247,42 @@ public class MatchFlowTests
 		Assert.True(BaseGame.baseValues[me].record > time);
 		Assert.InRange(BaseGame.baseValues[me].record - 100 * demerits, time - 1500, time);
 	}
+
+	[Fact]
+	public void KayakRun_AHeldStickTakesTheBoatsBoxOffTheLineThroughARightGate()
+	{
+		StartEvent(6, 0);
+		EngineHost.RunSeconds(8);
+		UIManager.SendInput(GameObject.Find("07_btn_skip"), POINTER_INFO.INPUT_EVENT.RELEASE);
+		EngineHost.RunSeconds(3);
+		UIManager.SendInput(GameObject.Find("05_btn_next"), POINTER_INFO.INPUT_EVENT.RELEASE);
+		KayakManager manager = GameObject.Find("KayakStarter").GetComponent<KayakMain>().getManager();
+		for (int i = 0; i < 300 && manager.getGameState() != GGameState.ROUND_FIRE; i++) EngineHost.Step();
+		KayakControl control = GameObject.Find("KayakControl").GetComponent<KayakControl>();
+		Transform mover = control.GetAniControl(BaseGame.myLineNumber)._mover_lr.transform;
+		Transform canoe = mover.Find("angle_mover/canoe");
+		float onLine = canoe.position.x;
+
+		ControlStick stick = GameObject.Find("control_stick").GetComponent<ControlStick>();
+		stick.enabled = false;									// held at three quarters right
+		stick._stick = StickState.STICK_RIGHT_3;
+		manager.ChangedControlStick();
+		for (int i = 0; i < 100 && mover.localPosition.x < 4f; i++) EngineHost.Step();
+		stick._stick = StickState.STICK_CENTER;
+		manager.ChangedControlStick();
+		Assert.InRange(mover.localPosition.x, 4f, 4.5f);
+		Assert.InRange(canoe.position.x - onLine, 3.5f, 5f);		// the box goes with the mover
+
+		// Down the course 4 m right of the line: the right gates are passed, the left ones missed.
+		for (int i = 0; i < 150 && manager.getGameState() != GGameState.PROCESSING; i++) EngineHost.RunSeconds(1);
+		var gates = (System.Collections.Generic.List<GameObject>)typeof(KayakMakeGate).GetField("_gates",
+			System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(GameObject.Find("KayakMakeGate").GetComponent<KayakMakeGate>());
+		int left = 0;
+		for (int i = 0; i < gates.Count; i++) {
+			bool right = gates[i].name.StartsWith("can_gate_rt");
+			if (!right) left++;
+			Assert.Equal(right, control.IsSuccess(i));
+		}
+		Assert.Equal(5 * left, control.GetDemerits());
+	}
 }
