@@ -122,7 +122,13 @@ public static partial class Scenes
 			Put<Starter>("Game_Process");
 		};
 		EngineHost.Scenes["DoubleTrap"] += () => {
-			Child("joystick", "joystick_bg");
+			// The GUI: the aiming stick's pad in the lower left (before DtrapMain, which takes its collider in Awake) and the
+			// pause button in the upper right that DtrapMain finds by name (the scene's; the play screen's own is laid out
+			// in the same place), each with a box of its size, so a touch elsewhere is a shot.
+			GuiCamera();
+			Put<Joystick>("joystick");
+			GuiBox(GameObject.Find("joystick").transform.Find("joystick_bg").gameObject, new Vector2(100, 100), new Vector2(120, 120));
+			GuiBox(GameObject.Find("button_pause"), PauseButton, new Vector2(60, 60));
 			SetBoards();
 			Child("External_Dtrap_Object_Prefab", "obj_sho_shotgun_ani/sho_shotgun_body/sho_shotgun_head", "obj_sho_bullet", "shot_obj_prefab");
 			ImageFontMgmt font = Put<ImageFontMgmt>(Child("Image_Font_Mgmt", "combo/combo_num", "combo_img", "score_number"));
@@ -131,7 +137,20 @@ public static partial class Scenes
 			ActionCamera camera = Put<ActionCamera>("Action Camera");
 			camera._path = Adapters("ActionCameraPaths", (int)CameraState.CAM_STATE_MAX);
 			camera.camera_state = CameraState.CAM_STATE_INTRO_PLAYERS_1;
-			Put<ExternalValueMgmt>("ExternalValueMgmt");
+			// The clays: thrown from 15 m down the range, from the left house of the set (clay_pos_1..5) or one of the five
+			// houses across the range (ExternalValueMgmt.pos_clay_start, x -8 to 8), over the middle point 40 m up, so
+			// each flight tops out at x 0, 20.5 m high, 35 m down the range, half way through it. The shooting view of
+			// each set (the play paths) stands still 10 m behind the line and puts that top at the screen point of the
+			// sight held at the top of its range (y 8.7: 420 pixels up, see DtrapHud), where the clays cross it.
+			for (int i = 1; i <= 5; i++)
+				GameObject.Find("clay_pos_" + i).transform.position = new Vector3(-10, 1, 15);
+			for (CameraState state = CameraState.CAM_STATE_PLAY_1; state <= CameraState.CAM_STATE_PLAY_5; state++)
+			{
+				PathAdapter view = camera._path[(int)state];
+				foreach (Transform node in view._movePath) node.position = new Vector3(0, 1.5f, -10);
+				foreach (Transform node in view._lookPath) node.position = new Vector3(0, 1.09f, 35);
+			}
+			Put<ExternalValueMgmt>("ExternalValueMgmt").clay_middle_pos = new Vector3(0, 40, 0);
 			Put<DtrapMain>("DtrapStarter");
 			Put<Starter>("Game_Process");
 		};
@@ -191,7 +210,7 @@ public static partial class Scenes
 
 	/// <summary>
 	/// The EZ GUI camera ("GUI Camera") of the kayak and double trap scenes: orthographic, looking down +z from z -10,
-	/// GuiUnit pixels to a world unit, so the screen is 800 by 480 pixels around the camera's x and y.
+	/// GuiUnit pixels to a world unit, so the 800 by 480 pixel screen has its middle at x 0, y 0.
 	/// </summary>
 	static Camera GuiCamera()
 	{
@@ -202,13 +221,12 @@ public static partial class Scenes
 		return camera;
 	}
 
-	const float GuiUnit = 60f;
+	const float GuiUnit = 40f;
 
-	/// <summary>A GUI control at a screen point (pixels, from the lower left) with a box collider of its size in pixels.</summary>
+	/// <summary>A GUI control at a screen point (pixels, from the lower left, in the view of GuiCamera) with a box collider of its size in pixels.</summary>
 	static BoxCollider GuiBox(GameObject control, Vector2 screen, Vector2 size)
 	{
-		Transform camera = GameObject.Find("GUI Camera").transform;
-		control.transform.position = camera.position + new Vector3((screen.x - Screen.width / 2f) / GuiUnit, (screen.y - Screen.height / 2f) / GuiUnit, 10);
+		control.transform.position = new Vector3((screen.x - Screen.width / 2f) / GuiUnit, (screen.y - Screen.height / 2f) / GuiUnit, 0);
 		BoxCollider box = Put<BoxCollider>(control);
 		box.size = new Vector3(size.x / GuiUnit, size.y / GuiUnit, 0.1f);
 		return box;
@@ -396,16 +414,35 @@ public static partial class Scenes
 	static void EventUIPrefabs()
 	{
 		var shots = new List<string> { "button_pause", "world_record/text_world_score", "ui_shooting_target1", "ui_shooting_target3",
-			"digit_combo", "digit_score", "clay_num", "axis", "area_lt", "area_rb", "target_lb", "target_lt", "target_rb", "target_rt", "shot_area" };
+			"digit_combo", "digit_score", "clay_num", "axis/target_lb", "axis/target_lt", "axis/target_rb", "axis/target_rt", "area_lt", "area_rb", "shot_area" };
 		for (int i = 0; i < 10; i++)
 			shots.Add("ui_shooting_shot1" + i);
 		Model("prefabs/UI/UI_Dtrap_Main_Prefab", shots.ToArray());
+		EngineHost.Prefabs["prefabs/UI/UI_Dtrap_Main_Prefab"] += DtrapHud;
 		Model("prefabs/UI/UI_Dtrap_Introduce_Prefab", "gui_Title", "gui_TextWrtime", "gui_TextMytime");
 		Model("prefabs/UI/UI_Arc_Main_Prefab", "button_pause", "world_record", "arrow_1", "arrow_2", "arrow_3", "count_1", "count_dot",
 			"count_10", "text_record", "axis", "area_lt", "area_rb", "arc_arrow_axis", "shake", "idle_arrow");
 		Model("prefabs/UI/UI_Kayak_Main_Prefab", "button_pause", "position", "gate_num", "text_record");
 		Model("prefabs/UI/UI_Rankers_Prefab", RankRows());
 		EngineHost.Prefabs["prefabs/UI/UI_Rankers_Prefab"] += prefab => prefab.AddComponent<cm_rankers>();
+	}
+
+	static readonly Vector2 PauseButton = new Vector2(760, 440);
+
+	/// <summary>
+	/// The double trap's play screen in the GUI camera's view: the sight ("axis", tag "target_x10", which the recoil
+	/// moves) with its corners 1.5 units (60 pixels) out, so the target rectangle is 120 pixels square around it; the root
+	/// 4.2 units down, so the sight's range (UIDtrapMainMgmt and DtrapManager keep its y from 0.6 to 8.7) runs from 96
+	/// to 420 pixels up the screen and its start (y 4.1) is at the middle; the pause button as the scene's.
+	/// </summary>
+	static void DtrapHud(GameObject hud)
+	{
+		hud.transform.position = new Vector3(0, -4.2f, 0);
+		Transform axis = hud.transform.Find("axis");
+		axis.gameObject.tag = "target_x10";
+		axis.Find("target_lt").localPosition = new Vector3(-1.5f, 1.5f, 0);
+		axis.Find("target_rb").localPosition = new Vector3(1.5f, -1.5f, 0);
+		GuiBox(hud.transform.Find("button_pause").gameObject, PauseButton, new Vector2(60, 60));
 	}
 
 	/// <summary>The rankers board's five rows (cm_rankers, UIRankersMgmt).</summary>

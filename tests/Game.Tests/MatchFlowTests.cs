@@ -285,4 +285,42 @@ public class MatchFlowTests
 		}
 		Assert.Equal(5 * left, control.GetDemerits());
 	}
+
+	[Fact]
+	public void DoubleTrapShot_BreaksAClayInTheTargetRectangle_AndAShotOutsideItMisses()
+	{
+		StartEvent(7, 0);
+		EngineHost.RunSeconds(8);
+		UIManager.SendInput(GameObject.Find("07_btn_skip"), POINTER_INFO.INPUT_EVENT.RELEASE);
+		EngineHost.RunSeconds(3);
+		UIManager.SendInput(GameObject.Find("05_btn_next"), POINTER_INFO.INPUT_EVENT.RELEASE);
+		DtrapManager manager = GameObject.Find("DtrapStarter").GetComponent<DtrapMain>().getManager();
+		DtrapGameState state = manager.getGameState();
+		GameObject[] clays = new GameObject[0];
+		for (int i = 0; i < 900 && clays.Length == 0; i++) {
+			EngineHost.Step();
+			clays = GameObject.FindGameObjectsWithTag("target");
+		}
+		Assert.Equal(GGameState.ROUND_SIGHTING, state.state);
+		Transform clay = clays[0].transform;
+		Camera view = GameObject.Find("Action Camera").GetComponent<Camera>();
+		int me = BaseGame.myLineNumber;
+
+		manager.Update(true);										// at the launch, low on the screen
+		Assert.True(clay.GetComponent<obj_move>().Get_state());
+		Assert.Equal(9, state.getRemainedBullet());
+		Assert.Equal(0, state.getSetScore(me));
+
+		UIDtrapMainMgmt.setTargetToLocalPosition(new Vector3(0, 8.7f, 0));	// the sight at the top of its range
+		for (int i = 0; i < 90 && clay.position.x < 0; i++) EngineHost.Step();	// the clay at the top of its flight
+		Rect target = UIDtrapMainMgmt.getTargetRect();
+		Assert.Equal(120, target.width, 1);
+		Assert.True(target.Contains(view.WorldToScreenPoint(clay.position)), target + " " + view.WorldToScreenPoint(clay.position));
+		manager.Update(true);
+		EngineHost.Step();
+		Assert.True(clay == null);								// broken
+		Assert.Equal(8, state.getRemainedBullet());
+		Assert.Equal(1, state.getSetScore(me));
+		Assert.Equal(1, BaseGame.baseValues[me].record);
+	}
 }
