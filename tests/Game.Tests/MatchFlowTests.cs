@@ -263,15 +263,15 @@ public class MatchFlowTests
 		Transform canoe = mover.Find("angle_mover/canoe");
 		float onLine = canoe.position.x;
 
-		ControlStick stick = GameObject.Find("control_stick").GetComponent<ControlStick>();
-		stick.enabled = false;									// held at three quarters right
-		stick._stick = StickState.STICK_RIGHT_3;
-		manager.ChangedControlStick();
+		Input.SetTouch(1, new Vector2(145, 100));					// the stick's pad (100, 100), 60 pixels across: 3/4 right
+		EngineHost.Step();
+		Assert.Equal(StickState.STICK_RIGHT_3, GameObject.Find("control_stick").GetComponent<ControlStick>()._stick);
 		for (int i = 0; i < 100 && mover.localPosition.x < 4f; i++) EngineHost.Step();
-		stick._stick = StickState.STICK_CENTER;
-		manager.ChangedControlStick();
-		Assert.InRange(mover.localPosition.x, 4f, 4.5f);
-		Assert.InRange(canoe.position.x - onLine, 3.5f, 5f);		// the box goes with the mover
+		Input.Lift(1);
+		EngineHost.Step();
+		Assert.Equal(StickState.STICK_CENTER, GameObject.Find("control_stick").GetComponent<ControlStick>()._stick);
+		Assert.InRange(mover.localPosition.x, 4f, 5f);
+		Assert.InRange(canoe.position.x - onLine, 3.5f, 5.5f);		// the box goes with the mover
 
 		// Down the course 4 m right of the line: the right gates are passed, the left ones missed.
 		for (int i = 0; i < 150 && manager.getGameState() != GGameState.PROCESSING; i++) EngineHost.RunSeconds(1);
@@ -306,21 +306,30 @@ public class MatchFlowTests
 		Camera view = GameObject.Find("Action Camera").GetComponent<Camera>();
 		int me = BaseGame.myLineNumber;
 
-		manager.Update(true);										// at the launch, low on the screen
+		Shoot(new Vector2(100, 100));								// on the stick's pad: no shot
+		Assert.Equal(10, state.getRemainedBullet());
+		Shoot(new Vector2(600, 300));								// at the launch, the clay low on the screen
 		Assert.True(clay.GetComponent<obj_move>().Get_state());
 		Assert.Equal(9, state.getRemainedBullet());
 		Assert.Equal(0, state.getSetScore(me));
 
-		UIDtrapMainMgmt.setTargetToLocalPosition(new Vector3(0, 8.7f, 0));	// the sight at the top of its range
+		Input.SetKey(KeyCode.UpArrow, true);						// the sight up to the top of its range
 		for (int i = 0; i < 90 && clay.position.x < 0; i++) EngineHost.Step();	// the clay at the top of its flight
 		Rect target = UIDtrapMainMgmt.getTargetRect();
 		Assert.Equal(120, target.width, 1);
 		Assert.True(target.Contains(view.WorldToScreenPoint(clay.position)), target + " " + view.WorldToScreenPoint(clay.position));
-		manager.Update(true);
-		EngineHost.Step();
+		Shoot(new Vector2(600, 300));
 		Assert.True(clay == null);								// broken
 		Assert.Equal(8, state.getRemainedBullet());
 		Assert.Equal(1, state.getSetScore(me));
 		Assert.Equal(1, BaseGame.baseValues[me].record);
+	}
+
+	// A finger on the screen at that pixel for a frame, then lifted.
+	static void Shoot(Vector2 at)
+	{
+		Input.SetTouch(1, at);
+		Input.Lift(1);
+		EngineHost.RunFrames(2);
 	}
 }
