@@ -177,7 +177,7 @@ public static partial class Scenes
 	/// "canoe"; twenty gate points down the course (can_gate_point_001..020 under KayakMakeGate's _gate_position)
 	/// and the two gate prefabs KayakMakeGate places fourteen of, each a success area, two poles and the exit line
 	/// ("skip_area") under the names KayakCollisionGate compares: a left gate's success area lies over the course
-	/// line, a right gate's beside it (no tilt steers the boat off the line), so right gates are missed (+5);
+	/// line, a right gate's 4 m right of it, met only when the stick steers the boat there (a gate missed is +5);
 	/// three course sections (KayakCollisionPath, named as their type) that turn the action camera; the flow zones
 	/// FS_0..FS_5 (FS_5, at the end of the course, finishes the run) and the wall check (CollisionPath_Cam).
 	/// </summary>
