@@ -98,9 +98,10 @@ public static partial class Scenes
 			swim.GoalMeshEffect = GameObject.Find("w_goal");
 		};
 		EngineHost.Scenes["Kayak"] += () => {
-			// The boat and paddle, and the avatar each line is copied from, with the body and boat mounts and movers.
-			GameObject kayak = Child("External_Kayak_Object_Prefab", "canoe2_prefab/obj_can_padle", "canoe2_prefab/obj_canoe", "KAvatar/char",
-				"KAvatar/canoe", "KAvatar/up_down_mover", "KAvatar/left_right_mover", "KAvatar/angle_mover", "KAvatar/water_effect", "obj_kayak_arrow");
+			// The boat and paddle, and the avatar each line is copied from: the body and boat mounts under the movers that
+			// kayakAniControl moves (up and down, sideways, the lean), so the boat's box goes where the movers take it.
+			GameObject kayak = Child("External_Kayak_Object_Prefab", "canoe2_prefab/obj_can_padle", "canoe2_prefab/obj_canoe",
+				"KAvatar/" + KayakMovers + "/char", "KAvatar/" + KayakMovers + "/canoe", "KAvatar/water_effect", "obj_kayak_arrow");
 			Put<kayakAniControl>(kayak.transform.Find("KAvatar").gameObject)._water_effect = kayak.transform.Find("KAvatar/water_effect").gameObject;
 			// Five avatar slots, filled by AttechedAvatar; the course: waypoints down the water, 40 m apart.
 			Put<KayakControl>("KayakControl")._KAvatar = new GameObject[5];
@@ -116,12 +117,21 @@ public static partial class Scenes
 			kayakCamera._action_Camera = kayakCamera.GetComponent<Camera>();
 			kayakCamera._user_Camera = Put<Camera>("KayakUser Camera");
 			Put<cm_rankers>(Child("UI_Rankers_Prefab", RankRows()));
+			// The steering stick (used when tilt is off) in the lower left of the screen, its pad 120 pixels across.
+			GuiCamera();
+			GuiBox(Put<ControlStick>("control_stick").gameObject, new Vector2(100, 100), new Vector2(120, 120));
 			Put<ExternalValueMgmt>("ExternalValueMgmt");
 			Put<KayakMain>("KayakStarter");
 			Put<Starter>("Game_Process");
 		};
 		EngineHost.Scenes["DoubleTrap"] += () => {
-			Child("joystick", "joystick_bg");
+			// The GUI: the aiming stick's pad in the lower left (before DtrapMain, which takes its collider in Awake) and the
+			// pause button in the upper right that DtrapMain finds by name (the scene's; the play screen's own is laid out
+			// in the same place), each with a box of its size, so a touch elsewhere is a shot.
+			GuiCamera();
+			Put<Joystick>("joystick");
+			GuiBox(GameObject.Find("joystick").transform.Find("joystick_bg").gameObject, new Vector2(100, 100), new Vector2(120, 120));
+			GuiBox(GameObject.Find("button_pause"), PauseButton, new Vector2(60, 60));
 			SetBoards();
 			Child("External_Dtrap_Object_Prefab", "obj_sho_shotgun_ani/sho_shotgun_body/sho_shotgun_head", "obj_sho_bullet", "shot_obj_prefab");
 			ImageFontMgmt font = Put<ImageFontMgmt>(Child("Image_Font_Mgmt", "combo/combo_num", "combo_img", "score_number"));
@@ -130,7 +140,20 @@ public static partial class Scenes
 			ActionCamera camera = Put<ActionCamera>("Action Camera");
 			camera._path = Adapters("ActionCameraPaths", (int)CameraState.CAM_STATE_MAX);
 			camera.camera_state = CameraState.CAM_STATE_INTRO_PLAYERS_1;
-			Put<ExternalValueMgmt>("ExternalValueMgmt");
+			// The clays: thrown from 15 m down the range, from the left house of the set (clay_pos_1..5) or one of the five
+			// houses across the range (ExternalValueMgmt.pos_clay_start, x -8 to 8), over the middle point 40 m up, so
+			// each flight tops out at x 0, 20.5 m high, 35 m down the range, half way through it. The shooting view of
+			// each set (the play paths) stands still 10 m behind the line and puts that top at the screen point of the
+			// sight held at the top of its range (y 8.7: 420 pixels up, see DtrapHud), where the clays cross it.
+			for (int i = 1; i <= 5; i++)
+				GameObject.Find("clay_pos_" + i).transform.position = new Vector3(-10, 1, 15);
+			for (CameraState state = CameraState.CAM_STATE_PLAY_1; state <= CameraState.CAM_STATE_PLAY_5; state++)
+			{
+				PathAdapter view = camera._path[(int)state];
+				foreach (Transform node in view._movePath) node.position = new Vector3(0, 1.5f, -10);
+				foreach (Transform node in view._lookPath) node.position = new Vector3(0, 1.09f, 35);
+			}
+			Put<ExternalValueMgmt>("ExternalValueMgmt").clay_middle_pos = new Vector3(0, 40, 0);
 			Put<DtrapMain>("DtrapStarter");
 			Put<Starter>("Game_Process");
 		};
@@ -157,13 +180,13 @@ public static partial class Scenes
 	/// "canoe"; twenty gate points down the course (can_gate_point_001..020 under KayakMakeGate's _gate_position)
 	/// and the two gate prefabs KayakMakeGate places fourteen of, each a success area, two poles and the exit line
 	/// ("skip_area") under the names KayakCollisionGate compares: a left gate's success area lies over the course
-	/// line, a right gate's beside it (no tilt steers the boat off the line), so right gates are missed (+5);
+	/// line, a right gate's 4 m right of it, met only when the stick steers the boat there (a gate missed is +5);
 	/// three course sections (KayakCollisionPath, named as their type) that turn the action camera; the flow zones
 	/// FS_0..FS_5 (FS_5, at the end of the course, finishes the run) and the wall check (CollisionPath_Cam).
 	/// </summary>
 	static void KayakCourse(Vector3[] course)
 	{
-		GameObject canoe = GameObject.Find("External_Kayak_Object_Prefab").transform.Find("KAvatar/canoe").gameObject;
+		GameObject canoe = GameObject.Find("External_Kayak_Object_Prefab").transform.Find("KAvatar/" + KayakMovers + "/canoe").gameObject;
 		canoe.tag = "canoe_body";
 		Put<BoxCollider>(canoe).size = new Vector3(1, 1, 3);
 		Put<Rigidbody>(canoe);
@@ -184,6 +207,32 @@ public static partial class Scenes
 		for (int i = 0; i < 6; i++)
 			Put<FlowSpeed>("FS_" + i);
 		Put<CollisionPath_Cam>("CollisionPath_Cam");
+	}
+
+	const string KayakMovers = "up_down_mover/left_right_mover/angle_mover";
+
+	/// <summary>
+	/// The EZ GUI camera ("GUI Camera") of the kayak and double trap scenes: orthographic, looking down +z from z -10,
+	/// GuiUnit pixels to a world unit, so the 800 by 480 pixel screen has its middle at x 0, y 0.
+	/// </summary>
+	static Camera GuiCamera()
+	{
+		Camera camera = Put<Camera>("GUI Camera");
+		camera.orthographic = true;
+		camera.orthographicSize = Screen.height / 2f / GuiUnit;
+		camera.transform.position = new Vector3(0, 0, -10);
+		return camera;
+	}
+
+	const float GuiUnit = 40f;
+
+	/// <summary>A GUI control at a screen point (pixels, from the lower left, in the view of GuiCamera) with a box collider of its size in pixels.</summary>
+	static BoxCollider GuiBox(GameObject control, Vector2 screen, Vector2 size)
+	{
+		control.transform.position = new Vector3((screen.x - Screen.width / 2f) / GuiUnit, (screen.y - Screen.height / 2f) / GuiUnit, 0);
+		BoxCollider box = Put<BoxCollider>(control);
+		box.size = new Vector3(size.x / GuiUnit, size.y / GuiUnit, 0.1f);
+		return box;
 	}
 
 	/// <summary>A kayak gate prefab: its success area at x from the gate point, poles 2 m either side, the exit line past it.</summary>
@@ -368,16 +417,35 @@ public static partial class Scenes
 	static void EventUIPrefabs()
 	{
 		var shots = new List<string> { "button_pause", "world_record/text_world_score", "ui_shooting_target1", "ui_shooting_target3",
-			"digit_combo", "digit_score", "clay_num", "axis", "area_lt", "area_rb", "target_lb", "target_lt", "target_rb", "target_rt", "shot_area" };
+			"digit_combo", "digit_score", "clay_num", "axis/target_lb", "axis/target_lt", "axis/target_rb", "axis/target_rt", "area_lt", "area_rb", "shot_area" };
 		for (int i = 0; i < 10; i++)
 			shots.Add("ui_shooting_shot1" + i);
 		Model("prefabs/UI/UI_Dtrap_Main_Prefab", shots.ToArray());
+		EngineHost.Prefabs["prefabs/UI/UI_Dtrap_Main_Prefab"] += DtrapHud;
 		Model("prefabs/UI/UI_Dtrap_Introduce_Prefab", "gui_Title", "gui_TextWrtime", "gui_TextMytime");
 		Model("prefabs/UI/UI_Arc_Main_Prefab", "button_pause", "world_record", "arrow_1", "arrow_2", "arrow_3", "count_1", "count_dot",
 			"count_10", "text_record", "axis", "area_lt", "area_rb", "arc_arrow_axis", "shake", "idle_arrow");
 		Model("prefabs/UI/UI_Kayak_Main_Prefab", "button_pause", "position", "gate_num", "text_record");
 		Model("prefabs/UI/UI_Rankers_Prefab", RankRows());
 		EngineHost.Prefabs["prefabs/UI/UI_Rankers_Prefab"] += prefab => prefab.AddComponent<cm_rankers>();
+	}
+
+	static readonly Vector2 PauseButton = new Vector2(760, 440);
+
+	/// <summary>
+	/// The double trap's play screen in the GUI camera's view: the sight ("axis", tag "target_x10", which the recoil
+	/// moves) with its corners 1.5 units (60 pixels) out, so the target rectangle is 120 pixels square around it; the root
+	/// 4.2 units down, so the sight's range (UIDtrapMainMgmt and DtrapManager keep its y from 0.6 to 8.7) runs from 96
+	/// to 420 pixels up the screen and its start (y 4.1) is at the middle; the pause button as the scene's.
+	/// </summary>
+	static void DtrapHud(GameObject hud)
+	{
+		hud.transform.position = new Vector3(0, -4.2f, 0);
+		Transform axis = hud.transform.Find("axis");
+		axis.gameObject.tag = "target_x10";
+		axis.Find("target_lt").localPosition = new Vector3(-1.5f, 1.5f, 0);
+		axis.Find("target_rb").localPosition = new Vector3(1.5f, -1.5f, 0);
+		GuiBox(hud.transform.Find("button_pause").gameObject, PauseButton, new Vector2(60, 60));
 	}
 
 	/// <summary>The rankers board's five rows (cm_rankers, UIRankersMgmt).</summary>

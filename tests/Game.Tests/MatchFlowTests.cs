@@ -247,4 +247,89 @@ public class MatchFlowTests
 		Assert.True(BaseGame.baseValues[me].record > time);
 		Assert.InRange(BaseGame.baseValues[me].record - 100 * demerits, time - 1500, time);
 	}
+
+	[Fact]
+	public void KayakRun_AHeldStickTakesTheBoatsBoxOffTheLineThroughARightGate()
+	{
+		StartEvent(6, 0);
+		EngineHost.RunSeconds(8);
+		UIManager.SendInput(GameObject.Find("07_btn_skip"), POINTER_INFO.INPUT_EVENT.RELEASE);
+		EngineHost.RunSeconds(3);
+		UIManager.SendInput(GameObject.Find("05_btn_next"), POINTER_INFO.INPUT_EVENT.RELEASE);
+		KayakManager manager = GameObject.Find("KayakStarter").GetComponent<KayakMain>().getManager();
+		for (int i = 0; i < 300 && manager.getGameState() != GGameState.ROUND_FIRE; i++) EngineHost.Step();
+		KayakControl control = GameObject.Find("KayakControl").GetComponent<KayakControl>();
+		Transform mover = control.GetAniControl(BaseGame.myLineNumber)._mover_lr.transform;
+		Transform canoe = mover.Find("angle_mover/canoe");
+		float onLine = canoe.position.x;
+
+		Input.SetTouch(1, new Vector2(145, 100));					// the stick's pad (100, 100), 60 pixels across: 3/4 right
+		EngineHost.Step();
+		Assert.Equal(StickState.STICK_RIGHT_3, GameObject.Find("control_stick").GetComponent<ControlStick>()._stick);
+		for (int i = 0; i < 100 && mover.localPosition.x < 4f; i++) EngineHost.Step();
+		Input.Lift(1);
+		EngineHost.Step();
+		Assert.Equal(StickState.STICK_CENTER, GameObject.Find("control_stick").GetComponent<ControlStick>()._stick);
+		Assert.InRange(mover.localPosition.x, 4f, 5f);
+		Assert.InRange(canoe.position.x - onLine, 3.5f, 5.5f);		// the box goes with the mover
+
+		// Down the course 4 m right of the line: the right gates are passed, the left ones missed.
+		for (int i = 0; i < 150 && manager.getGameState() != GGameState.PROCESSING; i++) EngineHost.RunSeconds(1);
+		var gates = (System.Collections.Generic.List<GameObject>)typeof(KayakMakeGate).GetField("_gates",
+			System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(GameObject.Find("KayakMakeGate").GetComponent<KayakMakeGate>());
+		int left = 0;
+		for (int i = 0; i < gates.Count; i++) {
+			bool right = gates[i].name.StartsWith("can_gate_rt");
+			if (!right) left++;
+			Assert.Equal(right, control.IsSuccess(i));
+		}
+		Assert.Equal(5 * left, control.GetDemerits());
+	}
+
+	[Fact]
+	public void DoubleTrapShot_BreaksAClayInTheTargetRectangle_AndAShotOutsideItMisses()
+	{
+		StartEvent(7, 0);
+		EngineHost.RunSeconds(8);
+		UIManager.SendInput(GameObject.Find("07_btn_skip"), POINTER_INFO.INPUT_EVENT.RELEASE);
+		EngineHost.RunSeconds(3);
+		UIManager.SendInput(GameObject.Find("05_btn_next"), POINTER_INFO.INPUT_EVENT.RELEASE);
+		DtrapManager manager = GameObject.Find("DtrapStarter").GetComponent<DtrapMain>().getManager();
+		DtrapGameState state = manager.getGameState();
+		GameObject[] clays = new GameObject[0];
+		for (int i = 0; i < 900 && clays.Length == 0; i++) {
+			EngineHost.Step();
+			clays = GameObject.FindGameObjectsWithTag("target");
+		}
+		Assert.Equal(GGameState.ROUND_SIGHTING, state.state);
+		Transform clay = clays[0].transform;
+		Camera view = GameObject.Find("Action Camera").GetComponent<Camera>();
+		int me = BaseGame.myLineNumber;
+
+		Shoot(new Vector2(100, 100));								// on the stick's pad: no shot
+		Assert.Equal(10, state.getRemainedBullet());
+		Shoot(new Vector2(600, 300));								// at the launch, the clay low on the screen
+		Assert.True(clay.GetComponent<obj_move>().Get_state());
+		Assert.Equal(9, state.getRemainedBullet());
+		Assert.Equal(0, state.getSetScore(me));
+
+		Input.SetKey(KeyCode.UpArrow, true);						// the sight up to the top of its range
+		for (int i = 0; i < 90 && clay.position.x < 0; i++) EngineHost.Step();	// the clay at the top of its flight
+		Rect target = UIDtrapMainMgmt.getTargetRect();
+		Assert.Equal(120, target.width, 1);
+		Assert.True(target.Contains(view.WorldToScreenPoint(clay.position)), target + " " + view.WorldToScreenPoint(clay.position));
+		Shoot(new Vector2(600, 300));
+		Assert.True(clay == null);								// broken
+		Assert.Equal(8, state.getRemainedBullet());
+		Assert.Equal(1, state.getSetScore(me));
+		Assert.Equal(1, BaseGame.baseValues[me].record);
+	}
+
+	// A finger on the screen at that pixel for a frame, then lifted.
+	static void Shoot(Vector2 at)
+	{
+		Input.SetTouch(1, at);
+		Input.Lift(1);
+		EngineHost.RunFrames(2);
+	}
 }
