@@ -218,22 +218,22 @@ public class SwimCharControl : CharControl
 			if(IsSpeedUpClicks(false))
 			{
 				SwimSceneStageMgmt stageMgmt = SwimSceneStageMgmt.GetInstance();
-				// A tap in Getset is a false start. Any PlaySubGame change already queued is
+				// A tap in Getset is a false start. Any change to PlayState already queued is
 				// pulled back, so the race does not advance as normal.
 				if(stageMgmt.IsPushStageCommand(
 					ESceneCommand.SceneStateChange,
-					(int)(ESceneSubState.PlaySubGame)) == true)
+					(int)(ESceneState.PlayState)) == true)
 				{
 					//먛벍궻듕궳릶궥궢궋빮듻2긚긘긌궼
 					//벍귡욱궼룈룕빾릻??
 					stageMgmt.PopOneStageCommand(
 						ESceneCommand.SceneStateChange,
-						(int)(ESceneSubState.PlaySubGame),
+						(int)(ESceneState.PlayState),
 						0);
 				}
 				
-				// After a false start the race moves to PlaySubStart and the swimmer is hit with a
-				// full 100 foul force.
+				// After a false start the race moves to FoulState (5 as the main state) and the
+				// swimmer is hit with a full 100 foul force.
 				stageMgmt.PushOneStageCommand(
 					ESceneCommand.SceneStateChange,
 					(int)(ESceneSubState.PlaySubStart),
@@ -281,7 +281,7 @@ public class SwimCharControl : CharControl
 				//듖갶렻렪궸듞궠
 				SwimSceneStageMgmt.GetInstance().PushOneStageCommand(
 					ESceneCommand.SceneStateChange,
-					(int)(ESceneSubState.PlaySubGame),
+					(int)(ESceneState.PlayState),
 					6.0f,			//궪궸긧긞긲긤긐룛궵궋궋궞궳듖궕궫됷
 					0);			//동듖궳릶궥
 
