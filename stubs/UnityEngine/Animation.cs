@@ -87,8 +87,11 @@ namespace UnityEngine
 			set { mode = value; foreach (AnimationState s in states) s.wrapMode = value; }
 		}
 
-		// The stand-in's models carry no clips of their own: a name never added is met with a blank clip, as the model had it.
+		// The stand-in's models carry no clips of their own: a name never added is met with a blank clip, as the model had it,
+		// one clip of that name for every Animation (the copies of a model share its clips) until the next scene load.
 		public AnimationState this[string name] { get { return State(name); } }
+		static readonly Dictionary<string, AnimationClip> modelClips = new Dictionary<string, AnimationClip>();
+		internal static void Unload() { modelClips.Clear(); }
 
 		internal AnimationState Find(string name)
 		{
@@ -102,7 +105,8 @@ namespace UnityEngine
 			AnimationState s = Find(name);
 			if (s == null)
 			{
-				AnimationClip c = defaultClip != null && defaultClip.name == name ? defaultClip : new AnimationClip { name = name };
+				AnimationClip c = defaultClip != null && defaultClip.name == name ? defaultClip : null;
+				if (c == null && !modelClips.TryGetValue(name, out c)) modelClips[name] = c = new AnimationClip { name = name };
 				s = Add(c, name);
 			}
 			return s;

@@ -1,5 +1,6 @@
 // Stand-in of Unity's Resources (UnityEngine): text/bytes files under EngineHost.ResourcesRoot as TextAssets; art as blank objects; prefabs as placeholders.
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -10,23 +11,42 @@ namespace UnityEngine
 {
 	public static class Resources
 	{
+		// The loaded assets, one object for a path and type as Unity gives, until the next scene load
+		// (which unloads the assets, as LoadLevel's UnloadUnusedAssets does).
+		static readonly Dictionary<KeyValuePair<string, Type>, Object> loaded = new Dictionary<KeyValuePair<string, Type>, Object>();
+
 		/// <summary>Untyped: a file gives a TextAsset; otherwise the type the caller casts the result to
 		/// (read from the caller's code right after the call) is made blank, or a plain Object when there is no cast.</summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static Object Load(string path)
 		{
-			TextAsset file = ReadFile(path);
-			return file != null ? file : Blank(path, CallerCastType() ?? typeof(Object));
+			TextAsset file = (TextAsset)Cached(path, typeof(TextAsset), () => ReadFile(path));
+			if (file != null) return file;
+			Type type = CallerCastType() ?? typeof(Object);
+			return Cached(path, type, () => Blank(path, type));
 		}
 		public static Object Load(string path, Type systemTypeInstance)
 		{
 			if (systemTypeInstance == null || systemTypeInstance.IsAssignableFrom(typeof(TextAsset)))
 			{
-				TextAsset file = ReadFile(path);
+				Object file = Cached(path, typeof(TextAsset), () => ReadFile(path));
 				if (file != null || systemTypeInstance == typeof(TextAsset)) return file;
 			}
-			return Blank(path, systemTypeInstance ?? typeof(Object));
+			Type type = systemTypeInstance ?? typeof(Object);
+			return Cached(path, type, () => Blank(path, type));
 		}
+
+		static Object Cached(string path, Type type, Func<Object> load)
+		{
+			var key = new KeyValuePair<string, Type>(path, type);
+			Object o;
+			if (loaded.TryGetValue(key, out o) && o != null) return o;
+			o = load();
+			if (o != null) loaded[key] = o;
+			return o;
+		}
+
+		internal static void Unload() { loaded.Clear(); }
 		public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
 
 		/// <summary>The files of the folder as TextAssets; art is not held, so other types find none.</summary>

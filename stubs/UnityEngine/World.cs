@@ -369,6 +369,8 @@ namespace UnityEngine
 				foreach (GameObject g in objects.ToArray())
 					if (!g.destroyed && !g.kept && g.transform.parent == null) DestroyNow(g);
 				doomed.RemoveAll(d => d.Key.destroyed);
+				Resources.Unload();
+				Animation.Unload();
 				Application.loadedLevelName = name;
 				BeginBatch();
 				try
@@ -482,6 +484,8 @@ namespace UnityEngine
 			doomed.Clear();
 			awakeQueue.Clear();
 			Physics.Reset();
+			Resources.Unload();
+			Animation.Unload();
 			deferDepth = 0;
 			pendingScene = null;
 			inFrame = loading = false;
