@@ -93,6 +93,16 @@ public static partial class Scenes
 			swim.ButterflyMeshEffect = GameObject.Find("water_but");
 			swim.TurnParticle = GameObject.Find("turn_particle");
 			swim.GoalMeshEffect = GameObject.Find("w_goal");
+			// The 50 m pool along +z from the start wall at z 0 (pool_stand; the swimmers dive from 0.9 m behind it
+			// onto it), across the five lanes 2 m apart, and the boxes SwimCharAsset.OnTriggerEnter tells apart by name:
+			// out, the speed lock, the turn button and the turn at the far wall; back, the finish at the start wall.
+			TriggerBox("SpeedLockedBox", new Vector3(0, 1, 45), new Vector3(12, 2, 0.5f));
+			TriggerBox("TurnClickBox", new Vector3(0, 1, 47), new Vector3(12, 2, 0.5f));
+			TriggerBox("TurnBox", new Vector3(0, 1, 49.75f), new Vector3(12, 2, 0.5f));
+			TriggerBox("GameFinishBox", new Vector3(0, 1, 0.25f), new Vector3(12, 2, 0.5f));
+			// The race clock ("Time"): SwimSceneStageMgmt sets its step to 9, added every second fixed step (0.02 s),
+			// 225 a second: a race of about 20 to 27 s reads as the play logs' times (42 to 62 s).
+			Put<cm_time>("Time").delay_time = 1;
 		};
 		EngineHost.Scenes["Kayak"] += () => {
 			// The boat and paddle, and the avatar each line is copied from, with the body and boat mounts and movers.
