@@ -275,6 +275,9 @@ static class MakeData
 		{ 115, 115, 110, 105, 100, 95, 90, 85, 80, 75, 70, 65, 60, 55, 50, 45, 40, 35 },
 	};
 
+	// Seconds a swimming race loses to the dive and the turn against the strokes' speed (the play logs' top speed).
+	const float Lost = 1.5f;
+
 	struct Ev { public int frame; public byte ev; public float value; public Ev(int f, int e, float v) { frame = f; ev = (byte)e; value = v; } }
 
 	static void WriteLog(int g, int n)
@@ -316,14 +319,21 @@ static class MakeData
 			for (int s = 0; s < 3; s++) evs.Add(new Ev(s, 5, tries[s]));
 			break;
 		case 4: case 5:
-			// Swimming (CharControl by stage frame): start force, taps, a miss now and then, the turn.
-			int swim = record * 30 / 100;
+			// Swimming (CharControl by stage frame, a fixed step of 0.02 s from the start; the race clock adds 9
+			// every second step, so the record is read at frame record * 2 / 9). The start force at frame 0
+			// (event 1), then the strokes as the player's slides give them after the rate cut (event 3):
+			// freestyle a slide every 10 frames (about 12 against the decay of 10 in that time: the force holds
+			// near 92), butterfly both sliders every 20 frames (about 24: near 80); a miss now and then (event 4)
+			// and the turn's boost (event 2) half way. The top speed brings the two lengths (about 96 m at that
+			// force) and what the dive and turn lose (Lost seconds) to the record.
+			int swim = record * 2 / 9, every = g == 4 ? 10 : 20;
+			maxSpeed = 96f / ((g == 4 ? 0.92f : 0.8f) * (swim / 50f - Lost));
 			evs.Add(new Ev(0, 1, 75 + rnd.Next(15)));
-			for (int f = 20, i = 0; f <= swim; f += 20, i++)
+			for (int f = every, i = 0; f <= swim + 50; f += every, i++)
 			{
-				if (Math.Abs(f - swim / 2) < 10) evs.Add(new Ev(f, 2, 20));
-				else if (i % 7 == 6) evs.Add(new Ev(f, 4, 8.8f));
-				else evs.Add(new Ev(f, 3, (g == 4 ? 16 : 32) * (0.6f + 0.3f * (float)rnd.NextDouble())));
+				if (Math.Abs(f - swim / 2) < every / 2) evs.Add(new Ev(f, 2, 20 + rnd.Next(6)));
+				else if (i % 9 == 8) evs.Add(new Ev(f, 4, 5 + rnd.Next(3)));
+				else evs.Add(new Ev(f, 3, (g == 4 ? 11.5f : 23f) + 2.5f * (float)rnd.NextDouble()));
 			}
 			endFrame = swim + 30;
 			break;
