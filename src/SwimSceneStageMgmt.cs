@@ -229,9 +229,9 @@ public class SwimSceneStageMgmt : SceneStageManager {
 						cm_logSystem logEvent = CharManager.GetInstance().PlayerUserAsset.CharControl.CharLogSystem;
 						if (logEvent != null){logEvent.SaveData();}
 						
-						// The award state is queued with a 10-second parameter, which leaves the
-						// result showing before the podium.
-						PushOneStageCommand(ESceneCommand.SceneStateChange, (int)ESceneState.AwardState, 10.0f, 0.0f);
+						// The end state's finish (sub state 10) is queued: the person record, then
+						// the result, as the other events go on.
+						PushOneStageCommand(ESceneCommand.SceneStateChange, (int)ESceneState.EndGameState, 10.0f, 0.0f);
 					}
 				}
 				
