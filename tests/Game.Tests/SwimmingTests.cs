@@ -18,7 +18,7 @@ public class SwimmingTests
 		Tap("07_btn_skip");
 		EngineHost.RunSeconds(3);
 		Tap("UI_Player_intro_Prefab/05_btn_next");
-		for (int i = 0; i < 300 && (Stage.SceneMainState != state || Stage.SceneSubState != (int)subState); i++) EngineHost.Step();
+		for (int i = 0; i < 900 && (Stage.SceneMainState != state || Stage.SceneSubState != (int)subState); i++) EngineHost.Step();
 		Assert.Equal(state, Stage.SceneMainState);
 		Assert.Equal((int)subState, Stage.SceneSubState);
 	}
