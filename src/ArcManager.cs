@@ -410,7 +410,6 @@ public class ArcManager : UIPopupDelegate {
 			_playerManager.SetAniStateType( AniStateType.RESULT );
 
 			Util.Check_RankRecord();
-			Util.Check_NewGameRocord();
 
 			_actionCamera.StartMoving( ArcCameraState.CS_STATE_RECORD_1 );
 			_bgControl.Init();
@@ -544,7 +543,7 @@ public class ArcManager : UIPopupDelegate {
 	public void UpdateScore() {
 		UIBottomInfoMgmt.UpdateToData();
 		UIArcMainMgmt.setData();
-		Debug.Log( "total score = " + UIBottomInfoMgmt._bottomInfo.getTotalScore() );
+		Debug.Log( "total score = " + ArcGame.getTotalScore() );
 	
 		UpdateLogSystem_ForNPC();
 		
