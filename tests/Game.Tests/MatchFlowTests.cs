@@ -219,22 +219,34 @@ public class MatchFlowTests
 		Assert.Equal("menu_main", Application.loadedLevelName);
 	}
 
-	[Fact]
-	public void KayakRun_EachMissedGateAddsFiveSecondsToTheTime()
+	// A kayak run in training, its intro buttons released as the player does.
+	static KayakManager KayakPastTheIntro()
 	{
 		StartEvent(6, 0);
 		EngineHost.RunSeconds(8);
 		UIManager.SendInput(GameObject.Find("07_btn_skip"), POINTER_INFO.INPUT_EVENT.RELEASE);
 		EngineHost.RunSeconds(3);
 		UIManager.SendInput(GameObject.Find("05_btn_next"), POINTER_INFO.INPUT_EVENT.RELEASE);
-		KayakManager manager = GameObject.Find("KayakStarter").GetComponent<KayakMain>().getManager();
+		return GameObject.Find("KayakStarter").GetComponent<KayakMain>().getManager();
+	}
+
+	// The gates KayakMakeGate placed, in course order.
+	static System.Collections.Generic.List<GameObject> KayakGates()
+	{
+		return (System.Collections.Generic.List<GameObject>)typeof(KayakMakeGate).GetField("_gates",
+			System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(GameObject.Find("KayakMakeGate").GetComponent<KayakMakeGate>());
+	}
+
+	[Fact]
+	public void KayakRun_EachMissedGateAddsFiveSecondsToTheTime()
+	{
+		KayakManager manager = KayakPastTheIntro();
 		for (int i = 0; i < 150 && (manager.getGameState() != GGameState.PROCESSING || UIKayakMainMgmt.GetTime() < 1); i++)
 			EngineHost.RunSeconds(1);							// down the course to the record check
 		Assert.Equal(GGameState.PROCESSING, manager.getGameState());
 
 		int missed = 0;
-		var gates = (System.Collections.Generic.List<GameObject>)typeof(KayakMakeGate).GetField("_gates",
-			System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(GameObject.Find("KayakMakeGate").GetComponent<KayakMakeGate>());
+		var gates = KayakGates();
 		foreach (GameObject gate in gates)
 			if (gate.name.StartsWith("can_gate_rt")) missed++;		// the course line runs beside a right gate
 		int demerits = GameObject.Find("KayakControl").GetComponent<KayakControl>().GetDemerits();
@@ -251,12 +263,7 @@ public class MatchFlowTests
 	[Fact]
 	public void KayakRun_AHeldStickTakesTheBoatsBoxOffTheLineThroughARightGate()
 	{
-		StartEvent(6, 0);
-		EngineHost.RunSeconds(8);
-		UIManager.SendInput(GameObject.Find("07_btn_skip"), POINTER_INFO.INPUT_EVENT.RELEASE);
-		EngineHost.RunSeconds(3);
-		UIManager.SendInput(GameObject.Find("05_btn_next"), POINTER_INFO.INPUT_EVENT.RELEASE);
-		KayakManager manager = GameObject.Find("KayakStarter").GetComponent<KayakMain>().getManager();
+		KayakManager manager = KayakPastTheIntro();
 		for (int i = 0; i < 300 && manager.getGameState() != GGameState.ROUND_FIRE; i++) EngineHost.Step();
 		KayakControl control = GameObject.Find("KayakControl").GetComponent<KayakControl>();
 		Transform mover = control.GetAniControl(BaseGame.myLineNumber)._mover_lr.transform;
@@ -275,8 +282,7 @@ public class MatchFlowTests
 
 		// Down the course 4 m right of the line: the right gates are passed, the left ones missed.
 		for (int i = 0; i < 150 && manager.getGameState() != GGameState.PROCESSING; i++) EngineHost.RunSeconds(1);
-		var gates = (System.Collections.Generic.List<GameObject>)typeof(KayakMakeGate).GetField("_gates",
-			System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(GameObject.Find("KayakMakeGate").GetComponent<KayakMakeGate>());
+		var gates = KayakGates();
 		int left = 0;
 		for (int i = 0; i < gates.Count; i++) {
 			bool right = gates[i].name.StartsWith("can_gate_rt");
