@@ -219,15 +219,14 @@ public class MatchFlowTests
 		Assert.Equal("menu_main", Application.loadedLevelName);
 	}
 
-	// A kayak run in training, its intro buttons released as the player does.
-	static KayakManager KayakPastTheIntro()
+	// The kayak (6) or double trap (7) in training, its intro buttons released as the player does.
+	static void PastTheReleaseIntro(int game)
 	{
-		StartEvent(6, 0);
+		StartEvent(game, 0);
 		EngineHost.RunSeconds(8);
 		UIManager.SendInput(GameObject.Find("07_btn_skip"), POINTER_INFO.INPUT_EVENT.RELEASE);
 		EngineHost.RunSeconds(3);
 		UIManager.SendInput(GameObject.Find("05_btn_next"), POINTER_INFO.INPUT_EVENT.RELEASE);
-		return GameObject.Find("KayakStarter").GetComponent<KayakMain>().getManager();
 	}
 
 	// The gates KayakMakeGate placed, in course order.
@@ -240,7 +239,8 @@ public class MatchFlowTests
 	[Fact]
 	public void KayakRun_EachMissedGateAddsFiveSecondsToTheTime()
 	{
-		KayakManager manager = KayakPastTheIntro();
+		PastTheReleaseIntro(6);
+		KayakManager manager = GameObject.Find("KayakStarter").GetComponent<KayakMain>().getManager();
 		for (int i = 0; i < 150 && (manager.getGameState() != GGameState.PROCESSING || UIKayakMainMgmt.GetTime() < 1); i++)
 			EngineHost.RunSeconds(1);							// down the course to the record check
 		Assert.Equal(GGameState.PROCESSING, manager.getGameState());
@@ -263,7 +263,8 @@ public class MatchFlowTests
 	[Fact]
 	public void KayakRun_AHeldStickTakesTheBoatsBoxOffTheLineThroughARightGate()
 	{
-		KayakManager manager = KayakPastTheIntro();
+		PastTheReleaseIntro(6);
+		KayakManager manager = GameObject.Find("KayakStarter").GetComponent<KayakMain>().getManager();
 		for (int i = 0; i < 300 && manager.getGameState() != GGameState.ROUND_FIRE; i++) EngineHost.Step();
 		KayakControl control = GameObject.Find("KayakControl").GetComponent<KayakControl>();
 		Transform mover = control.GetAniControl(BaseGame.myLineNumber)._mover_lr.transform;
@@ -295,11 +296,7 @@ public class MatchFlowTests
 	[Fact]
 	public void DoubleTrapShot_BreaksAClayInTheTargetRectangle_AndAShotOutsideItMisses()
 	{
-		StartEvent(7, 0);
-		EngineHost.RunSeconds(8);
-		UIManager.SendInput(GameObject.Find("07_btn_skip"), POINTER_INFO.INPUT_EVENT.RELEASE);
-		EngineHost.RunSeconds(3);
-		UIManager.SendInput(GameObject.Find("05_btn_next"), POINTER_INFO.INPUT_EVENT.RELEASE);
+		PastTheReleaseIntro(7);
 		DtrapManager manager = GameObject.Find("DtrapStarter").GetComponent<DtrapMain>().getManager();
 		DtrapGameState state = manager.getGameState();
 		GameObject[] clays = new GameObject[0];
