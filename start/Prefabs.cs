@@ -19,6 +19,7 @@ public static partial class Scenes
 		ShopLocker<UIMenuLocker>("MenuLocker", "PanelTabRecord_1", "PanelTabItem_2", "PanelTabInfo_0", "PanelTabCoupon_3",
 			"PanelRecord_1", "PanelItem_2", "PanelInfo_0", "PanelCoupon_3");
 		Coupon();
+		LockerInfo();
 		Trophies();
 		EngineHost.Scenes["menu_main"] += () => {
 			// The character panel of the main menu that the stat panel of shop and locker fills in.
@@ -85,6 +86,19 @@ public static partial class Scenes
 			field.gameObject.AddComponent<UITextField>();
 			field.Find("control_text").gameObject.AddComponent<SpriteText>();
 			panel.gameObject.AddComponent<menu_coupon>();
+		};
+	}
+
+	/// <summary>
+	/// The info tab of the locker: its panel's surface, a box over the screen at z 5, behind its buttons (z 0); UIMenuLocker
+	/// pushes the delete button behind it (z 10) while one character is left, so a touch there lands on the panel.
+	/// </summary>
+	static void LockerInfo()
+	{
+		EngineHost.Prefabs[UI + "MenuLocker"] += root => {
+			BoxCollider surface = root.transform.Find("MenuLocker/PanelInfo_0").gameObject.AddComponent<BoxCollider>();
+			surface.center = new Vector3(0, 0, 5);
+			surface.size = new Vector3(Screen.width / GuiUnit, Screen.height / GuiUnit, 0);
 		};
 	}
 

@@ -60,15 +60,15 @@ public class MenuFlowTests : IDisposable
 		Assert.True(done(), "timed out");
 	}
 
-	// A character of Korea in slot 0, as AddCharacter leaves it.
-	static void Character()
+	// A character of Korea in the slot (0 if not given), as AddCharacter leaves it.
+	static void Character(int slot = 0)
 	{
 		BaseChar chr = new BaseChar { _gender = BaseChar.EN_GENDER.DEF_MALE, _playerName = "Runner", _nationality = (byte)Util.Get_NationIndex("KOR") };
 		chr.BasicWear();
-		GameSaveLoad.instance.Init_Stamina(0);
-		Util.Create_PlayerData("1341100000000", 0, chr);
+		GameSaveLoad.instance.Init_Stamina(slot);
+		Util.Create_PlayerData("134110000000" + slot, slot, chr);
 		GameSaveLoad.instance.Get_Data().temp[1] = 1;		// the first-item popup already seen
-		BaseGame.slotIndex = 0;
+		BaseGame.slotIndex = slot;
 	}
 
 	// The character, and the main menu loaded.
@@ -173,9 +173,12 @@ public class MenuFlowTests : IDisposable
 		Assert.Contains("Loading_Scenes", scenes);
 	}
 
+	// Of two characters, the selected one is deleted from the locker's info tab; the last one left is not: the locker
+	// pushes its delete button behind the panel, where it takes no tap.
 	[Fact]
-	public void Locker_DeletingTheCharacterEmptiesItsSlotAndRemovesItsFiles()
+	public void Locker_DeletingACharacterEmptiesItsSlotAndRemovesItsFilesButNotTheLast()
 	{
+		Character(1);
 		MenuWithCharacter();
 		UserData data = GameSaveLoad.instance.Get_Data();
 		string folder = Path.Combine(dir, "1341100000000");
@@ -188,12 +191,20 @@ public class MenuFlowTests : IDisposable
 		Tap("type_102/ok");
 
 		Assert.Equal((byte)CHRSLOT_TYPE.EMPTY, data.chrslot[0]);
-		Assert.Equal(0, data.slotCreateCount);
+		Assert.Equal(1, data.slotCreateCount);
 		Assert.False(Directory.Exists(folder));
 		GameSaveLoad other = new GameSaveLoad();
 		other.Load();
 		Assert.Equal((byte)CHRSLOT_TYPE.EMPTY, other.Get_Data().chrslot[0]);
 		Assert.Equal(string.Empty, other.Get_Data().slotname[0]);
+
+		EngineHost.RunSeconds(3);
+		Tap("05_btn_locker");
+		EngineHost.RunSeconds(3);
+		Tap("PanelTabInfo_0");
+		Assert.False(UIManager.Tap(Program.Target("MainBtns/DeleteBtn")));
+		Assert.Equal(1, data.slotCreateCount);
+		Assert.True(Directory.Exists(Path.Combine(dir, "1341100000001")));
 	}
 
 	[Fact]

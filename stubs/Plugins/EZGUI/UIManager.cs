@@ -28,15 +28,36 @@ public class UIManager : MonoBehaviour
 
 	// ---- host side ----
 
-	// Whether a screen shows the object: it and its parents active, no control of it hidden, and no panel
-	// on it or above it dismissed.
+	// Whether a screen shows the object: it and its parents active, no control of it hidden, no panel
+	// on it or above it dismissed, and no collider of a shown object of its hierarchy lying wholly nearer the
+	// GUI camera (which looks down +z) over its x, y: the ray of a touch there hits that collider first.
 	public static bool IsShown(GameObject go)
+	{
+		return Visible(go) && !Covered(go, go.transform.root, go.transform.position);
+	}
+
+	static bool Visible(GameObject go)
 	{
 		if (go == null || !go.activeInHierarchy) return false;
 		foreach (Component c in go.GetComponents<Component>()) if (c is AutoSpriteBase s && s.IsHidden()) return false;
 		for (Transform t = go.transform; t != null; t = t.parent)
 			foreach (Component c in t.gameObject.GetComponents<Component>()) if (c is UIPanelBase p && p.IsDismissed) return false;
 		return true;
+	}
+
+	// Whether an enabled collider of a shown object under t, other than go's own, lies wholly in front of p and over it.
+	static bool Covered(GameObject go, Transform t, Vector3 p)
+	{
+		if (!t.gameObject.activeInHierarchy) return false;
+		if (t.gameObject != go)
+			foreach (Component c in t.gameObject.GetComponents<Component>())
+			{
+				if (!(c is Collider box) || !box.enabled || !Visible(t.gameObject)) continue;
+				Bounds b = box.bounds;
+				if (b.max.z < p.z && p.x >= b.min.x && p.x <= b.max.x && p.y >= b.min.y && p.y <= b.max.y) return true;
+			}
+		foreach (Transform child in t) if (Covered(go, child, p)) return true;
+		return false;
 	}
 
 	// A tap on the EZ GUI controls of the object: PRESS, then TAP. False when the object is not shown,
