@@ -366,7 +366,8 @@ public static partial class Scenes
 
 	/// <summary>
 	/// The match flow screens every event scene holds (intro, line-up, records, end, rewards, result, ability,
-	/// awards, top bar), each with its script and the buttons and parts it looks up without a null check.
+	/// awards, top bar), each with its script and the buttons and parts it looks up without a null check. The end,
+	/// result, ability and awards screens sit closed until the code brings their panel in.
 	/// </summary>
 	static void FlowUI()
 	{
@@ -377,8 +378,8 @@ public static partial class Scenes
 		Put<cm_wmrecord>(Child("UI_WMRecord_Prefab", "gui_TextWr", "gui_TextOr", "gui_TextMy"));
 		Put<cm_setrecord>(Child("UI_SetRecord_Prefab", "gui_olympicflag", "gui_1st/gui_Textset", "gui_2st/gui_Textset",
 			"gui_3st/gui_Textset", "gui_4st/gui_Textset", "gui_5st/gui_Textset", "gui_6st/gui_Textset"));
-		Put<cm_player_end>(Child("UI_Player_end_Prefab", Plus(ListBars(1), "05_btn_next", "10_btn_facebook", "11_btn_twitter", "12_img_socialback",
-			"01_rank_text", "02_rank_text", "20_rank_img")));
+		Put<cm_player_end>(Closed(Child("UI_Player_end_Prefab", Plus(ListBars(1), "05_btn_next", "10_btn_facebook", "11_btn_twitter", "12_img_socialback",
+			"01_rank_text", "02_rank_text", "20_rank_img"))));
 		menu_social social = Put<menu_social>("UI_Player_end_Prefab");
 		social._FacebookEventListener = Prefab("FacebookEventListener");
 		social._FacebookManager = Prefab("FacebookManager");
@@ -389,14 +390,15 @@ public static partial class Scenes
 			"08_acc_06", "08_acc_07", "08_acc_08", "08_acc_09")));
 		Child("20_popup_star", "00_star_text");
 		Child("22_popup_item1", "00_star_text", "05_item1/00_ticket", "05_item1/01_img_event");
-		Put<cm_playerlist_result>(Child("UI_PlayerList_Result_Prefab", Plus(ListBars(5), "00_star_text", "01_rank_text", "02_rank_text", "20_rank_img", "11_btn_menu", "11_btn_replay", "11_btn_next")));
+		Put<cm_playerlist_result>(Closed(Child("UI_PlayerList_Result_Prefab", Plus(ListBars(5), "00_star_text", "01_rank_text", "02_rank_text", "20_rank_img",
+			"11_btn_menu", "11_btn_replay", "11_btn_next"))));
 		var ability = new List<string>(ListBars(1)) { "11_btn_menu", "11_btn_replay", "03_ability/03_lv_txt", "03_ability/04_lv_prgress",
 			"12_lv_imgarrow", "13_lv_imgtext", "10_rewards_img", "10_stamina_img" };
 		foreach (string stat in new[] { "03_ability", "04_strength", "05_balance", "06_agility", "07_accuracy", "08_flexibility", "09_mind" })
 			foreach (string part in new[] { "02_slot_prgress", "04_lv_txt", "05_maxlv_txt", "06_item_img", "07_item_txt", "08_plus_img" })
 				ability.Add(stat + "/" + part);
-		Put<cm_player_ability>(Child("UI_Player_ability_Prefab", ability.ToArray()));
-		Put<cm_player_rewarding>(Child("UI_Player_rewarding_Prefab", "04_btn_menu", "05_btn_retry"));
+		Put<cm_player_ability>(Closed(Child("UI_Player_ability_Prefab", ability.ToArray())));
+		Put<cm_player_rewarding>(Closed(Child("UI_Player_rewarding_Prefab", "04_btn_menu", "05_btn_retry")));
 		Put<cm_toppoint>(Child("UI_Toppoint_Prefab", "02_star_text", "03_stamina_gauge"));
 		Child("UI_Game_Prefab", "button_pause");
 	}

@@ -176,6 +176,8 @@ public class MatchFlowTests
 		data.stamina[0] = 0;
 		data.staminaPay[0] = 0;
 
+		// Each screen is brought in as the match flow brings it in (RESULT, AWARDS_INIT).
+		ObjectTools.Use_GameObj_Method("UI_PlayerList_Result_Prefab", "start_moveAni");
 		Tap("UI_PlayerList_Result_Prefab/11_btn_replay");
 		Assert.Equal(POPUP_ID.P_ID_PP_311, PopupMgmt._slectpopup);
 		Tap("type_311/ok");
@@ -185,6 +187,7 @@ public class MatchFlowTests
 		EngineHost.RunSeconds(4);
 
 		BaseGame.gameMode = 1;
+		ObjectTools.Use_GameObj_Method("UI_Player_rewarding_Prefab", "start_RewardingmoveAni");
 		Tap("UI_Player_rewarding_Prefab/05_btn_retry");
 		Assert.Equal(POPUP_ID.P_ID_PP_211, PopupMgmt._slectpopup);
 		Tap("type_211/ok");
@@ -205,6 +208,7 @@ public class MatchFlowTests
 			EngineHost.RunSeconds(3);
 		}
 		Assert.Equal(GAME_STATE.RESULT, Game_Data.state);
+		Assert.False(UIManager.Tap(GameObject.Find("UI_Player_rewarding_Prefab/04_btn_menu")));	// not brought in yet
 
 		Tap("UI_PlayerList_Result_Prefab/11_btn_next");
 		Assert.Equal(GAME_STATE.AWARDS_INIT, Game_Data.state);
