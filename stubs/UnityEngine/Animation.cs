@@ -208,7 +208,8 @@ namespace UnityEngine
 		{
 			s.targetWeight = target;
 			s.stopWhenFaded = stop;
-			if (length <= 0f) { s.weight = target; s.fadeSpeed = 0f; if (stop) StopState(s); }
+			// a state already at the target weight has no fade to run: a fade-out ends it now, as Unity's does
+			if (length <= 0f || s.weight == target) { s.weight = target; s.fadeSpeed = 0f; if (stop) StopState(s); }
 			else s.fadeSpeed = Mathf.Abs(target - s.weight) / length;
 		}
 
