@@ -128,7 +128,6 @@ public static partial class Scenes
 			kayakCamera._user_Camera = Put<Camera>("KayakUser Camera");
 			Put<cm_rankers>(Child("UI_Rankers_Prefab", RankRows()));
 			// The steering stick (used when tilt is off) in the lower left of the screen, its pad 120 pixels across.
-			GuiCamera();
 			GuiBox(Put<ControlStick>("control_stick").gameObject, new Vector2(100, 100), new Vector2(120, 120));
 			Put<ExternalValueMgmt>("ExternalValueMgmt");
 			Put<KayakMain>("KayakStarter");
@@ -138,7 +137,6 @@ public static partial class Scenes
 			// The GUI: the aiming stick's pad in the lower left (before DtrapMain, which takes its collider in Awake) and the
 			// pause button in the upper right that DtrapMain finds by name (the scene's; the play screen's own is laid out
 			// in the same place), each with a box of its size, so a touch elsewhere is a shot.
-			GuiCamera();
 			Put<Joystick>("joystick");
 			GuiBox(GameObject.Find("joystick").transform.Find("joystick_bg").gameObject, new Vector2(100, 100), new Vector2(120, 120));
 			GuiBox(GameObject.Find("button_pause"), PauseButton, new Vector2(60, 60));
@@ -172,7 +170,10 @@ public static partial class Scenes
 			Child("External_Arc_Object_Prefab", "arrow_prefab/obj_arc_arrow_Yup", "obj_arc_bow_01_prefab/obj_arc_bow");
 			Put<ArcActionCamera>("ArcAction Camera")._path = Adapters("ArcCameraPaths", (int)ArcCameraState.CS_STATE_QUIT_TO_RUN + 1);
 			Child("hud_axis", "hud");
-			Put<InputMgmt>("Input Mgmt")._slider = Put<UISlider>("arrow_slider");
+			// The draw slider on its panel 6 units left of the screen's middle: InputMgmt shows it at x 12.8 in the panel, on the
+			// right of the screen, and parks it at x 500, off screen, while an arrow flies.
+			GameObject.Find("arrow_panel").transform.position = new Vector3(-6, 0, 0);
+			Put<InputMgmt>("Input Mgmt")._slider = Put<UISlider>("arrow_panel/arrow_slider");
 			BgControl bg = Put<BgControl>(Child("Game_BackGround", "score_right"));
 			bg._digitalBoard_left = new SpriteText[0];
 			bg._digitalBoard_right = new SpriteText[0];
@@ -222,12 +223,14 @@ public static partial class Scenes
 	const string KayakMovers = "up_down_mover/left_right_mover/angle_mover";
 
 	/// <summary>
-	/// The EZ GUI camera ("GUI Camera") of the kayak and double trap scenes: orthographic, looking down +z from z -10,
-	/// GuiUnit pixels to a world unit, so the 800 by 480 pixel screen has its middle at x 0, y 0.
+	/// The EZ GUI camera that each scene holds, under the name its code finds it by ("GuiCamera" in the track and
+	/// field and swimming scenes, whose camera managers take it by that name, "GUI Camera" elsewhere): orthographic,
+	/// looking down +z from z -10, GuiUnit pixels to a world unit, so the 800 by 480 pixel screen has its middle at
+	/// x 0, y 0, and a control parked 10 units or more from the middle is off screen.
 	/// </summary>
-	static Camera GuiCamera()
+	static Camera GuiCamera(string name)
 	{
-		Camera camera = Put<Camera>("GUI Camera");
+		Camera camera = Put<Camera>(name);
 		camera.orthographic = true;
 		camera.orthographicSize = Screen.height / 2f / GuiUnit;
 		camera.transform.position = new Vector3(0, 0, -10);
@@ -272,7 +275,7 @@ public static partial class Scenes
 	static void Athletics(string cameraPath, float length)
 	{
 		CameraPaths<Athletics_CameraMgmt>(cameraPath, (int)Athletics_PathType.MaxCamPathType, "MainCamera");
-		Child("UI_Button_Prefab", "button_Lview", "button_Rview");
+		Closed(Child("UI_Button_Prefab", "button_Lview", "button_Rview"));
 		// The lines the race camera measures to: the end of the start shot and the finish.
 		GameObject.Find("cameraend_line").transform.position = new Vector3(0, 0, 60);
 		GameObject.Find("cameragoal_line").transform.position = new Vector3(0, 0, length);
@@ -366,15 +369,16 @@ public static partial class Scenes
 
 	/// <summary>
 	/// The match flow screens every event scene holds (intro, line-up, records, end, rewards, result, ability,
-	/// awards, top bar), each with its script and the buttons and parts it looks up without a null check. The end,
-	/// result, ability and awards screens sit closed until the code brings their panel in.
+	/// awards, top bar), each with its script and the buttons and parts it looks up without a null check. The intro,
+	/// line-up, end, result, ability and awards screens and the play screen's pause button sit closed until the code
+	/// brings their panel in.
 	/// </summary>
 	static void FlowUI()
 	{
-		Put<cm_playerlist_intro>(Child("UI_PlayerList_intro_Prefab", Plus(ListBars(5), "00_title_bar", "06_btn_help", "07_btn_skip",
-			"08_acc_01", "08_acc_02", "08_acc_03", "08_acc_04", "08_acc_05", "01_rank_text")));
-		Put<cm_player_intro>(Child("UI_Player_intro_Prefab", "04_btn_help", "05_btn_next", "01_bar/00_No", "01_bar/01_Name",
-			"01_bar/02_flags", "01_bar/04_NationName"));
+		Put<cm_playerlist_intro>(Closed(Child("UI_PlayerList_intro_Prefab", Plus(ListBars(5), "00_title_bar", "06_btn_help", "07_btn_skip",
+			"08_acc_01", "08_acc_02", "08_acc_03", "08_acc_04", "08_acc_05", "01_rank_text"))));
+		Put<cm_player_intro>(Closed(Child("UI_Player_intro_Prefab", "04_btn_help", "05_btn_next", "01_bar/00_No", "01_bar/01_Name",
+			"01_bar/02_flags", "01_bar/04_NationName")));
 		Put<cm_wmrecord>(Child("UI_WMRecord_Prefab", "gui_TextWr", "gui_TextOr", "gui_TextMy"));
 		Put<cm_setrecord>(Child("UI_SetRecord_Prefab", "gui_olympicflag", "gui_1st/gui_Textset", "gui_2st/gui_Textset",
 			"gui_3st/gui_Textset", "gui_4st/gui_Textset", "gui_5st/gui_Textset", "gui_6st/gui_Textset"));
@@ -400,7 +404,7 @@ public static partial class Scenes
 		Put<cm_player_ability>(Closed(Child("UI_Player_ability_Prefab", ability.ToArray())));
 		Put<cm_player_rewarding>(Closed(Child("UI_Player_rewarding_Prefab", "04_btn_menu", "05_btn_retry")));
 		Put<cm_toppoint>(Child("UI_Toppoint_Prefab", "02_star_text", "03_stamina_gauge"));
-		Child("UI_Game_Prefab", "button_pause");
+		Closed(Child("UI_Game_Prefab", "button_pause"));
 	}
 
 	/// <summary>

@@ -65,8 +65,9 @@ public static partial class Scenes
 			Toggle(name, cmd.transform);
 		Put<cm_menucmd>(cmd);
 		cm_starstamina shop = Put<cm_starstamina>(cmd);
-		shop.star_list = Put<UIScrollList>(GameObject.Find("10_star_poup").transform.Find("star_list").gameObject);
-		shop.stamina_list = Put<UIScrollList>(GameObject.Find("11_stamina_poup").transform.Find("stamina_list").gameObject);
+		// the star and stamina top-up popups, closed until the top bar brings one in
+		shop.star_list = Put<UIScrollList>(Closed(GameObject.Find("10_star_poup")).transform.Find("star_list").gameObject);
+		shop.stamina_list = Put<UIScrollList>(Closed(GameObject.Find("11_stamina_poup")).transform.Find("stamina_list").gameObject);
 		string[] row = { "00_btn_back", "02_title_text", "03_price_text", "04_explanation_text", "ItemMoneyIcon" };
 		shop.star_item = Prefab("star_item", row);
 		shop.stamina_item = Prefab("stamina_item", row);

@@ -136,13 +136,17 @@ public static partial class Scenes
 				"06_tilt_disabled", "07_btn_language", "09_continue", "09_menu", "09_help", "08_close", "quit_ok_btn", "quit_cancel_btn" })
 				prefab.transform.Find(part);
 			prefab.AddComponent<cm_pause>();
+			Closed(prefab);	// until the options or the pause bring it in
 		};
 		EngineHost.Prefabs[UI + "UI_Language_popup"] = prefab => {
 			foreach (string part in new[] { "10_btn_cancel", "11_btn_ok", "20_btn_kor", "21_btn_eng", "22_btn_chn", "23_btn_jpn",
 				"24_btn_fra", "25_btn_rus", "26_btn_esp", "27_btn_deu" })
 				prefab.transform.Find(part);
-			prefab.transform.localPosition = new Vector3(0, 1000, 0);	// off screen until brought in (menu_main takes the origin for open)
+			Closed(prefab);	// off screen until brought in (menu_main takes the origin for open)
 			prefab.AddComponent<cm_pause_popup>();
 		};
+		// The help pages, and the star and stamina top-ups of the events' top bar: closed until the code brings them in.
+		foreach (string popup in new[] { "UI_Help_Prefab", "10_star_poup", "11_stamina_poup" })
+			EngineHost.Prefabs[UI + popup] = prefab => Closed(prefab);
 	}
 }

@@ -19,8 +19,8 @@ using UnityEngine;
 ///   pace SECONDS      the game time run after each input line (default 0.5)
 ///   quit
 /// A NAME is a GameObject.Find path whose segments may be NAME[N], the N-th (from 0) of the children of that
-/// name; of the objects it names, the first that a screen shows takes the input. An object no screen shows
-/// takes none ("? not shown NAME").
+/// name; of the live objects it names, the first that a screen shows takes the input. An object no screen shows
+/// takes none ("? not shown NAME"), and a NAME that no live object has makes none ("? no object NAME").
 /// Usage: Start [first scene] (default: the logo scene).
 /// </summary>
 public static class Program
@@ -112,12 +112,12 @@ public static class Program
 		return 0;
 	}
 
-	/// <summary>The object a NAME gives input to: of those the path names, the first a screen shows, else the first
-	/// (or what GameObject.Find gives).</summary>
+	/// <summary>The object a NAME gives input to: of the live objects the path names, the first a screen shows, else the
+	/// first; null when none is there (a typed line makes no object).</summary>
 	public static GameObject Target(string name)
 	{
 		List<GameObject> found = EngineHost.FindAll(name);
-		return found.Find(UIManager.IsShown) ?? (found.Count > 0 ? found[0] : GameObject.Find(name));
+		return found.Find(UIManager.IsShown) ?? (found.Count > 0 ? found[0] : null);
 	}
 
 	// The Target of a NAME; false (and a line saying so) when a screen does not show it.

@@ -15,7 +15,10 @@ public static partial class Scenes
 	{
 		foreach (string scene in new[] { "Title", "Loading_Scenes", "AddCharacter", "menu_main", "Athletics_100", "Athletics_110",
 			"Athletics_triple", "Polejump", "Swimming", "Kayak", "DoubleTrap", "Archery" })
-			EngineHost.Scenes[scene] = () => { Sound(); Popups(); PushPanel(); };
+		{
+			string gui = scene.StartsWith("Athletics") || scene == "Polejump" || scene == "Swimming" ? "GuiCamera" : "GUI Camera";
+			EngineHost.Scenes[scene] = () => { Sound(); Popups(); PushPanel(); GuiCamera(gui); };
+		}
 		EngineHost.Scenes[First] = () => {
 			Ci_Mgmt ci = Put<Ci_Mgmt>("CI_MGMT");
 			ci._pp_ci = Child("pp_ci", "pp_ci_text");
@@ -24,13 +27,14 @@ public static partial class Scenes
 		};
 		EngineHost.Scenes["Title"] += () => {
 			Put<PPDelegate>("PPDelegate");
-			Put<cm_pause_popup>(Child("UI_Language_popup", "10_btn_cancel", "11_btn_ok", "20_btn_kor", "21_btn_eng",
-				"22_btn_chn", "23_btn_jpn", "24_btn_fra", "25_btn_rus", "26_btn_esp", "27_btn_deu"));
-			menu_gift gift = Put<menu_gift>(Child("gift_list_poup", "03_exit_Btn"));
+			// The language, gift list and first gift popups, closed until Title brings them in.
+			Put<cm_pause_popup>(Closed(Child("UI_Language_popup", "10_btn_cancel", "11_btn_ok", "20_btn_kor", "21_btn_eng",
+				"22_btn_chn", "23_btn_jpn", "24_btn_fra", "25_btn_rus", "26_btn_esp", "27_btn_deu")));
+			menu_gift gift = Put<menu_gift>(Closed(Child("gift_list_poup", "03_exit_Btn")));
 			gift.m_gift_list = Put<UIScrollList>("gift_list");
 			gift.m_gift_item_obj = Prefab("gift_item", "gift_item_button/04_item_index_text", "00_item_img",
 				"01_itemname_text", "02_item_date_text", "03_item_exp_text");
-			Child("gift_first_popup", "ok", "pay_text");
+			Closed(Child("gift_first_popup", "ok", "pay_text"));
 			Put<Title>("Title");
 		};
 		EngineHost.Scenes["Loading_Scenes"] += () => {
@@ -85,10 +89,9 @@ public static partial class Scenes
 			"tab_tglBronze_Medal", "tab_tglSilver_Medal", "tab_tglGold_Medal", "LPN_text");
 	}
 
-	/// <summary>A panel that sits off screen until the code brings it in: away and dismissed.</summary>
+	/// <summary>A panel that sits off screen until the code brings it in: dismissed (the transition takes it away).</summary>
 	static GameObject Closed(GameObject panel)
 	{
-		panel.transform.localPosition = new Vector3(0, 1000, 0);
 		panel.GetComponent<UIPanel>().StartTransition(UIPanelManager.SHOW_MODE.DismissBack);
 		return panel;
 	}

@@ -29,11 +29,27 @@ public class UIManager : MonoBehaviour
 	// ---- host side ----
 
 	// Whether a screen shows the object: it and its parents active, no control of it hidden, no panel
-	// on it or above it dismissed, and no collider of a shown object of its hierarchy lying wholly nearer the
-	// GUI camera (which looks down +z) over its x, y: the ray of a touch there hits that collider first.
+	// on it or above it dismissed, its place in the GUI camera's view, and no collider of a shown object of
+	// its hierarchy lying wholly nearer the GUI camera (which looks down +z) over its x, y: the ray of a touch
+	// there hits that collider first.
 	public static bool IsShown(GameObject go)
 	{
-		return Visible(go) && !Covered(go, go.transform.root, go.transform.position);
+		return Visible(go) && Seen(go.transform.position) && !Covered(go, go.transform.root, go.transform.position);
+	}
+
+	// Whether the scene's GUI camera ("GUI Camera", or "GuiCamera" in the scenes whose code names it so) has the point
+	// in its view; with no GUI camera live, the view is not checked.
+	static bool Seen(Vector3 p)
+	{
+		foreach (string name in new[] { "GUI Camera", "GuiCamera" })
+			foreach (GameObject cam in EngineHost.FindAll(name))
+				foreach (Component c in cam.GetComponents<Component>())
+				{
+					if (!(c is Camera camera)) continue;
+					Vector3 v = camera.WorldToViewportPoint(p);
+					return v.x >= 0f && v.x <= 1f && v.y >= 0f && v.y <= 1f && v.z >= 0f && v.z <= camera.far;
+				}
+		return true;
 	}
 
 	static bool Visible(GameObject go)

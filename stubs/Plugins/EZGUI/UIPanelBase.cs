@@ -1,6 +1,8 @@
 // Stands in for EZ GUI's UIPanelBase: a panel with its show/hide transitions, one per
 // UIPanelManager.SHOW_MODE (the index is the mode's value). Bringing in shows it, dismissing hides
-// it; the transition runs over game time and its end delegates are called when it ends.
+// it; the transition runs over game time and its end delegates are called when it ends. The transitions
+// move the panel as the project's do: a dismissed panel stands 1000 up from where it stood, off screen,
+// and one brought in stands there again (unless the code has placed it elsewhere meanwhile).
 using UnityEngine;
 
 public abstract class UIPanelBase : MonoBehaviour
@@ -8,7 +10,8 @@ public abstract class UIPanelBase : MonoBehaviour
 	public int index;
 	EZTransitionList m_transitions;
 	EZTransition prevTransition;
-	bool shown, dismissed;
+	bool shown, dismissed, away;
+	Vector3 laidOut;	// where the panel stood before it went away
 
 	public EZTransitionList transitions
 	{
@@ -34,7 +37,24 @@ public abstract class UIPanelBase : MonoBehaviour
 		prevTransition = t;
 		shown = mode == UIPanelManager.SHOW_MODE.BringInForward || mode == UIPanelManager.SHOW_MODE.BringInBack || mode == UIPanelManager.SHOW_MODE.eSHOW_DISPLAY;
 		dismissed = !shown;
+		Place(mode);
 		t.Start();
+	}
+
+	void Place(UIPanelManager.SHOW_MODE mode)
+	{
+		Vector3 up = new Vector3(0, 1000, 0);
+		if ((mode == UIPanelManager.SHOW_MODE.DismissForward || mode == UIPanelManager.SHOW_MODE.DismissBack) && !away)
+		{
+			laidOut = transform.localPosition;
+			transform.localPosition = laidOut + up;
+			away = true;
+		}
+		else if (shown && away)
+		{
+			if (transform.localPosition == laidOut + up) transform.localPosition = laidOut;
+			away = false;
+		}
 	}
 
 	public virtual void StartTransition(string transName)

@@ -23,9 +23,12 @@ public class UIScrollList : MonoBehaviour, IUIObject
 
 	public IUIListObject GetItem(int index) { return index >= 0 && index < items.Count ? items[index] : null; }
 
+	// The list lays its items out in its own space: an item keeps its local place under the list wherever the list stands.
 	public void AddItem(IUIListObject item)
 	{
+		Vector3 local = item.transform.localPosition;
 		item.transform.parent = transform;
+		item.transform.localPosition = local;
 		item.SetList(this);
 		items.Add(item);
 	}
