@@ -107,6 +107,7 @@ public static partial class Scenes
 			// 225 a second: a race of about 20 to 27 s reads as the play logs' times (42 to 62 s).
 			Put<cm_time>("Time").delay_time = 1;
 		};
+		EngineHost.Absent["Kayak"] = new HashSet<string> { "UI_Game_Prefab" };
 		EngineHost.Scenes["Kayak"] += () => {
 			// The boat and paddle, and the avatar each line is copied from: the body and boat mounts under the movers that
 			// kayakAniControl moves (up and down, sideways, the lean), so the boat's box goes where the movers take it.
@@ -404,7 +405,8 @@ public static partial class Scenes
 		Put<cm_player_ability>(Closed(Child("UI_Player_ability_Prefab", ability.ToArray())));
 		Put<cm_player_rewarding>(Closed(Child("UI_Player_rewarding_Prefab", "04_btn_menu", "05_btn_retry")));
 		Put<cm_toppoint>(Child("UI_Toppoint_Prefab", "02_star_text", "03_stamina_gauge"));
-		Closed(Child("UI_Game_Prefab", "button_pause"));
+		// The kayak holds none: no kayak code brings it in, and cm_pause wires the play screen's button_pause there.
+		if (Application.loadedLevelName != "Kayak") Closed(Child("UI_Game_Prefab", "button_pause"));
 	}
 
 	/// <summary>
@@ -442,6 +444,7 @@ public static partial class Scenes
 		Model("prefabs/UI/UI_Arc_Main_Prefab", "button_pause", "world_record", "arrow_1", "arrow_2", "arrow_3", "count_1", "count_dot",
 			"count_10", "text_record", "axis", "area_lt", "area_rb", "arc_arrow_axis", "shake", "idle_arrow");
 		Model("prefabs/UI/UI_Kayak_Main_Prefab", "button_pause", "position", "gate_num", "text_record");
+		EngineHost.Prefabs["prefabs/UI/UI_Kayak_Main_Prefab"] += hud => GuiBox(hud.transform.Find("button_pause").gameObject, PauseButton, new Vector2(60, 60));
 		Model("prefabs/UI/UI_Rankers_Prefab", RankRows());
 		EngineHost.Prefabs["prefabs/UI/UI_Rankers_Prefab"] += prefab => prefab.AddComponent<cm_rankers>();
 	}
