@@ -127,7 +127,7 @@ public class ActionCamera : MonoBehaviour
 	{	percentage = p;		}
 	
 	/// <summary>
-	/// Starts the tween for a state using that path's time, easing and loop type; it does not clear
+	/// Starts the tween for a state using that path's time, easing and loop type; it also clears
 	/// _isFreeMoving.
 	/// </summary>
 	public void	StartMoving(CameraState state)
@@ -136,6 +136,7 @@ public class ActionCamera : MonoBehaviour
 		float	startValue = 0.0f;
 		float	sec = 10.0f;
 		camera_state = state;
+		_isFreeMoving = false;
 		iTween.EaseType easeType = iTween.EaseType.linear;
 		iTween.LoopType loopType = iTween.LoopType.none;
 		
