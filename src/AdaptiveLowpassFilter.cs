@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Standalone adaptive low-pass filter. Its x, y and z hold both the filtered vector and, after
-/// calcPosition, a moved position.
+/// Standalone adaptive low-pass filter. Its x, y and z hold the filtered vector; calcPosition
+/// moves a separate position.
 /// </summary>
 public class AdaptiveLowpassFilter {
 	public float x,y,z;
@@ -85,10 +85,9 @@ public class AdaptiveLowpassFilter {
 			ballVelocity.y = 0f;
 		}
 		
-		// This moves the filter's own x and y, not currPosition, so the clamp above only ever sees
-		// currPosition at zero.
-		this.y += ballVelocity.y + (-accel.y * Time.deltaTime);
-		this.x += ballVelocity.x + (-accel.x * Time.deltaTime);
-		Debug.Log ("x:" + this.x + "y:" + this.y);
+		// This moves currPosition, which the clamp above keeps within bounds on the next call.
+		currPosition.y += ballVelocity.y + (-accel.y * Time.deltaTime);
+		currPosition.x += ballVelocity.x + (-accel.x * Time.deltaTime);
+		Debug.Log ("x:" + currPosition.x + "y:" + currPosition.y);
 	}
 }
