@@ -268,6 +268,7 @@ public class ArcActionCamera : MonoBehaviour {
         float start = 0.0f;
         float ani_time = 10.0f;
         camera_state = state;
+        _isFreeMoving = false;
         iTween.EaseType _easeType = iTween.EaseType.linear;
         iTween.LoopType _loopType = iTween.LoopType.none;
         int idx = (int)state;
