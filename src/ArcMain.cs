@@ -258,7 +258,7 @@ public class ArcMain : MonoBehaviour {
         
         switch (type) {
             case ARC_ITWEEN_CALLBACK_TYPE.TYPE_IN_TARGET_MIDDLE:
-                iTween.MoveBy(obj.gameObject, iTween.Hash("y", 2, "time", 2, "easetype", "easeinoutexpo", "oncomplete", "callback_HideScore"));
+                iTween.MoveBy(obj.gameObject, iTween.Hash("y", 2, "time", 2, "easetype", "easeinoutexpo", "oncomplete", "callback_HideScore", "oncompletetarget", gameObject));
                 break;
         }
     
