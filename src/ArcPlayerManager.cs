@@ -85,7 +85,7 @@ public class ArcPlayerManager : cm_PlayerManager
 				// unchanged.
 				SetWorldPositionOfPlayer( i, exValueMgmt.pos_intro_playerlist[i].position);
 				
-				if(BaseGame.humanObj[i]._equip != null)
+				if(BaseGame.humanObj[i] != null && BaseGame.humanObj[i]._equip != null)
 				{
 					BaseGame.humanObj[i]._equip.transform.position = BaseGame.humanObj[i]._body.transform.position;
 				}
