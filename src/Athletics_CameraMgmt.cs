@@ -101,7 +101,7 @@ public class Athletics_CameraMgmt : iTweenCameraMgmt
 		case CameraPath_index.CAMPATH_GOAL1_RANKING:  //ゴール後の動きが終わったので、次のカメラワーク開始
 			// Relies on SHOW_RANKING_* following SHOW_RANKING_01 in enum order; rank counts from
 			// 0, so the winner (rank 0) plays SHOW_RANKING_01.
-			PlayPath((int)CameraPath_index.CAMPATH_SHOW_RANKING_01 + BaseGame.baseValues[BaseGame.myLineNumber].rank);
+			PlayPath((int)CameraPath_index.CAMPATH_SHOW_RANKING_01 + Mathf.Min((BaseGame.baseValues[BaseGame.myLineNumber].rank + 1) / 2, 2));
 			break;
 		}
     }
