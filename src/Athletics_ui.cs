@@ -194,6 +194,7 @@ public class Athletics_ui : MonoBehaviour
         chr_script.cm_chrscprit.Pluse_speed(Game_Data.player_data[BaseGame.myLineNumber], _startplus, true);
         chr_script.cm_chrscprit.Set_plyer_state(BaseGame.myLineNumber, (int)CHR_STATE.Run, true, true);
         process_script.Change_state(GAME_STATE.RUN);
+        Game_Data.button_direct = BUTTON_STATE.ALL;
         Check_Click_ui(BUTTON_STATE.ALL);
         cm_touchscprit.Init_keyTemp();
         Util.Play_Vibrate();

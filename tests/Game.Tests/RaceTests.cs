@@ -22,6 +22,28 @@ public class RaceTests
 		Assert.Equal(GAME_STATE.PERSON_RECORD, Game_Data.state);
 	}
 
+	// A single press at the gun starts the run with no hold bonus: a stride of either side, never a
+	// wrong key that costs speed or stumbles the runner.
+	[Fact]
+	public void Race100m_ASinglePressAtTheGunStartsWithAStride()
+	{
+		MatchFlowTests.StartEvent(0, 0);
+		EngineHost.RunSeconds(11);
+		Tap("07_btn_skip");
+		EngineHost.RunSeconds(3);
+		Tap("UI_Player_intro_Prefab/05_btn_next");
+		for (int i = 0; i < 900 && Game_Data.state != GAME_STATE.GO; i++) EngineHost.Step();
+		Player runner = Game_Data.player_data[BaseGame.myLineNumber];
+		float start = runner.speed + GameObject.Find("Game_Chr").GetComponent<Athletics_chr>().cm_chrscprit.Ablity_Start(0);
+
+		UIManager.SendInput(GameObject.Find("left"), POINTER_INFO.INPUT_EVENT.PRESS);
+		EngineHost.Step();
+
+		Assert.Equal(GAME_STATE.RUN, Game_Data.state);
+		Assert.Equal((int)CHR_STATE.Run, runner.state);
+		Assert.True(runner.speed > start, runner.speed + " after a start of " + start);
+	}
+
 	// The 110 m hurdles with the start's model, whose hurdle jump lifts Bip_om (the body box follows it) over the
 	// clip: a jump half a second before a hurdle clears it, and running on without one falls over the next.
 	[Fact]
@@ -85,8 +107,7 @@ public class RaceTests
 		EngineHost.RunFrames(3);
 	}
 
-	// Both buttons held once the runner is set (a single press at the gun is a wrong key, which may
-	// stumble the runner), then let go after the gun: the start.
+	// Both buttons held once the runner is set, then let go after the gun: the start.
 	static void HoldThroughTheGun()
 	{
 		int me = BaseGame.myLineNumber;
