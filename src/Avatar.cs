@@ -262,9 +262,9 @@ public class Avatar{
 	public int GetHairStrToIdx(BaseChar.EN_GENDER gender_, string name_){
 		int str = (int)gender_;
 		
-		// The search stops before index 8, so the ninth name in each row is never found, and an
-		// unknown name gives 0, the same as the first style.
-		for ( int i = 0 ;i < 8 ; i++){
+		// The search covers every name in the row, and an unknown name gives 0, the same as the
+		// first style.
+		for ( int i = 0 ;i < _hair_prefab_list.GetLength(1) ; i++){
 
 			if (!_hair_prefab_list[str, i].Equals(name_))continue;
 			
@@ -281,7 +281,7 @@ public class Avatar{
 	public string GetHairPrefabListIdxToIdx(int idx_){
 		int idx = GetHairListIdxToIdx(idx_);
 
-		if ( idx >= 8 || idx < 0) {
+		if ( idx >= _hair_prefab_list.GetLength(1) || idx < 0) {
 			Debug.Log("is not filnd !" + idx_ + idx );
 			return null;
 		}
