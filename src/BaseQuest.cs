@@ -101,7 +101,7 @@ public class BaseQuest
         {
             if (complete[i].quest_id == quest_id_)
             {
-                return info;
+                return complete[i];
             }
         }
         return null;
@@ -205,7 +205,7 @@ public class BaseQuest
     {
         for (int i = 0; i < req_quests.Count; i++)
         {
-            if (id_ != i)
+            if (id_ != req_quests[i].id)
             {
                 continue;
             }
@@ -247,7 +247,7 @@ public class BaseQuest
     {
         for (int i = 0; i < req_goals.Count; i++)
         {
-            if (id_ != i)
+            if (id_ != req_goals[i].id)
             {
                 continue;
             }
