@@ -807,6 +807,10 @@
         public bool IsTrophy2()
         {
             PelveTor.CNMB_TROPHY telrevio = TelrevioManager.GetTrophy();
+            if (telrevio == null)
+            {
+                return false;
+            }
 
             // Covers indexes 54 to 62.
             for (int i = 54; i < 54+9; i++)
@@ -827,6 +831,10 @@
         public bool IsAward()
         {
             PelveTor.CNMB_TROPHY telrevio = TelrevioManager.GetTrophy();
+            if (telrevio == null)
+            {
+                return false;
+            }
 
             // Covers indexes 64 to 86.
             for (int i = 64; i < (64 + 23); ++i)
@@ -847,6 +855,10 @@
         public bool IsMedal()
         {
             PelveTor.CNMB_TROPHY telrevio = TelrevioManager.GetTrophy();
+            if (telrevio == null)
+            {
+                return false;
+            }
 
             // Covers indexes 88 to 98.
             for (int i = 88; i < (88 + 11); ++i)
