@@ -146,7 +146,7 @@ public class BgControl : MonoBehaviour
 		_digitalBoard_left[(int)DBoard.DB_NAME].Text		= BaseGame.humanObj[BaseGame.myLineNumber]._playerAttrs._playerName;
 		_digitalBoard_left[(int)DBoard.DB_NATIONAL].Text	= Util.Get_NationName(BaseGame.humanObj[BaseGame.myLineNumber]._playerAttrs._nationality);
 		
-		if ( BaseGame.record != null ){
+		if ( BaseGame.record != null && BaseGame.ranking != null ){
 			for ( int i = 0; i < BaseGame.record.Length; ++i )
 			{
 				// The record at rank position i belongs to the player at ranking[i]; the index of
