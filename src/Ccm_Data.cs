@@ -147,6 +147,10 @@ public class ArcPlayerData {
 				nowAniName = newAniName;
 			}
 		}
+		
+		float start_time = (root.animation[newAniName].length * percent) / 100.0f;
+
+		root.animation[newAniName].time = start_time;
 	}			
 	#endregion
 }
@@ -297,6 +301,10 @@ public class KayakPlayerData {
 				nowAniName = newAniName;
 			}
 		}
+		
+		float start_time = (root.animation[newAniName].length * percent) / 100.0f;
+
+		root.animation[newAniName].time = start_time;
 	}		
 	#endregion
 }
