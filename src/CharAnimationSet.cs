@@ -837,7 +837,7 @@ public class CharAnimationSet
             if (_isAnimReserve == true)
             {
                 // 0.97f 
-                if (GetCurrentAnimPlayRate() >= 0.97f)
+                if (_animation.isPlaying == false || GetCurrentAnimPlayRate() >= 0.97f)
                 {
                     PlayAnimation(_reserveAnimType, _reserveAnimClipIndex, _reserveAnimSpeed);
                 }
