@@ -715,13 +715,13 @@ public class CharAsset : MonoBehaviour {
 				break;
 		
 			default:
-				Debug.LogError ("======= Error - CHAR ASSET COMMAND UPDATE - MainType : " + order.MainType);
+				CommandUpdateExtend(order, deltaTime);
 				break;
 			}
 		}
 	
 		// Commands that fire are dropped and not requeued; a command with an unknown main type is
-		// logged and lost.
+		// passed to CommandUpdateExtend.
 		_fireCommandList.Clear();
 	}
 
