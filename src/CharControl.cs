@@ -543,14 +543,14 @@ public class CharControl {
 			}
 		}
 
-		// Taps from the last used pair onward are meant to be dropped. The RemoveRange count is
-		// the list size minus lastInputIndex.
+		// Taps up to and including the last used pair are dropped. The RemoveRange count is
+		// lastInputIndex.
 		if (lastInputIndex >= _tuchClickInfoList.Count)	{
 			// 전체 clear
 			_tuchClickInfoList.Clear();
 		} else {
 			// 남은 값 제거
-			_tuchClickInfoList.RemoveRange(0, _tuchClickInfoList.Count - lastInputIndex);
+			_tuchClickInfoList.RemoveRange(0, lastInputIndex);
 		}
 	}
 }
