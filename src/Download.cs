@@ -142,6 +142,7 @@ public class Download : MonoBehaviour
 			
 			// Pairs with GetStringUTFChars above and runs whether or not a URL came back.
 			JNI.ReleaseStringUTFChars(_URL, _data);
+			JNI.DeleteLocalRef(_URL);
 		}
 	}
 	

@@ -70,12 +70,11 @@ public static class JNI
 	/// <summary>The string's characters in unmanaged memory, until ReleaseStringUTFChars.</summary>
 	public static IntPtr GetStringUTFChars(IntPtr str, int isCopy) { return Marshal.StringToHGlobalAnsi((string)Target(str)); }
 
-	/// <summary>Frees the characters and drops the string's local handle.</summary>
-	public static void ReleaseStringUTFChars(IntPtr str, IntPtr chars)
-	{
-		Marshal.FreeHGlobal(chars);
-		handles.Remove(str);
-	}
+	/// <summary>Frees the characters.</summary>
+	public static void ReleaseStringUTFChars(IntPtr str, IntPtr chars) { Marshal.FreeHGlobal(chars); }
+
+	/// <summary>Drops the object's local handle.</summary>
+	public static void DeleteLocalRef(IntPtr obj) { handles.Remove(obj); }
 }
 
 public static class JavaVM
