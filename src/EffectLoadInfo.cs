@@ -99,6 +99,11 @@ public class EffectLoadInfo
 		{
 			// The list file is loaded from Resources by the path as given, without extension.
 			TextAsset texFileList = (TextAsset)Resources.Load(TexFileInfo, typeof(TextAsset));
+			if( texFileList == null )
+			{
+				Debug.LogError( "MeshEffect - EffectLoadInfo() ERROR - TexFileInfo : " + TexFileInfo);
+				return;
+			}
 
 			StringReader reader = new StringReader( texFileList.text );
 
