@@ -230,6 +230,9 @@ public class InputMgmt : MonoBehaviour {
 		else if(ptr.evt == POINTER_INFO.INPUT_EVENT.TAP)
 		{			
 			_pressedSlider = false;
+			if(_arcPlayerManager == null){
+				LinkedObject();
+			}
 			_arcPlayerManager.Clear_AimingAnimation();
 			
 			// The value is read before any reset, because UpdateSliderForControl decides whether
@@ -254,6 +257,9 @@ public class InputMgmt : MonoBehaviour {
 		else if(ptr.evt == POINTER_INFO.INPUT_EVENT.MOVE_OFF)
 		{
 			_pressedSlider = false;
+			if(_arcPlayerManager == null){
+				LinkedObject();
+			}
 			_arcPlayerManager.Clear_AimingAnimation();
 			float value = _slider.Value;
 			_IsPullAString=false;
