@@ -80,7 +80,7 @@ public class ItemList {
 		for (int j = 0; j < playerAttrs_._accessoryList.Count; j++) {
 			int eqip_Index = playerAttrs_.FindAccessoryToStr(type);
 			string s = getObjectName(playerAttrs_._gender, type, eqip_Index);
-			if (s.IndexOf(include_) > 0 || s.Equals(include_)) {
+			if (s.IndexOf(include_) >= 0 || s.Equals(include_)) {
 				return s;
 			}
 		}
