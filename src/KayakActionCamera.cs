@@ -50,8 +50,8 @@ public class KayakActionCamera : MonoBehaviour {
 			return;
 
 		Camera camTrs = _action_Camera;
-		// A free move started by StartFreeMoving keeps _extendState as the path index. Nothing in
-		// the shown code clears _isFreeMoving.
+		// A free move started by StartFreeMoving keeps _extendState as the path index until a
+		// StartMoving call clears _isFreeMoving.
 		if( _isFreeMoving)
 			state = _extendState;
 		else
@@ -215,6 +215,7 @@ public class KayakActionCamera : MonoBehaviour {
 		
 		
 		camera_state = nextState;
+		_isFreeMoving = false;
 		iTween.EaseType easetype = iTween.EaseType.linear;
 		iTween.LoopType looptype = iTween.LoopType.none;
 		int state = (int)nextState;
@@ -251,6 +252,7 @@ public class KayakActionCamera : MonoBehaviour {
 
 		float to = 1f, from = 0f, time = 10f;
 		camera_state = state;
+		_isFreeMoving = false;
 		iTween.EaseType easetype = iTween.EaseType.linear;
 		iTween.LoopType looptype = iTween.LoopType.none;
 		int idx = (int)state;
