@@ -182,7 +182,7 @@ public class KayakControl : MonoBehaviour
 		
 		for (int i = 0; i < BaseGame.playerMaxCout; i++)
 		{
-			if (_KAvatar[i] == null)
+			if (_KAvatar == null || i >= _KAvatar.Length || _KAvatar[i] == null)
 			{
 				continue;
 			}
@@ -216,14 +216,15 @@ public class KayakControl : MonoBehaviour
 			return;
 		}
 		
-		// Both are read before the _isChange check, but once a flow change sets _isChange, this
-		// method returns here on every later frame.
+		// Both are read before the _isChange check, and once a flow change sets _isChange, this
+		// method returns here for one frame.
 		GGameState state = _kayakManager.getGameState();
 		KayakCameraState cam_state = _kayakManager.GetActionCameraState();
 		
 		
 		if (_isChange)
 		{
+			_isChange = false;
 			return;
 		}
 		
@@ -399,7 +400,7 @@ public class KayakControl : MonoBehaviour
 		
 		for (int i = 0; i < path_._movePath.Length; i++)
 		{	
-			path_._movePath[i].localPosition = new Vector3(path_._movePath[i].localPosition.x - gap
+			path_._movePath[i].localPosition = new Vector3(path_._movePath[i].localPosition.x + gap
 				, path_._movePath[i].localPosition.y, path_._movePath[i].localPosition.z);
 		}
 	}
@@ -410,7 +411,7 @@ public class KayakControl : MonoBehaviour
 		
 		for (int i = 0; i < path_.Length; i++)
 		{	
-			path_[i].localPosition = new Vector3(path_[i].localPosition.x - gap
+			path_[i].localPosition = new Vector3(path_[i].localPosition.x + gap
 				, path_[i].localPosition.y, path_[i].localPosition.z);
 		}
 	}
@@ -529,9 +530,8 @@ public class KayakControl : MonoBehaviour
 		float angle = InfoMathod.BetweenPointToInclination(now, next);
 		kayakAniControl control = GetAniControl(my_line);
 		
-		// Only the x tilt comes from the path. The y and z here are quaternion parts, not Euler
-		// angles.
-		control.transform.rotation = Quaternion.Euler(angle * -1, control.transform.rotation.y, control.transform.rotation.z);
+		// Only the x tilt comes from the path. The y and z keep the current Euler angles.
+		control.transform.rotation = Quaternion.Euler(angle * -1, control.transform.eulerAngles.y, control.transform.eulerAngles.z);
 	}
 	
 	void AdjustForAngle(GGameState state)
