@@ -89,6 +89,7 @@ public class MeshEffectObj
 				// An unparented effect is not cut off here; it is marked to end when its current
 				// loop finishes.
 				_reserveClose = true;
+				return;
 			}
 		}
 		
