@@ -330,7 +330,10 @@ public class Ms_SecondView : MonoBehaviour
                     // shown green. A row with no follow-up is dropped from the list entirely.
                     CommonVariables.CMISSION data_next = GetMissionToId(item.Id + 45);
                     if (data_next == null)
+                    {
+                        Destroy(el);
                         continue;
+                    }
 
                     SetTextCell(el, "num", data_next.DataSucesssFirst.ToString());
                     SetTextCell(el.gameObject, "0_tag", data_next.Id.ToString());
