@@ -79,9 +79,8 @@ public class NMCommon
     }
 
     /// <summary>
-    /// The reader must be on the error object's ObjectStart. The userInfo branch needs Token to be
-    /// ObjectStart, but Token is PropertyName at that point, so userInfo is skipped by the final
-    /// Read.
+    /// The reader must be on the error object's ObjectStart. The userInfo branch passes the reader,
+    /// still on the property name, to parserToUserInfo.
     /// </summary>
     public static PP_FailedToError parseCommonToError(LitJson.JsonReader reader)
     {
@@ -106,7 +105,7 @@ public class NMCommon
                     reader.Read();
                     error.domain = reader.Value != null ? reader.Value.ToString() : "";
                 }
-                else if (reader.Token == JsonToken.ObjectStart)
+                else if (reader.Value.Equals("userInfo"))
                 {
                     if (reader.Value.Equals("userInfo"))
                     {
@@ -143,9 +142,19 @@ public class NMCommon
 
                 if (reader.Value.Equals("error_params"))
                 {
-                    // Consumes only the first token of error_params. When that value is an object
-                    // or array, the loop's type check then stops the parse early.
+                    // Consumes the whole error_params value, including a nested object or array.
                     reader.Read();
+                    if (reader.Token == JsonToken.ObjectStart || reader.Token == JsonToken.ArrayStart)
+                    {
+                        int depth = 1;
+                        while (depth > 0 && reader.Read())
+                        {
+                            if (reader.Token == JsonToken.ObjectStart || reader.Token == JsonToken.ArrayStart)
+                                depth++;
+                            else if (reader.Token == JsonToken.ObjectEnd || reader.Token == JsonToken.ArrayEnd)
+                                depth--;
+                        }
+                    }
                 }
                 else if (reader.Value.Equals("result_code"))
                 {
