@@ -94,7 +94,7 @@ public class NMQuest
 				// same iteration.
 				reader.Read();
 			}
-			else if(reader.Token == LitJson.JsonToken.ArrayEnd) {
+			if(reader.Token == LitJson.JsonToken.ArrayEnd) {
 				break;
 			}
 			
@@ -259,9 +259,10 @@ public class NMQuest
                             questgroup.show_yn = false;
                         }
                     }
-                    else if (reader.Token == LitJson.JsonToken.ObjectStart)
+                    else if (reader.Value.Equals("questGroupLocal"))
                     {
-                        if (reader.Value.Equals("questGroupLocal"))
+                        reader.Read();
+                        if (reader.Token == LitJson.JsonToken.ObjectStart)
                         {
                             questgroup.questGroupLocal = parseCommonToQuestGroupLocal(reader);
                         }
@@ -369,11 +370,11 @@ public class NMQuest
                 {
                     if (reader.Token == LitJson.JsonToken.ArrayEnd) break;
 
-                    if (reader.Token == LitJson.JsonToken.ObjectStart)
+                    if (reader.Token == LitJson.JsonToken.ObjectStart || reader.Token == LitJson.JsonToken.ObjectEnd)
                     {
                         // reader.Value on an ObjectStart token is not a key name, so this
                         // comparison is expected not to match on a bare object start.
-                        if (reader.Value.Equals("UserInfo"))
+                        if (reader.Value != null && reader.Value.Equals("UserInfo"))
                         {
                             ferror.userInfo = NMCommon.parserToUserInfo(reader);
                         }
@@ -524,9 +525,9 @@ public class NMQuest
                 {
                     if (reader.Token == LitJson.JsonToken.ArrayEnd) break;
 
-                    if (reader.Token == LitJson.JsonToken.ObjectStart)
+                    if (reader.Token == LitJson.JsonToken.ObjectStart || reader.Token == LitJson.JsonToken.ObjectEnd)
                     {
-                        if (reader.Value.Equals("UserInfo"))
+                        if (reader.Value != null && reader.Value.Equals("UserInfo"))
                         {
                             ferror.userInfo = NMCommon.parserToUserInfo(reader);
                         }
@@ -803,22 +804,21 @@ public class NMQuest
                 {
                     if (reader.Token == LitJson.JsonToken.ArrayEnd) break;
 
-                    if (reader.Token == LitJson.JsonToken.ObjectStart)
+                    if (reader.Token == LitJson.JsonToken.ObjectStart || reader.Token == LitJson.JsonToken.ObjectEnd)
                     {
-                        // On an ObjectStart token the reader carries no key, so these checks
-                        // compare against a non-key Value.
-                        if (reader.Value.Equals("questGroup"))
-                        {
-                            results.questGroups.Add(parseCommonToQuestGroup(reader));
-                        }
-                        else if (reader.Value.Equals("questLocal"))
-                        {
-                            results.questLocal = parseCommonToQuestLocal(reader);
-                        }
-                        else if (reader.Value.Equals("memberQuest"))
-                        {
-                            results.memberQuests = parseCommonToMemberQuests(reader);
-                        }
+                        // The quest object's own start and end tokens carry no key and are passed over.
+                    }
+                    else if (reader.Value.Equals("questGroup"))
+                    {
+                        results.questGroups = parseCommonToQuestGroups(reader);
+                    }
+                    else if (reader.Value.Equals("questLocal"))
+                    {
+                        results.questLocal = parseCommonToQuestLocal(reader);
+                    }
+                    else if (reader.Value.Equals("memberQuest"))
+                    {
+                        results.memberQuests = parseCommonToMemberQuests(reader);
                     }
                     else if (reader.Value.Equals("type"))
                     {
@@ -943,6 +943,20 @@ public class NMQuest
 
     #region Complete Quest
     /// <summary>
+    /// Called with the reader on a key; reads past the whole value that follows it.
+    /// </summary>
+    private void skipValue(LitJson.JsonReader reader)
+    {
+        int depth = 0;
+        do
+        {
+            if (!reader.Read()) return;
+            if (reader.Token == LitJson.JsonToken.ObjectStart || reader.Token == LitJson.JsonToken.ArrayStart) depth++;
+            else if (reader.Token == LitJson.JsonToken.ObjectEnd || reader.Token == LitJson.JsonToken.ArrayEnd) depth--;
+        } while (depth > 0);
+    }
+
+    /// <summary>
     /// JSON Parser for Complete Quest API.
     /// </summary>
     private PP_didCompleteQuest parse_completeQuest(LitJson.JsonReader reader)
@@ -973,11 +987,15 @@ public class NMQuest
                     {
                         if (reader.Token == LitJson.JsonToken.ArrayEnd) break;
 
-                        // Each ArrayStart met here adds one group parsed from the token after it;
-                        // the loop ends at the first ArrayEnd.
+                        // Each ArrayStart met here adds one group parsed from the token after it,
+                        // and each later ObjectStart adds one more; the loop ends at the first ArrayEnd.
                         if (reader.Token == LitJson.JsonToken.ArrayStart)
                         {
                             reader.Read();
+                            result.questGroup.Add(parseCommonToQuestGroup(reader));
+                        }
+                        else if (reader.Token == LitJson.JsonToken.ObjectStart)
+                        {
                             result.questGroup.Add(parseCommonToQuestGroup(reader));
                         }
                     }
@@ -1098,6 +1116,10 @@ public class NMQuest
                 {
                     reader.Read();
                     result.display_chance = (reader.Value != null) ? Convert.ToInt32(reader.Value.ToString()) : 0;
+                }
+                else
+                {
+                    skipValue(reader);
                 }
             }
         }
