@@ -694,7 +694,7 @@ public class NWParser
                 }
                 else if (reader.Value.Equals("member_charged_character_id"))
                 {
-                    character.member_id  = Util_Network.Get_long(reader);
+                    character.member_charged_character_id = Util_Network.Get_long(reader);
                 }
                 else if (reader.Value.Equals("items"))
                 {
