@@ -88,13 +88,13 @@ public class ObjectTools{
 			Debug.Log("objTemp is null");		
 		objTemp.transform.parent = parentObject.transform;
 		objTemp.transform.localPosition = new   Vector3(0,0,0);
-        objTemp.transform.localRotation = new Quaternion(0.0f,0.0f,0.0f,0.0f);
+        objTemp.transform.localRotation = Quaternion.identity;
 		return objTemp;          
 	}
 	public static GameObject addChildObject(GameObject parentObj,GameObject childObj){
 		childObj.transform.parent = parentObj.transform;
 		childObj.transform.localPosition=new Vector3(0,0,0);
-		childObj.transform.localRotation=new Quaternion(0.0f,0.0f,0.0f,0.0f);
+		childObj.transform.localRotation=Quaternion.identity;
 		return childObj;
 	}
 
