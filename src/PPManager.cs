@@ -262,7 +262,10 @@ public class PPManager : MonoBehaviour
 			
 			// 로그인에 대한 응답입니다.
 			case PPCommandRecv.PPCR_LogIn :
-				this.ParsingToMsg(cmd_, msg);
+				if(isReturn)
+				{
+					this.ParsingToMsg(cmd_, msg);
+				}
 
 				Network_Mgmt network_mgmt = Util_Network.Get_Network_Mgmt();
 				
@@ -286,7 +289,10 @@ public class PPManager : MonoBehaviour
 			case PPCommandRecv.PPCR_ClosePmangPlusView :
 				// Logout and closing the view both clear the pending command, so new requests are
 				// not blocked by the command guards.
-				_ppLogin = isReturn;
+				if(cmd_ == PPCommandRecv.PPCR_LogOut)
+				{
+					_ppLogin = isReturn;
+				}
                 _ppShowView = false;
 				Set_StateProcess(PPCommand.PPC_EMPTY, PP_PROCESS.NULL);
 				break;
