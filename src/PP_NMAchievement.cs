@@ -65,8 +65,8 @@ public class NMAchievement
 	}
 
 	/// <summary>
-	/// The token after the first property name is checked for ObjectStart, but it is always
-	/// PropertyName, so this returns null after the two validity checks.
+	/// The token after the first property name is checked for ObjectStart; any other value
+	/// returns null after the two validity checks.
 	/// </summary>
 	public static PP_FailedToMyAchievement parseCommon_failedToUpdateMyAchievement(string jsonString)
 	{
@@ -81,6 +81,7 @@ public class NMAchievement
 		if(reader.Token != JsonToken.PropertyName) throw new JsonException();
 
 		PP_FailedToMyAchievement info = new PP_FailedToMyAchievement();
+		reader.Read();
 		if(reader.Token == JsonToken.ObjectStart)
 		{
 			while(reader.Read())
@@ -93,9 +94,10 @@ public class NMAchievement
 					reader.Read();
 					info.achievement = reader.Value != null ? Convert.ToInt32(reader.Value.ToString()) : 0;
 				}
-				else if(reader.Token == JsonToken.ObjectStart)
+				else if(reader.Value.Equals("error"))
 				{
-					if(reader.Value.Equals("error"))
+					reader.Read();
+					if(reader.Token == JsonToken.ObjectStart)
 					{
 						info.error = NMCommon.parseCommonToError(reader);
 					}
@@ -139,7 +141,7 @@ public class NMAchievement
 					
 					// Inside the array reader.Value is null for ObjectStart and other structural
 					// tokens, so Equals here needs the current token to carry a value.
-					if(reader.Value.Equals("achievement"))
+					if(reader.Token == JsonToken.PropertyName && reader.Value.Equals("achievement"))
 					{
 						reader.Read();
 						if(reader.Value != null)
@@ -147,9 +149,10 @@ public class NMAchievement
 							info.achievement = reader.Value != null ? Convert.ToInt32(reader.Value.ToString()) : 0;
 						}
 					}
-					else if(reader.Token == JsonToken.ObjectStart)
+					else if(reader.Token == JsonToken.PropertyName && reader.Value.Equals("result"))
 					{
-						if(reader.Value.Equals("result"))
+						reader.Read();
+						if(reader.Token == JsonToken.ObjectStart)
 						{
 							info.result = parseCommonToResult(reader);
 						}
@@ -360,11 +363,20 @@ public class NMAchievement
 					Debug.Log("3 reader.Token="+reader.Token+"reader.Value"+reader.Value);
 					
 					if(reader.Token == JsonToken.ObjectEnd) break;
-					// No Read happens for "UserInfo", so the loop's next Read consumes its value
-					// token.
+					if(reader.Token != JsonToken.PropertyName) continue;
+					// The "UserInfo" value is read here and skipped, nested content included.
 					if(reader.Value.Equals("UserInfo"))
 					{
-
+						reader.Read();
+						if(reader.Token == JsonToken.ObjectStart)
+						{
+							int depth = 1;
+							while(depth > 0 && reader.Read())
+							{
+								if(reader.Token == JsonToken.ObjectStart) depth++;
+								else if(reader.Token == JsonToken.ObjectEnd) depth--;
+							}
+						}
 					}
 					else if(reader.Value.Equals("Error Domain"))
 					{
