@@ -151,6 +151,10 @@ public class NMUser
 				// at the next property of the outer object.
 				pp_AutoLogin_Info.extraInfo = ParseExtraInfo(reader);
 			}
+			else
+			{
+				reader.Read();
+			}
 		}
 		
 		// End of Root Container( } )
