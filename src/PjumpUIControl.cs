@@ -155,6 +155,7 @@ public class PjumpUIControl : MonoBehaviour
 				}
 				
 				case POINTER_INFO.INPUT_EVENT.RELEASE:
+				case POINTER_INFO.INPUT_EVENT.RELEASE_OFF:
 				{
 					this.InputTouchUp(ref ptr);
 					
