@@ -116,7 +116,7 @@ public class Popup_Util {
             // When stamina is short, a mission and mode 1 share the same two-line text, while
             // other modes use 4023 followed by 4021.
             if (BaseQuest.instance().Check_ExistenceMission()) {
-                PopupMgmt._slectpopup = POPUP_ID.P_ID_PP_310;
+                PopupMgmt._slectpopup = POPUP_ID.P_ID_PP_311;
                 PopupMgmt._text = (LanguageManager.GetText(4, "4002") + "\n");
                 PopupMgmt._text += LanguageManager.GetText(4, "4003");
             }
