@@ -60,6 +60,7 @@ public class ProgressBarScroller : MonoBehaviour
 				// would switch straight back into time mode.
 				float targetPos = (float)Util.Get_Stamina(slotIndex) / (float)Util.Get_StaminaMax(slotIndex);
 				this.SetTarget(targetPos);
+				return;
 			}
 			// _sec is the time since the last stamina update, capped at one refill period so the
 			// countdown never goes below zero.
