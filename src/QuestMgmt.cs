@@ -263,8 +263,8 @@ public class QuestMgmt{
 			_ppManager.Request_CompleteQuest(quest_no, request_type, plus_amount, user_script);
 			BaseQuest.instance().SetGoalsRequest(true);
 		} else {
-			// Batch entries hold mission Ids, not quest numbers. Skipped missions leave zero slots
-			// at the end, while quest_cnt still counts every goal.
+			// Batch entries hold mission Ids, not quest numbers. Skipped missions are dropped from
+			// the list, and quest_cnt counts only the goals that were added.
 			int[] quest_list = new int[req_cnt];
 			int quest_cnt = req_cnt;
 
@@ -276,6 +276,8 @@ public class QuestMgmt{
 				quest_list[i] = mission.Id;
 				i++;
 			}
+			Array.Resize(ref quest_list, i);
+			quest_cnt = i;
 			_ppManager.Request_CompleteQuests(quest_list, quest_cnt, request_type, plus_amount, user_script);
 			BaseQuest.instance().SetGoalsRequest(true);
 		}
