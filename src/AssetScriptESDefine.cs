@@ -621,7 +621,7 @@ public enum EDebugJumpResultType
 	JumpSucceedOrgAni
 }
 
-// Pole vault link objects, as ELinkPjumpStageObj (GetLinkStageObject refuses 0)
+// Pole vault link objects, as ELinkPjumpStageObj
 public enum SceneStageObject
 {
 	ProceController = (int)ELinkPjumpStageObj.MattressObj,

@@ -324,7 +324,7 @@ public abstract class SceneStageManager
     }
     public GameObject GetLinkStageObject(int linkObjIndex)
     {
-		if(linkObjIndex <= 0 || linkObjIndex >= _stageLinkObjs.Length || (_stageLinkObjs[linkObjIndex] == null))
+		if(linkObjIndex < 0 || linkObjIndex >= _stageLinkObjs.Length || (_stageLinkObjs[linkObjIndex] == null))
 		{
 			Debug.LogError("======= Error - GetLinkStageObject() linkObjIndex : " + linkObjIndex);
 			return null;
