@@ -1072,7 +1072,7 @@ public class ShopItemMgmt
 				}				
 				if ( count >= shopItem.MemberItemAccumulated )
 				{
-					ShopItem basicWearItem = GetBasicWearItem(shopItem.UIPanelType, shopItem.WearItemType, slotIndex); 
+					ShopItem basicWearItem = GetBasicWearItem(shopItem.UIPanelType, shopItem.WearItemType, basicWearItemSlotIndex); 
 					if ( _slotWearMemberItem[basicWearItemSlotIndex].SetWearMemberItem(basicWearItem) ) 
 					{
 						BaseChar baseChar = BaseGame.humanObj[basicWearItemSlotIndex]._playerAttrs;
