@@ -27,6 +27,7 @@ public class TiltController
 	{
 		this._restrictedPos.x = Mathf.Clamp(this._movingObject.localPosition.x, this._xRestriction.x, this._xRestriction.y);
 		this._restrictedPos.y = Mathf.Clamp(this._movingObject.localPosition.y, this._yRestriction.x, this._yRestriction.y);
+		this._restrictedPos.z = this._movingObject.localPosition.z;
 		this._movingObject.localPosition = this._restrictedPos;
 	}
 
