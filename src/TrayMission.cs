@@ -77,6 +77,7 @@ public class TrayMission : MonoBehaviour {
 
 			_text.ignoreClipping = false;
 			_text.Unclip();
+			_text2.Text = string.Empty;
 
 			_text.transform.localPosition = new Vector3(_tl.x, _text.transform.localPosition.y, _text.transform.localPosition.z);
 		}
