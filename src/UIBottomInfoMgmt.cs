@@ -196,7 +196,7 @@ public class UIBottomInfoMgmt
 	public static GameObject ShowIsFindChilds(GameObject pRoot,bool isShow)
 	{
 		Debug.Log(pRoot);
-		foreach (Transform transform in pRoot.GetComponentsInChildren<Transform>())
+		foreach (Transform transform in pRoot.GetComponentsInChildren<Transform>(true))
 		{
 			if(transform!=null)
 				transform.gameObject.active = isShow;
