@@ -139,7 +139,7 @@ static class Util
 
     // 개인 기록 비교
     myrecord = BaseGame.baseValues[BaseGame.myLineNumber].record;
-    if(myrecord > 0) {
+    if(myrecord > (rtype ? 1 : 0)) {
       if((rtype && localstate > myrecord) || (!rtype && localstate < myrecord) || localstate == -1) {
         BaseGame.isGameReward[2] = BaseGame.myLineNumber;
         BaseGame.isSetReward[2] = BaseGame.myLineNumber;
@@ -749,10 +749,9 @@ static class Util
     // Staminamax
     int res = 0;
 
-    CommonVariables.ShopItemRow_Wear wear = ShopItemMgmt.Instance.GetEquipWearItem_Stat(BaseGame.slotIndex);
+    CommonVariables.ShopItemRow_Wear wear = ShopItemMgmt.Instance.GetEquipWearItem_Stat(_index);
     if(wear != null) {
-      // The stamina cap includes the worn item bonus of the currently selected slot, not of
-      // _index.
+      // The stamina cap includes the worn item bonus of the slot _index.
       res = GameSaveLoad.instance.Get_Data().staminaMax[_index] + wear.Stamina_max;
     }
     else {

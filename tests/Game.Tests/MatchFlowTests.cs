@@ -165,6 +165,9 @@ public class MatchFlowTests
 		Assert.Equal(new[] { 7 }, StarsPaid(0, 0, 1000, 1000, 940, 950, 930, 1100, 1200, 1300));
 		Assert.Equal(1000, GameSaveLoad.instance.Get_Data().world_record[0]);
 		Assert.Equal(new[] { 0 }, StarsPaid(0, 0, 1000, 1000, 940, 1150, 930, 1100, 1000, 1300));
+		// A swimming time-out is recorded as 1: no personal best, and the best kept.
+		Assert.Equal(new[] { 0 }, StarsPaid(4, 0, 5000, 5000, 5400, 1, 5500, 5600, 5700, 5800));
+		Assert.Equal(5400, BaseGame.humanObj[0]._playerAttrs._my_record[4]);
 	}
 
 	[Fact]
