@@ -429,12 +429,14 @@ public class ac_SecondView : MonoBehaviour
 		}
 		else
 		{
+			if(_isReady == false)
+				return;
 			// NextStep returns false only from the stat view; this is the only place that leaves
 			// for the next screen.
 			if(NextStep() == false)
 			{
 				BaseGame.sound.Play_Sound(CM_SOUND.SFX_BASIC_BUTTON);
-				_addCharacterMgmt.NextView();
+				NextView();
 				return;
 			}
 			// Entering the country view plays no click sound here.
@@ -452,10 +454,12 @@ public class ac_SecondView : MonoBehaviour
 	
 	public void OnButtonToBack()
 	{
+		if(_isReady == false)
+			return;
 		if(BackStep() == false)
 		{
 			BaseGame.sound.Play_Sound(CM_SOUND.SFX_BASIC_BUTTON);
-			_addCharacterMgmt.PrevView();
+			PrevView();
 			
 			// Leaving for the previous screen resets the face choice to the first cell.
 			this.OnFace11();
