@@ -145,6 +145,8 @@ public class ac_ThirdView : MonoBehaviour
 	
 	public void OnButtonToBack()
 	{
+		if(_isReady == false)
+			return;
 		BaseGame.sound.Play_OneShot(CM_SOUND.SFX_BASIC_BUTTON);
 		_addCharacterMgmt.PrevView();
 	}
@@ -191,10 +193,10 @@ public class ac_ThirdView : MonoBehaviour
 			if ( Regex.IsMatch(test, ngWord.English.ToLower()) )
 			{
 				// Counts as banned only when the matching entry has the same length as the whole
-				// input; the first match of another length ends the search with false.
+				// input; a match of another length moves on to the next entry.
 				if (test.Length != ngWord.English.Length)
 				{
-					return false; //not.
+					continue; //not.
 				}
 				return true;
 			}
