@@ -850,19 +850,22 @@ public class cm_PlayerManager {
         } else if (BaseGame.gameIndex == MyConstants.KAYAK) {
             string[] chr_ani = { "chr_can_win", "chr_can_win2" };
             string[] equip_ani = { "obj_can_win", "obj_can_win2" };
-            // Kayak animates every player. A random clip is restarted for each clip name until one
-            // of them reads as playing.
+            // Kayak animates every player. A random clip is started for a player only when none of
+            // the win clips reads as playing.
             for (int i = 0; i < BaseGame.humanObj.Length; i = i + 1) {
+                bool isPlaying = false;
                 for (int j = 0; j < chr_ani.Length; j = j + 1) {
                     AnimationState animation_State = BaseGame.humanObj[i]._body.animation[chr_ani[j]];
                     if (this.IsPlaying(animation_State)) {
+                        isPlaying = true;
                         break;
                     }
-                    int i2 = UnityEngine.Random.Range(0, chr_ani.Length);
-                    float fadeLength = UnityEngine.Random.Range(0.2f, 0.6f);
-                    BaseGame.humanObj[i]._body.animation.CrossFade(chr_ani[i2], fadeLength);
-                    BaseGame.humanObj[i]._equip.animation.CrossFade(equip_ani[i2], fadeLength);
                 }
+                if (isPlaying) continue;
+                int i2 = UnityEngine.Random.Range(0, chr_ani.Length);
+                float fadeLength = UnityEngine.Random.Range(0.2f, 0.6f);
+                BaseGame.humanObj[i]._body.animation.CrossFade(chr_ani[i2], fadeLength);
+                BaseGame.humanObj[i]._equip.animation.CrossFade(equip_ani[i2], fadeLength);
             }
         }
     }
