@@ -489,6 +489,7 @@ public class cm_pause : MonoBehaviour
 			}
 			case 6:
 			{
+				ObjectTools.panelBringInForward("UI_Rankers_Prefab");
 				ObjectTools.panelBringInForward("UI_Kayak_Main_Prefab");
 				break;
 			}

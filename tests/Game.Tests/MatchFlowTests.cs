@@ -301,6 +301,21 @@ public class MatchFlowTests
 	}
 
 	[Fact]
+	public void KayakPause_ContinueBringsBackTheRankersBoardWithThePlayScreen()
+	{
+		PastTheReleaseIntro(6);
+		UIPanel rankers = GameObject.Find("UI_Rankers_Prefab").GetComponent<UIPanel>();
+		for (int i = 0; i < 900 && !rankers.IsShown; i++) EngineHost.Step();	// the board comes at the first gate
+		Assert.True(rankers.IsShown);
+
+		Tap("UI_Kayak_Main_Prefab/button_pause");
+		Assert.False(rankers.IsShown);
+		Tap("09_continue");
+		Assert.True(rankers.IsShown);
+		Assert.True(GameObject.Find("UI_Kayak_Main_Prefab").GetComponent<UIPanel>().IsShown);
+	}
+
+	[Fact]
 	public void DoubleTrapShot_BreaksAClayInTheTargetRectangle_AndAShotOutsideItMisses()
 	{
 		PastTheReleaseIntro(7);
