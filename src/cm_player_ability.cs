@@ -592,7 +592,12 @@ public class cm_player_ability : MonoBehaviour
 					view_state[i,1]	+= max_exp;
 					view_state[i,4]	-= max_exp;
 						
-					if(view_state[i,1] >= view_state[i,2])
+					if(view_state[i,1] >= view_state[i,2] && start_num[i] >= view_state[i,3])
+					{
+						view_state[i,1]		= view_state[i,2];
+						view_state[i,4]		= 0;
+					}
+					else if(view_state[i,1] >= view_state[i,2])
 					{
 						// start_num follows the displayed level without the wear bonus, so the max
 						// is worked out for the real stat level and not view_state[i,0].
