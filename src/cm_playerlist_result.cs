@@ -10,7 +10,7 @@ public class cm_playerlist_result : MonoBehaviour {
 
     /// <summary>
     /// Order matters: Update and Set_step advance with m_stepindex+1, so NET_ADDLOG must stay
-    /// directly before NET_STORAGE, and NET_STORAGE directly before NET_ERRORPOPUP.
+    /// directly before NET_STORAGE.
     /// </summary>
     private enum RESULT_STEP
     {
@@ -342,13 +342,13 @@ public class cm_playerlist_result : MonoBehaviour {
                 {
                     if(Data_NetWork.instance.netmgmt.net_process == NET_PROCESS.SUCCESS)
                     {
-                        // If storage is already saved, go to results; otherwise the +1 moves to
-                        // NET_ERRORPOPUP.
+                        // If storage is already saved, go to results; otherwise move on to
+                        // PP_LOGSAVE.
                         if(Data_NetWork.instance.isSavestorage)
                         {
                             Set_step(RESULT_STEP.SETDATA);
                         }else{
-                            Set_step(m_stepindex+1);
+                            Set_step(RESULT_STEP.PP_LOGSAVE);
                         }
                         
                     }else if(Data_NetWork.instance.netmgmt.net_process == NET_PROCESS.FAIL)
