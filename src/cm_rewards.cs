@@ -196,8 +196,8 @@ public class cm_rewards : MonoBehaviour {
 			m_panelReward = "22_popup_item1";
 			rewardpanel = GameObject.Find(m_panelReward);
 			
-			// Assumes questStar is not null; the else branch also reads questStar.val, so a
-			// missing first info throws there.
+			// Both quest infos are present here; the else branch treats a missing first info
+			// as zero stars.
 			BaseGame.rewardStar = questStar.val;
 			Set_Star_Data(rewardpanel,questStar.val);
 			Set_item_Data(rewardpanel,(int)questAppear.index,(int)questAppear.type,questStar.val);
@@ -208,9 +208,9 @@ public class cm_rewards : MonoBehaviour {
 			m_panelReward = "20_popup_star";
 			rewardpanel = GameObject.Find(m_panelReward);
 			
-			// Reached when either quest info is null, yet it still reads questStar.val.
-			BaseGame.rewardStar = questStar.val;
-			Set_Star_Data(rewardpanel,questStar.val);
+			// Reached when either quest info is null; a missing first info counts as zero stars.
+			BaseGame.rewardStar = questStar != null ? questStar.val : 0;
+			Set_Star_Data(rewardpanel,questStar != null ? questStar.val : 0);
 		}
 		
 		//기록표-퀘스트설명 종목
