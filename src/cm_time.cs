@@ -48,8 +48,7 @@ public class cm_time : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Both branches increase the time, since subtracting a negative step adds it; a step of -2 and
-	/// of 2 both add 2.
+	/// Adds the step to the time; a step of 2 adds 2 and a step of -2 subtracts 2.
 	/// </summary>
 	int Update_Time(int _time,int _Plus_time)
 	{
@@ -60,7 +59,7 @@ public class cm_time : MonoBehaviour {
 		}
 		else if(_Plus_time < 0)
 		{
-			_time -= _Plus_time;
+			_time += _Plus_time;
 		}
 		return _time ;
 	}
