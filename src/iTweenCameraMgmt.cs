@@ -115,8 +115,8 @@ public class iTweenCameraMgmt : MonoBehaviour
 
     void FixedUpdate()
     {
-        // Indexes with _activeCameraType, which stays -1 if no game camera was ever activated.
-        if (_cameraObjs != null)
+        // Skipped while _activeCameraType is -1, which holds if no game camera was ever activated.
+        if (_cameraObjs != null && _activeCameraType >= 0)
         {
             GameObject activeCamGameObj = _cameraObjs[_activeCameraType].gameObject;
 
@@ -432,8 +432,9 @@ public class iTweenCameraMgmt : MonoBehaviour
 
     public void SetActiveRotateAngle(Quaternion rotation)
     {
-        // Passes the quaternion's x, y, z components, not Euler angles, into Quaternion.Euler.
-        SetRotateAngle(_activeCameraType, rotation.x, rotation.y, rotation.z);
+        // Passes the quaternion's Euler angles into Quaternion.Euler.
+        Vector3 euler = rotation.eulerAngles;
+        SetRotateAngle(_activeCameraType, euler.x, euler.y, euler.z);
     }
     public void SetActiveRotateAngle(float xAngle, float yAngle, float zAngle)
     {
