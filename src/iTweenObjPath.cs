@@ -113,14 +113,16 @@ public class iTweenObjPath : MonoBehaviour
 		if(_playingPathType != EPathType.Handle && _playingPathType != EPathType.ValueTo)
 			return;
 		
-		iTween.PutOnPath(JoinMoveTarget, MovePosObjArray, _fromPercentage);
+		Vector3[] _local_move_positions;
+		MakePositionArray(MovePosObjArray, out _local_move_positions);
+		iTween.PutOnPath(JoinMoveTarget, _local_move_positions, _fromPercentage);
 		
 		if(OrientToPath)
 		{
 			// Looks 5% ahead on the path, clamped to the end; at 1.0 the look point equals the
 			// current point.
 			float _local_ahead_percentage = Mathf.Clamp(_fromPercentage + 0.05f, 0.0f, 1.0f);
-			Vector3 _local_ahead_position = iTween.PointOnPath(MovePosObjArray, _local_ahead_percentage);
+			Vector3 _local_ahead_position = iTween.PointOnPath(_local_move_positions, _local_ahead_percentage);
 			JoinMoveTarget.transform.LookAt(_local_ahead_position);
 		}
 		else if(LookPosObjArray != null)
@@ -130,7 +132,9 @@ public class iTweenObjPath : MonoBehaviour
 			// a fixed look target.
 			if(_local_valid_count > 1)
 			{
-				_lookTargetPosition = iTween.PointOnPath(LookPosObjArray, _fromPercentage);
+				Vector3[] _local_look_positions;
+				MakePositionArray(LookPosObjArray, out _local_look_positions);
+				_lookTargetPosition = iTween.PointOnPath(_local_look_positions, _fromPercentage);
 				JoinMoveTarget.transform.LookAt(_lookTargetPosition);
 			}
 			else if(_local_valid_count == 1)
@@ -270,6 +274,8 @@ public class iTweenObjPath : MonoBehaviour
 		
 		for(int i = 0; i < transformArray.Length; i++)
 		{
+			if(transformArray[i] == null)
+				continue;
 			Vector3 _local_position = transformArray[i].position;
 			_local_position.x += x;
 			_local_position.y += y;
