@@ -878,7 +878,7 @@ public class kayakAniControl : MonoBehaviour {
                 Debug.Log("*********************************");
             }
         } 
-        else if (Physics.SphereCast(t.position, Mathf.Abs(_adjust_x), dir, out h)) {
+        else if (Physics.SphereCast(t.position, Mathf.Abs(_adjust_x), dir, out h, Mathf.Abs(_adjust_x))) {
             if(h.collider.gameObject.tag == "wall") {
                 Debug.Log(" SphereCast ========");
                 if(h.collider.gameObject.name.Equals("can_wall_02_L")) {
@@ -949,12 +949,12 @@ public class kayakAniControl : MonoBehaviour {
         else x2 = -2f;           // 오른쪽 벽인경우        
         
         Hashtable h1 = iTween.Hash("x", x, "time", time/2, "easetype", iTween.EaseType.easeInOutQuart);
-        Hashtable h2 = iTween.Hash("x", x2, "time", time/2, "easetype", iTween.EaseType.easeInOutQuart);
+        Hashtable h2 = iTween.Hash("x", x2, "time", time/2, "delay", time/2, "easetype", iTween.EaseType.easeInOutQuart);
         // Stops any side move still running so the two moves do not add up.
         iTween.Stop(_mover_lr.gameObject);
         iTween.MoveAdd(_mover_lr.gameObject, h1);
-        // Both tweens start together with half the time each, so their offsets add: hit distance
-        // plus the ±2 bounce.
+        // The bounce starts when the move to the wall ends, each taking half the time, so their
+        // offsets add: hit distance plus the ±2 bounce.
         iTween.MoveAdd(_mover_lr.gameObject, h2);
         Debug.Log("[iTweenCrashMoverAvatar] x1=" + x + " x2= " +x2);
     }
