@@ -105,7 +105,7 @@ public class menu_gift : MonoBehaviour {
                     if (Data_NetWork.instance.isReciveGift == true)
                         Set_GiftStep(GIFT_STEP.GIFT_GET_ITEM_SUCCESS);
                     else
-                        Show_NoReceiveItemPOPUP();
+                        Set_GiftStep(GIFT_STEP.GIFT_GET_ITEM_FAIL);
                 }
                 else if (Data_NetWork.instance.netmgmt.net_process == NET_PROCESS.FAIL)
                 {
