@@ -130,6 +130,7 @@ public class menu_ranking : MonoBehaviour
 
                 Data_NetWork.instance.nationalRankingList.Sort(delegate(WeeklyLbNew p1, WeeklyLbNew p2)
                 { return p1.rank.CompareTo(p2.rank); });
+                m_mynationalindex = Check_myNationalRank();
 
                 // The week id is read as text: the first 4 characters give the year, the next 2
                 // the month, and characters 6–7 give the week toggle state. Ids shorter than 8
@@ -236,13 +237,13 @@ public class menu_ranking : MonoBehaviour
 
             _childobject = chr_ranking_bottombar;
 
+            Data_NetWork.instance.chrRakingList.ranks.Sort(delegate(WeeklyLbNew p1, WeeklyLbNew p2)
+            { return p1.rank.CompareTo(p2.rank); });
+
             // rank is the player's own entry. Without it, the bottom bar is hidden and the list is
             // moved down and made taller to show six rows instead of five.
             if (Data_NetWork.instance.chrRakingList.rank != null)
             {
-
-                Data_NetWork.instance.chrRakingList.ranks.Sort(delegate(WeeklyLbNew p1, WeeklyLbNew p2)
-                { return p1.rank.CompareTo(p2.rank); });
 
                 chr_ranking_bottombar.SetActiveRecursively(true);
 
@@ -327,8 +328,8 @@ public class menu_ranking : MonoBehaviour
                 }
             }
 
-            // Both history lists are indexed up to this count, so the shorter list must be at
-            // least this long or the dictionary fill goes out of range. The line count is one
+            // This count sets the number of week columns; each history fills its dictionary only
+            // up to its own length. The line count is one
             // less: five points are joined by four lines.
             int temp_length = _data.data[_index1].data.Count;
             int childtemp_length = temp_length - 1;
@@ -366,7 +367,7 @@ public class menu_ranking : MonoBehaviour
             //검색하기위해서 키를 비교해서 값 대입
             for (int _i = 0; _i < _check_start; _i++)
             {
-                for (int _j = 0; _j < temp_length; _j++)
+                for (int _j = 0; _j < _data.data[_i].data.Count; _j++)
                 {
                     if (_i == _index2)
                     {
