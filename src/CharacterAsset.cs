@@ -444,12 +444,12 @@ public class CharacterAsset
     {
         if (type.Equals("pants"))
         {
-            // Returns the first pants entry whose name contains `include_` past position 0 or
-            // equals it; otherwise `string.Empty`.
+            // Returns the first pants entry whose name contains `include_` or equals it; otherwise
+            // `string.Empty`.
             for( int i=0; i<playerAttrs_._pantsIndex.Count; i++ )
             {
                 string ret = getObjectName("pants", playerAttrs_._pantsIndex[i]);
-                if (ret.IndexOf(include_) > 0 || ret.Equals(include_))
+                if (ret.IndexOf(include_) >= 0 || ret.Equals(include_))
                 {
                     return ret;
                 }
