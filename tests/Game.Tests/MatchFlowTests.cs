@@ -165,6 +165,9 @@ public class MatchFlowTests
 		Assert.Equal(new[] { 7 }, StarsPaid(0, 0, 1000, 1000, 940, 950, 930, 1100, 1200, 1300));
 		Assert.Equal(1000, GameSaveLoad.instance.Get_Data().world_record[0]);
 		Assert.Equal(new[] { 0 }, StarsPaid(0, 0, 1000, 1000, 940, 1150, 930, 1100, 1000, 1300));
+		// A swimming time-out is recorded as 1: no personal best, and the best kept.
+		Assert.Equal(new[] { 0 }, StarsPaid(4, 0, 5000, 5000, 5400, 1, 5500, 5600, 5700, 5800));
+		Assert.Equal(5400, BaseGame.humanObj[0]._playerAttrs._my_record[4]);
 	}
 
 	[Fact]
@@ -295,6 +298,21 @@ public class MatchFlowTests
 			Assert.Equal(right, control.IsSuccess(i));
 		}
 		Assert.Equal(5 * left, control.GetDemerits());
+	}
+
+	[Fact]
+	public void KayakPause_ContinueBringsBackTheRankersBoardWithThePlayScreen()
+	{
+		PastTheReleaseIntro(6);
+		UIPanel rankers = GameObject.Find("UI_Rankers_Prefab").GetComponent<UIPanel>();
+		for (int i = 0; i < 900 && !rankers.IsShown; i++) EngineHost.Step();	// the board comes at the first gate
+		Assert.True(rankers.IsShown);
+
+		Tap("UI_Kayak_Main_Prefab/button_pause");
+		Assert.False(rankers.IsShown);
+		Tap("09_continue");
+		Assert.True(rankers.IsShown);
+		Assert.True(GameObject.Find("UI_Kayak_Main_Prefab").GetComponent<UIPanel>().IsShown);
 	}
 
 	[Fact]
