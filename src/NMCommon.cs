@@ -107,10 +107,7 @@ public class NMCommon
                 }
                 else if (reader.Value.Equals("userInfo"))
                 {
-                    if (reader.Value.Equals("userInfo"))
-                    {
-                        error.userInfo = parserToUserInfo(reader);
-                    }
+                    error.userInfo = parserToUserInfo(reader);
                 }
                 else
                     reader.Read();
