@@ -123,7 +123,7 @@ public static partial class Scenes
 		};
 	}
 
-	// ---- Options group (MenuLoader.OptionLoad): added by the menu jobs (J25 options, J3 language); called from RegisterMenus ----
+	// ---- Options group (MenuLoader.OptionLoad); called from RegisterMenus ----
 
 	/// <summary>
 	/// The options screen of the main menu: the pause prefab with its cm_pause and the toggles and buttons it

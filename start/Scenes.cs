@@ -20,8 +20,7 @@ public static partial class Scenes
 			EngineHost.Scenes[scene] = () => { Sound(); Popups(); PushPanel(); GuiCamera(gui); };
 		}
 		EngineHost.Scenes[First] = () => {
-			Ci_Mgmt ci = Put<Ci_Mgmt>("CI_MGMT");
-			ci._pp_ci = Child("pp_ci", "pp_ci_text");
+			Put<Ci_Mgmt>("CI_MGMT")._pp_ci = Child("pp_ci", "pp_ci_text");
 			Put<Download>("UI Manager");
 			Put<AssetBundleManager>("AssetBundleManager");
 		};
