@@ -6,7 +6,7 @@ using PelveTor;
 using UnityEngine;
 using Xunit;
 
-// Jobs of the build and the engine stand-in through the first commit's code: the shop tables' DES
+// Jobs of the build and the engine stand-in through the game's code: the shop tables' DES
 // and the table readers of PelveTor on tables written here, and the logo scene's waits that lead to
 // the title.
 public class EngineJobTests

@@ -253,8 +253,7 @@ public class MatchFlowTests
 		Assert.Equal(GGameState.PROCESSING, manager.getGameState());
 
 		int missed = 0;
-		var gates = KayakGates();
-		foreach (GameObject gate in gates)
+		foreach (GameObject gate in KayakGates())
 			if (gate.name.StartsWith("can_gate_rt")) missed++;		// the course line runs beside a right gate
 		int demerits = GameObject.Find("KayakControl").GetComponent<KayakControl>().GetDemerits();
 		Assert.True(missed > 0);

@@ -12,14 +12,13 @@ public class NetworkTests : IDisposable
 	const string Rewards = "{\"gifts\":[],\"coupons\":[{\"serial_no\":\"SPRING2012AB\",\"coupon_id\":7,\"type\":\"GOLD\",\"gold\":30,\"name\":\"Spring\"}]}";
 
 	readonly GameServer.Server server;
-	readonly string dir;
 	readonly Network_Mgmt net;
 
 	public NetworkTests()
 	{
 		EngineHost.Reset();
 		EngineHost.Quiet = true;
-		dir = Path.Combine(Path.GetTempPath(), "nettests-" + Guid.NewGuid().ToString("N"));
+		string dir = Path.Combine(Path.GetTempPath(), "nettests-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(dir);
 		Environment.SetEnvironmentVariable("GAME_DATA_DIR", dir);
 		File.WriteAllText(Path.Combine(dir, "rewards.json"), Rewards);
@@ -133,7 +132,6 @@ public class NetworkTests : IDisposable
 	{
 		List<KeyValuePair<string, string>> form = new List<KeyValuePair<string, string>>();
 		for (int i = 0; i < fields.Length; i += 2) form.Add(new KeyValuePair<string, string>(fields[i], fields[i + 1]));
-		HttpResponseMessage r = http.PostAsync("http://127.0.0.1:" + server.Port + path, new FormUrlEncodedContent(form)).Result;
-		return r.Content.ReadAsStringAsync().Result;
+		return http.PostAsync("http://127.0.0.1:" + server.Port + path, new FormUrlEncodedContent(form)).Result.Content.ReadAsStringAsync().Result;
 	}
 }

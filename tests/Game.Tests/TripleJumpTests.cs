@@ -12,9 +12,9 @@ using Xunit;
 public class TripleJumpTests : IDisposable
 {
 	// The scene's camera manager is a static of iTweenCameraMgmt: set for this scene, then cleared.
-	static readonly FieldInfo Camera = typeof(iTweenCameraMgmt).GetField("s_camMgmtInstance", BindingFlags.NonPublic | BindingFlags.Static);
+	static readonly FieldInfo CamMgmtInstance = typeof(iTweenCameraMgmt).GetField("s_camMgmtInstance", BindingFlags.NonPublic | BindingFlags.Static);
 
-	public void Dispose() { Camera.SetValue(null, null); }
+	public void Dispose() { CamMgmtInstance.SetValue(null, null); }
 
 	[Fact]
 	public void HopStepAndJumpLandAndTheDistanceIsCheckedAsANewPersonalBest()
@@ -57,7 +57,7 @@ public class TripleJumpTests : IDisposable
 		touch.parricle_button.AddComponent<ParticleSystem>();
 		touch.key_sied_buf = new List<PRESS_KEY>();
 		new GameObject("foul_line");									// at z 0, just past the take-off
-		Camera.SetValue(null, null);
+		CamMgmtInstance.SetValue(null, null);
 		Triple_CameraMgmt.FindSetInstance();
 
 		Triple_chr chr = new GameObject("Game_Chr").AddComponent<Triple_chr>();
