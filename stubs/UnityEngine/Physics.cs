@@ -27,8 +27,7 @@ namespace UnityEngine
 		internal Bounds WorldBox(Vector3 localCenter, Vector3 localSize)
 		{
 			if (transform == null) return new Bounds(localCenter, localSize);
-			Vector3 s = transform.lossyScale;
-			Vector3 size = Vector3.Scale(localSize, s);
+			Vector3 size = Vector3.Scale(localSize, transform.lossyScale);
 			return new Bounds(transform.TransformPoint(localCenter), new Vector3(Mathf.Abs(size.x), Mathf.Abs(size.y), Mathf.Abs(size.z)));
 		}
 	}

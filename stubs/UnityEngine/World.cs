@@ -206,14 +206,12 @@ namespace UnityEngine
 			if (hasArg) m = ms.FirstOrDefault(x => x.GetParameters().Length == 1 && Fits(x.GetParameters()[0].ParameterType, arg));
 			if (m == null) m = ms.FirstOrDefault(x => x.GetParameters().Length == 0) ?? ms.FirstOrDefault(x => x.GetParameters().Length == 1 && Fits(x.GetParameters()[0].ParameterType, null));
 			if (m == null) { Debug.LogError("Failed to call function " + method + " of class " + c.GetType().Name + ": the argument does not fit"); return null; }
-			object result;
 			try
 			{
 				object[] args = m.GetParameters().Length == 0 ? null : new[] { arg ?? Default(m.GetParameters()[0].ParameterType) };
-				result = m.Invoke(c, args);
+				return m.Invoke(c, args);
 			}
 			catch (TargetInvocationException e) { LogException(e.InnerException ?? e, c, method); return null; }
-			return result;
 		}
 		static bool Fits(Type t, object arg) { return arg == null ? !t.IsValueType || Nullable.GetUnderlyingType(t) != null : t.IsInstanceOfType(arg); }
 		static object Default(Type t) { return t.IsValueType ? Activator.CreateInstance(t) : null; }

@@ -302,8 +302,7 @@ public class iTween : MonoBehaviour
 		switch (type + "/" + method)
 		{
 			case "move/to":
-				Vector3 p = path != null ? Interp(path, e) : Lerp(from, to, e);
-				tr.position = p;
+				tr.position = path != null ? Interp(path, e) : Lerp(from, to, e);
 				if (path != null && args.Contains("orienttopath") && (bool)args["orienttopath"])
 				{
 					Vector3 look = Interp(path, Mathf.Min(1f, e + 0.05f));
@@ -312,15 +311,13 @@ public class iTween : MonoBehaviour
 				break;
 			case "move/add":
 			case "move/by":
-				Vector3 delta = to * (e - lastEased);
-				tr.position += tr.rotation * delta;
+				tr.position += tr.rotation * (to * (e - lastEased));
 				break;
 			case "rotate/add":
 				tr.Rotate(to * (e - lastEased));
 				break;
 			case "rotate/to":
-				Vector3 angles = Lerp(from, to, e);
-				tr.eulerAngles = angles;
+				tr.eulerAngles = Lerp(from, to, e);
 				break;
 			case "scale/to":
 			case "scale/by":
