@@ -25,11 +25,7 @@ namespace UnityEngine
 
 		public void Call(string methodName, params object[] args) { Invoke(methodName, false, args); }
 		public T Call<T>(string methodName, params object[] args) { return Result<T>(Invoke(methodName, false, args)); }
-		public T CallStatic<T>(string methodName, params object[] args) { return Result<T>(Invoke(methodName, true, args)); }
-		public T Get<T>(string fieldName) { return Result<T>(Member(fieldName, false, null, false)); }
-		public T GetStatic<T>(string fieldName) { return Result<T>(Member(fieldName, true, null, false)); }
-		public void Set<T>(string fieldName, T val) { Member(fieldName, false, Unwrap(new object[] { val })[0], true); }
-		public void SetStatic<T>(string fieldName, T val) { Member(fieldName, true, Unwrap(new object[] { val })[0], true); }
+		public T GetStatic<T>(string fieldName) { return Result<T>(Member(fieldName, true)); }
 		public void Dispose() { }
 
 		/// <summary>The C# class of a Java class name ("a.b.C", nested "a.b.C$D").</summary>
@@ -54,16 +50,15 @@ namespace UnityEngine
 			catch (TargetInvocationException e) { throw e.InnerException ?? e; }
 		}
 
-		object Member(string name, bool isStatic, object value, bool set)
+		object Member(string name, bool isStatic)
 		{
 			BindingFlags f = (isStatic ? BindingFlags.Static : BindingFlags.Instance) | Any;
 			object self = isStatic ? null : target;
 			FieldInfo field = type.GetField(name, f);
-			if (field != null) { if (set) field.SetValue(self, value); return set ? null : field.GetValue(self); }
+			if (field != null) return field.GetValue(self);
 			PropertyInfo p = type.GetProperty(name, f);
 			if (p == null) throw new MissingFieldException("java.lang.NoSuchFieldError: " + name + " in " + type.FullName);
-			if (set) p.SetValue(self, value);
-			return set ? null : p.GetValue(self);
+			return p.GetValue(self);
 		}
 
 		static object[] Unwrap(object[] args) { return args.Select(x => x is AndroidJavaObject j ? j.target : x).ToArray(); }

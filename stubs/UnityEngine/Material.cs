@@ -10,7 +10,6 @@ namespace UnityEngine
 	{
 		// every name answers: the stand-in has no shader library to miss from
 		public static Shader Find(string name) { return new Shader { name = name }; }
-		public bool isSupported { get { return true; } }
 	}
 
 	public class Material : Object

@@ -5,14 +5,7 @@ namespace UnityEngine
 {
 	public static class Random
 	{
-		static int s_seed = Environment.TickCount;
-		static System.Random s_rng = new System.Random(s_seed);
-
-		public static int seed
-		{
-			get { return s_seed; }
-			set { s_seed = value; s_rng = new System.Random(value); }
-		}
+		static System.Random s_rng = new System.Random(Environment.TickCount);
 
 		// min inclusive, max exclusive; answers min when the range is empty
 		public static int Range(int min, int max)

@@ -9,28 +9,17 @@ namespace UnityEngine
 		float m_x, m_y, m_w, m_h;
 
 		public Rect(float left, float top, float width, float height) { m_x = left; m_y = top; m_w = width; m_h = height; }
-		public Rect(Rect source) { m_x = source.m_x; m_y = source.m_y; m_w = source.m_w; m_h = source.m_h; }
 
 
 		public float x { get { return m_x; } set { m_x = value; } }
 		public float y { get { return m_y; } set { m_y = value; } }
 		public float width { get { return m_w; } set { m_w = value; } }
 		public float height { get { return m_h; } set { m_h = value; } }
-		public float left { get { return m_x; } }
-		public float right { get { return m_x + m_w; } }
-		public float top { get { return m_y; } }
-		public float bottom { get { return m_y + m_h; } }
 		float xMin { get { return m_x; } }
 		float yMin { get { return m_y; } }
 		float xMax { get { return m_x + m_w; } }
 		float yMax { get { return m_y + m_h; } }
-		public Vector2 position { get { return new Vector2(m_x, m_y); } set { m_x = value.x; m_y = value.y; } }
-		public Vector2 size { get { return new Vector2(m_w, m_h); } set { m_w = value.x; m_h = value.y; } }
-		public Vector2 center { get { return new Vector2(m_x + m_w / 2f, m_y + m_h / 2f); } set { m_x = value.x - m_w / 2f; m_y = value.y - m_h / 2f; } }
 
-		public void Set(float left, float top, float width, float height) { m_x = left; m_y = top; m_w = width; m_h = height; }
-
-		public bool Contains(Vector2 point) { return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax; }
 		public bool Contains(Vector3 point) { return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax; }
 
 		public static bool operator ==(Rect a, Rect b) { return a.m_x == b.m_x && a.m_y == b.m_y && a.m_w == b.m_w && a.m_h == b.m_h; }

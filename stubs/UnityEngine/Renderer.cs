@@ -9,7 +9,6 @@ namespace UnityEngine
 		[NonSerialized] bool instanced;
 
 		public bool enabled { get; set; } = true;
-		public bool isVisible { get { return enabled && gameObject != null && gameObject.activeInHierarchy; } }
 
 		public Material sharedMaterial
 		{
@@ -17,22 +16,10 @@ namespace UnityEngine
 			set { if (shared.Length == 0) shared = new Material[1]; shared[0] = value; instanced = false; }
 		}
 
-		public Material[] sharedMaterials
-		{
-			get { return (Material[])shared.Clone(); }
-			set { shared = value != null ? (Material[])value.Clone() : new Material[0]; instanced = false; }
-		}
-
 		public Material material
 		{
 			get { Instance(); return shared[0]; }
 			set { sharedMaterial = value; instanced = true; }
-		}
-
-		public Material[] materials
-		{
-			get { Instance(); return (Material[])shared.Clone(); }
-			set { sharedMaterials = value; instanced = true; }
 		}
 
 		void Default() { if (shared.Length == 0) shared = new Material[] { new Material((Shader)null) { name = "Default-Diffuse" } }; }

@@ -16,14 +16,11 @@ namespace UnityEngine
 		string failure;
 		AssetBundle bundle;
 
-		public string url { get; private set; }
-
 		public WWW(string url) : this(url, (HttpContent)null) { }
 		public WWW(string url, WWWForm form) : this(url, new ByteArrayContent(form.data) { Headers = { { "Content-Type", "application/x-www-form-urlencoded" } } }) { }
 
 		WWW(string url, HttpContent post)
 		{
-			this.url = url;
 			Uri target = Route(url, out failure);
 			if (target != null) request = Send(target, post);
 		}
@@ -65,7 +62,7 @@ namespace UnityEngine
 
 		/// <summary>A bundle "from the cache": done at once, with a placeholder AssetBundle; nothing is sent.</summary>
 		public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url, new AssetBundle()); }
-		WWW(string url, AssetBundle cached) { this.url = url; bundle = cached; }
+		WWW(string url, AssetBundle cached) { bundle = cached; }
 
 		public bool isDone { get { return request == null || request.IsCompleted; } }
 		public float progress { get { return isDone ? 1f : 0f; } }

@@ -24,12 +24,10 @@ public abstract class AutoSpriteControlBase : AutoSpriteBase, IUIObject
 	public virtual bool controlIsEnabled { get { return m_controlIsEnabled; } set { m_controlIsEnabled = value; } }
 	public virtual object Data { get { return data; } set { data = value; } }
 
-	public void SetInputDelegate(EZInputDelegate del) { inputDelegate = del; }
 	public void AddInputDelegate(EZInputDelegate del) { inputDelegate += del; }
 	public void RemoveInputDelegate(EZInputDelegate del) { inputDelegate -= del; }
 	public void AddValueChangedDelegate(EZValueChangedDelegate del) { changeDelegate += del; }
 
-	public void OnInput(POINTER_INFO ptr) { OnInput(ref ptr); }
 
 	public virtual void OnInput(ref POINTER_INFO ptr)
 	{

@@ -64,19 +64,4 @@ public class EZTransitionList
 		foreach (EZTransition t in list) { t.owner = owner; t.onEnd = onEnd; }
 		return this;
 	}
-
-	public EZTransition this[string name]
-	{
-		get
-		{
-			foreach (EZTransition t in list) if (string.Equals(t.name, name, System.StringComparison.OrdinalIgnoreCase)) return t;
-			return null;
-		}
-	}
-
-	public bool IsRunning()
-	{
-		foreach (EZTransition t in list) if (t.IsRunning()) return true;
-		return false;
-	}
 }

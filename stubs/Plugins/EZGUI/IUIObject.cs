@@ -13,7 +13,6 @@ public interface IUIObject : IEZDragDrop
 	string name { get; set; }
 	bool controlIsEnabled { get; set; }
 	void OnInput(ref POINTER_INFO ptr);
-	void SetInputDelegate(EZInputDelegate del);
 	void AddInputDelegate(EZInputDelegate del);
 	void RemoveInputDelegate(EZInputDelegate del);
 	void AddValueChangedDelegate(EZValueChangedDelegate del);

@@ -25,7 +25,6 @@ public class UIButton : AutoSpriteControlBase
 			return m_transitions;
 		}
 	}
-	public EZTransitionList[] Transitions { get { return transitions; } }
 
 	public override bool controlIsEnabled
 	{

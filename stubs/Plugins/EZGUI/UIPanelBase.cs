@@ -63,6 +63,4 @@ public abstract class UIPanelBase : MonoBehaviour
 			if (string.Equals(transitions.list[i].name, transName, System.StringComparison.OrdinalIgnoreCase)) { StartTransition((UIPanelManager.SHOW_MODE)i); return; }
 	}
 
-	public void BringIn() { StartTransition(UIPanelManager.SHOW_MODE.BringInForward); }
-	public void Dismiss() { StartTransition(UIPanelManager.SHOW_MODE.DismissForward); }
 }

@@ -80,7 +80,6 @@ public class UIScrollList : MonoBehaviour, IUIObject
 		if (changeDelegate != null) changeDelegate(this);
 	}
 
-	public void OnInput(POINTER_INFO ptr) { OnInput(ref ptr); }
 	public void OnInput(ref POINTER_INFO ptr)
 	{
 		if (!m_controlIsEnabled) return;
@@ -88,7 +87,6 @@ public class UIScrollList : MonoBehaviour, IUIObject
 		if (inputDelegate != null) inputDelegate(ref ptr);
 	}
 
-	public void SetInputDelegate(EZInputDelegate del) { inputDelegate = del; }
 	public void AddInputDelegate(EZInputDelegate del) { inputDelegate += del; }
 	public void RemoveInputDelegate(EZInputDelegate del) { inputDelegate -= del; }
 	public void AddValueChangedDelegate(EZValueChangedDelegate del) { changeDelegate += del; }
