@@ -120,6 +120,20 @@ public class NMCommon
     }
 
     /// <summary>
+    /// Called with the reader on a key; reads past the whole value that follows it.
+    /// </summary>
+    public static void skipValue(LitJson.JsonReader reader)
+    {
+        int depth = 0;
+        do
+        {
+            if (!reader.Read()) return;
+            if (reader.Token == JsonToken.ObjectStart || reader.Token == JsonToken.ArrayStart) depth++;
+            else if (reader.Token == JsonToken.ObjectEnd || reader.Token == JsonToken.ArrayEnd) depth--;
+        } while (depth > 0);
+    }
+
+    /// <summary>
     /// Called with the reader on the "userInfo" property name; its first Read moves onto the value
     /// and returns null when that is not an object.
     /// </summary>
@@ -140,18 +154,7 @@ public class NMCommon
                 if (reader.Value.Equals("error_params"))
                 {
                     // Consumes the whole error_params value, including a nested object or array.
-                    reader.Read();
-                    if (reader.Token == JsonToken.ObjectStart || reader.Token == JsonToken.ArrayStart)
-                    {
-                        int depth = 1;
-                        while (depth > 0 && reader.Read())
-                        {
-                            if (reader.Token == JsonToken.ObjectStart || reader.Token == JsonToken.ArrayStart)
-                                depth++;
-                            else if (reader.Token == JsonToken.ObjectEnd || reader.Token == JsonToken.ArrayEnd)
-                                depth--;
-                        }
-                    }
+                    skipValue(reader);
                 }
                 else if (reader.Value.Equals("result_code"))
                 {

@@ -943,20 +943,6 @@ public class NMQuest
 
     #region Complete Quest
     /// <summary>
-    /// Called with the reader on a key; reads past the whole value that follows it.
-    /// </summary>
-    private void skipValue(LitJson.JsonReader reader)
-    {
-        int depth = 0;
-        do
-        {
-            if (!reader.Read()) return;
-            if (reader.Token == LitJson.JsonToken.ObjectStart || reader.Token == LitJson.JsonToken.ArrayStart) depth++;
-            else if (reader.Token == LitJson.JsonToken.ObjectEnd || reader.Token == LitJson.JsonToken.ArrayEnd) depth--;
-        } while (depth > 0);
-    }
-
-    /// <summary>
     /// JSON Parser for Complete Quest API.
     /// </summary>
     private PP_didCompleteQuest parse_completeQuest(LitJson.JsonReader reader)
@@ -1119,7 +1105,7 @@ public class NMQuest
                 }
                 else
                 {
-                    skipValue(reader);
+                    NMCommon.skipValue(reader);
                 }
             }
         }

@@ -367,16 +367,7 @@ public class NMAchievement
 					// The "UserInfo" value is read here and skipped, nested content included.
 					if(reader.Value.Equals("UserInfo"))
 					{
-						reader.Read();
-						if(reader.Token == JsonToken.ObjectStart)
-						{
-							int depth = 1;
-							while(depth > 0 && reader.Read())
-							{
-								if(reader.Token == JsonToken.ObjectStart) depth++;
-								else if(reader.Token == JsonToken.ObjectEnd) depth--;
-							}
-						}
+						NMCommon.skipValue(reader);
 					}
 					else if(reader.Value.Equals("Error Domain"))
 					{
