@@ -281,14 +281,14 @@ public class BaseChar
 
                 _accessoryList.Add(data);
             }
+
+            //stat & record data
+            state_read(reader);
         }
         catch (System.Exception)
         {
             return false;
         }
-
-        //stat & record data
-        state_read(reader);
 
         return true;
     }

@@ -99,5 +99,9 @@ public class StartTests : IDisposable
 		Assert.Equal(Util.Get_NationIndex(Avatar.instance()._country[5]), saved._nationality);
 		Assert.Equal(3, saved._mainstet);						// agility (stat 2) + 1
 		Assert.Equal(250, saved._playerStats[3, 0]);
+
+		// A save cut short in its records reads as failed.
+		byte[] cut = saved.char_write();
+		Assert.False(new BaseChar().chr_read(new MemoryStream(cut, 0, cut.Length - 4)));
 	}
 }
