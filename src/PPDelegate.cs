@@ -57,7 +57,7 @@ public class PPDelegate : PPDelegateSource
 	{
 		Debug.Log("[Receive: didLogOut" + msg);
 		
-		_ppManager.Recv_PPMessage(PPCommandRecv.PPCR_didLogOut, true, msg);
+		_ppManager.Recv_PPMessage(PPCommandRecv.PPCR_LogOut, true, msg);
 
 		// After a logout, the login view is opened again right away.
 		PPPlugController.openLogin();		

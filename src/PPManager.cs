@@ -291,7 +291,7 @@ public class PPManager : MonoBehaviour
 				// not blocked by the command guards.
 				if(cmd_ == PPCommandRecv.PPCR_LogOut)
 				{
-					_ppLogin = isReturn;
+					_ppLogin = !isReturn;
 				}
                 _ppShowView = false;
 				Set_StateProcess(PPCommand.PPC_EMPTY, PP_PROCESS.NULL);
