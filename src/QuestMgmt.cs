@@ -215,15 +215,14 @@ public class QuestMgmt{
 	}
 
 	/// <summary>
-	/// Builds the JSON body for a quest completion, with the amount and the type both written under
-	/// the same property name.
+	/// Builds the JSON body for a quest completion: the quest id, the amount and the type.
 	/// </summary>
 	public string WWWQuestGameAuth(int quest_id, int amount, string type){
 		LitJson.JsonWriter json1 = new LitJson.JsonWriter();
 		json1.WriteObjectStart();
 		json1.WritePropertyName("quest_id");
 		json1.Write(quest_id);
-		json1.WritePropertyName("complete_type");
+		json1.WritePropertyName("complete_amount");
 		json1.Write(amount);
 		json1.WritePropertyName("complete_type");
 		json1.Write(type);		
