@@ -129,7 +129,7 @@ public class Accelemeter : LowPassFilter {
 		}
 	
 		width_  = Mathf.Abs (startPos_.x)+Mathf.Abs(endPos_.x);
-		height_ = Mathf.Abs (startPos_.y)+Mathf.Abs(endPos_.y);
+		height_ = Mathf.Abs (endPos_.y - startPos_.y);
 			
 		
 		if(isDebug){
@@ -153,7 +153,7 @@ public class Accelemeter : LowPassFilter {
 		}
 		
 		width_  = Mathf.Abs (startPos_.x)+Mathf.Abs(endPos_.x);
-		height_ = Mathf.Abs (startPos_.y)+Mathf.Abs(endPos_.y);
+		height_ = Mathf.Abs (endPos_.y - startPos_.y);
 		if(isDebug){
 			Debug.Log ("width   = " + width_  +"height = " +height_ );
 		}
