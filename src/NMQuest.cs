@@ -1146,7 +1146,7 @@ public class NMQuest
     /// <summary>
     /// JSON Parser for didCompleteQuests.
     /// </summary>
-    public PP_didCompleteQuest parseCommon_didCompleteQuests(string jsonString)
+    public PP_didCompleteQuests parseCommon_didCompleteQuests(string jsonString)
     {
         LitJson.JsonReader reader = new LitJson.JsonReader(jsonString);
 
@@ -1165,6 +1165,7 @@ public class NMQuest
         if (reader.Value.Equals("result"))
         {
             PP_didCompleteQuests results = new PP_didCompleteQuests();
+            results.quests = new List<PP_didCompleteQuest>();
 
             while (reader.Read())
             {
@@ -1179,10 +1180,10 @@ public class NMQuest
                     results.quests.Add(result);
                 }
             }
+
+            return results;
         }
 
-        // The list built above is never returned; this method returns null on every path, so
-        // callers receive no completion results from it.
         return null;
     }
     #endregion

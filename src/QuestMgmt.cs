@@ -194,10 +194,12 @@ public class QuestMgmt{
 		else if(cmd_ == PPCommandRecv.PPCR_didCompleteQuests){
 			Debug.Log("PPCR_didCompleteQuests" + msg);
 			NMQuest nmQuest = new NMQuest();
-			PP_didCompleteQuest complete = nmQuest.parseCommon_didCompleteQuests(msg);
-			Debug.Log("complete_.quest_id : " + complete.quest_id);
-			Debug.Log("complete_.before_quest_id : " + complete.before_quest_id);
-			BaseQuest.instance().DelGoal(complete.quest_id);
+			PP_didCompleteQuests completes = nmQuest.parseCommon_didCompleteQuests(msg);
+			foreach(PP_didCompleteQuest complete in completes.quests){
+				Debug.Log("complete_.quest_id : " + complete.quest_id);
+				Debug.Log("complete_.before_quest_id : " + complete.before_quest_id);
+				BaseQuest.instance().DelGoal(complete.quest_id);
+			}
 			if(BaseQuest.instance().GetCountGoal() <= 0){
 				qstate_.isRequest = false;
 			}
