@@ -406,6 +406,7 @@ public class NMQuest
         LitJson.JsonReader reader = new LitJson.JsonReader(jsonString);
 
         PP_QuestGroups results = new PP_QuestGroups();
+        results.questgroup = new List<PP_QuestGroup>();
 
         reader.Read();
         if (reader.Token != LitJson.JsonToken.ObjectStart)
